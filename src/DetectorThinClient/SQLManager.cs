@@ -48,7 +48,7 @@ namespace DetectorThinClient
                 }
                 owner.DBIsOpen = true;
                 qry = "Select * from ModelsList with(nolock) where ModelStatus > 0 order by Domain asc, modelname asc";
-                status = owner.myDBManager.GetDataReader(qry, freeconn, out rdr);
+                status = owner.myDBManager.GetDataReader(qry, freeconn, ref rdr);
 
                 while (rdr.Read())
                 {

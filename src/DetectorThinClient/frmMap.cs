@@ -1,0 +1,118 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace DetectorThinClient
+{
+    /// <summary>
+    /// The main window: the models (sites) of the server, refreshed every minute.
+    /// </summary>
+    public partial class frmMap : Form
+    {
+        private Program owner;
+
+        /// <summary>
+        /// Time and result of the last connection to the server (set by DBManager).
+        /// </summary>
+        public DateTime LastConnection;
+        public bool LastConnectionStatus = false;
+
+        /// <summary>
+        /// SPA link pushed to the map (set by frmSpatialModelView).
+        /// </summary>
+        public string origin_station = "";
+        public string target_station = "";
+        public string Delay_Time = "";
+
+        public frmMap(Program obj)
+        {
+            try
+            {
+                owner = obj;
+                InitializeComponent();
+                FillModelsList();
+                UpdateStatusBar();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        /// <summary>
+        /// Reloads the models from the server and shows them.
+        /// </summary>
+        public void OneMinuteAction()
+        {
+            try
+            {
+                new SQLManager(owner).UpdateModelsStatus();
+                FillModelsList();
+                UpdateStatusBar();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        private void FillModelsList()
+        {
+            try
+            {
+                lvModels.BeginUpdate();
+                lvModels.Items.Clear();
+                for (int i = 0; i < owner.myDataRepository.Models.Length; i++)
+                {
+                    Definitions.ModelProperties m = owner.myDataRepository.Models[i];
+                    if (m.Name == null)
+                        continue;
+                    ListViewItem item = new ListViewItem(new string[] { m.Name, m.Domain, m.Description, m.Status.ToString(), m.AlarmStatus,
+                        m.LastRecordTimeStamp == DateTime.MinValue ? "" : m.LastRecordTimeStamp.ToString("yyyy-MM-dd HH:mm") });
+                    item.Tag = i;
+                    lvModels.Items.Add(item);
+                }
+                lvModels.EndUpdate();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        private void UpdateStatusBar()
+        {
+            try
+            {
+                lblLastConnection.Text = "Last connection: " + (LastConnection == DateTime.MinValue ? "-" : LastConnection.ToString("yyyy-MM-dd HH:mm:ss"))
+                    + (LastConnectionStatus ? " (OK)" : " (failed)");
+                lblSPALink.Text = origin_station.Equals("") ? "" : "SPA link: " + origin_station + " -> " + target_station + " (" + Delay_Time + ")";
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        private void tmrOneMinute_Tick(object sender, EventArgs e)
+        {
+            OneMinuteAction();
+        }
+
+        private void lvModels_DoubleClick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (lvModels.SelectedItems.Count == 0)
+                    return;
+                ListViewItem item = lvModels.SelectedItems[0];
+                new frmModel(owner, item.Text, (int)item.Tag).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+    }
+}

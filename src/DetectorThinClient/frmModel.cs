@@ -1,0 +1,51 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace DetectorThinClient
+{
+    /// <summary>
+    /// The model window: the per-model views of one model as tab pages.
+    /// </summary>
+    public partial class frmModel : Form
+    {
+        private Program owner;
+        private string ModelName;
+        private int ModelIndex;
+
+        public frmModel(Program obj, string modelName, int modelIndex)
+        {
+            try
+            {
+                owner = obj;
+                ModelName = modelName;
+                ModelIndex = modelIndex;
+                InitializeComponent();
+                Text = "Model " + modelName;
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        /// <summary>
+        /// Adds a per-model view as a tab page.
+        /// </summary>
+        private void AddTab(string title, Control view)
+        {
+            try
+            {
+                TabPage page = new TabPage(title);
+                view.Dock = DockStyle.Fill;
+                page.Controls.Add(view);
+                tabModel.TabPages.Add(page);
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+    }
+}
