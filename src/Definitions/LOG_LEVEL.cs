@@ -1,0 +1,9 @@
+namespace Definitions
+{
+    // Log level passed (as int) to LogManager.AddLine2LogFile; error = 4 as the literal calls use
+    public enum LOG_LEVEL
+    {
+        Exclamation = 3,
+        Error = 4
+    }
+}

@@ -1,0 +1,7 @@
+namespace Definitions
+{
+    // Declared (never filled) by DataRepository.parseXML
+    public struct VarCombination
+    {
+    }
+}

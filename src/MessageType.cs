@@ -1,0 +1,8 @@
+namespace Appname
+{
+    // Log level passed (as int) to LogManager.AddLine2LogFile; error = 4 as the literal calls use
+    public enum MessageType
+    {
+        Error = 4
+    }
+}
