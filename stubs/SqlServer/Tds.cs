@@ -141,7 +141,8 @@ class TdsConnection
         return true;
     }
 
-    static int SkipAllHeaders(byte[] d) => d.Length >= 4 && BitConverter.ToInt32(d, 0) <= d.Length && d[4] + d[5] > 0 ? BitConverter.ToInt32(d, 0) : 0;
+    // TDS 7.2+ puts ALL_HEADERS (transaction descriptor) before a batch, RPC or transaction request.
+    static int SkipAllHeaders(byte[] d) => d.Length >= 4 && BitConverter.ToInt32(d, 0) is int n && n >= 4 && n <= d.Length ? n : 0;
 
     void Batch(byte[] d)
     {
