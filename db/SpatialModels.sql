@@ -86,7 +86,9 @@ CREATE TABLE dbo.SPA_Current_Alarms (
 
 CREATE TABLE dbo.SPA_Historical_Alarms (
     Object_Id int NOT NULL,                    -- SPAObjects.Id
+    Object_Type int NULL,                      -- 1 = pair
     Object_Tag nvarchar(256) NULL,
+    SPAMeasurement2 nvarchar(128) NULL,
     StationA nvarchar(128) NULL,
     StationB nvarchar(128) NULL,               -- a ModelsList.ModelName
     StationC nvarchar(128) NULL,
