@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace ChartDirector
 {
@@ -184,7 +185,7 @@ namespace ChartDirector
         static string DateFormat(string f)
         {
             // month names and numbers are "mmm"/"mm", minutes are "nn"
-            return f.Replace("mm", "MM").Replace("nn", "mm");
+            return Regex.Replace(f, "m+|n+", m => new string(m.Value[0] == 'm' ? 'M' : 'm', m.Length));
         }
 
         public double getMinValue() { return Min; }
@@ -223,7 +224,8 @@ namespace ChartDirector
                 {
                     float widest = 10;
                     using (Font f = Gfx.MakeFont(LabelFont, LabelSize))
-                        foreach (string s in Labels) widest = Math.Max(widest, Gfx.Measure(s, f).Width);
+                        for (int i = 0; i < Labels.Length; i += Math.Max(1, Labels.Length / 200))
+                            widest = Math.Max(widest, Gfx.Measure(Labels[i], f).Width);
                     step = (int)Math.Ceiling((widest + 10) * n / Math.Max(1, lengthPx));
                 }
                 if (step <= 0) step = Math.Max(1, (int)Math.Ceiling(n * (double)TickDensity * 2 / Math.Max(1, lengthPx)));
