@@ -15,16 +15,16 @@ namespace ChartDirector
         public const double NoValue = 1.7E+308;
 
         // Alignments follow the numeric keypad (7 8 9 / 4 5 6 / 1 2 3).
-        public const int BottomLeft = 1;
-        public const int Bottom = 2;
-        public const int BottomRight = 3;
+        internal const int BottomLeft = 1;
+        internal const int Bottom = 2;
+        internal const int BottomRight = 3;
         public const int Left = 4;
-        public const int Center = 5;
+        internal const int Center = 5;
         public const int Right = 6;
         public const int TopLeft = 7;
         public const int Top = 8;
         public const int TopCenter = 8;
-        public const int TopRight = 9;
+        internal const int TopRight = 9;
         public const int TopLeft2 = 10;
         public const int TopRight2 = 11;
 
@@ -212,6 +212,5 @@ namespace netchartdir
     /// <summary>Marks the namespace of the netchartdir assembly, which two report files import.</summary>
     public static class NetChartDir
     {
-        public const string Name = "netchartdir";
     }
 }
