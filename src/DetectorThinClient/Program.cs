@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace DetectorThinClient
@@ -55,8 +56,11 @@ namespace DetectorThinClient
                 ServerName = server;
                 myDBManager.SetDBManagerConnParams(server, "MindsetDetectorSystem", user, password);
                 myDBManager.DBNames[0] = "MindsetDetectorSystem";
-                DBIsOpen = myDBManager.LoginOpenDBConn(0, "Login", user, password);
-                myDBManager.FreeDBConn(0);
+                // the login gets the same 5 seconds as DBManager.OpenDBConn gives Open()
+                Task<bool> login = Task.Run(() => myDBManager.LoginOpenDBConn(0, "Login", user, password));
+                DBIsOpen = login.Wait(5000) && login.Result;
+                if (DBIsOpen)
+                    myDBManager.FreeDBConn(0);
                 if (DBIsOpen)
                 {
                     new SQLManager(this).UpdateModelsStatus();
@@ -84,6 +88,7 @@ namespace DetectorThinClient
                 return;
             }
             owner.fMap = new frmMap(owner);
+            owner.fMap.OneMinuteAction();
             Application.Run(owner.fMap);
         }
     }
