@@ -49,7 +49,7 @@ namespace DetectorThinClient.Tests
         {
             var xml = new StringBuilder("<DralaLiaModel><Variables>");
             for (int i = 0; i < Vars.Length; i++)
-                xml.Append("<Variable><No>" + i + "</No><Name>" + Vars[i] + "</Name><VarRole>1</VarRole><Units>mg/l</Units><ValidLow>0</ValidLow><ValidHigh>14</ValidHigh>"
+                xml.Append("<Variable><No>" + (i + 1) + "</No><Name>" + Vars[i] + "</Name><VarRole>1</VarRole><Units>mg/l</Units><ValidLow>0</ValidLow><ValidHigh>14</ValidHigh>"
                     + "<UserLow>0.1</UserLow><UserHigh>10</UserHigh><StatisticsLow>0.2</StatisticsLow><StatisticsHigh>9</StatisticsHigh><SemanticName>" + Vars[i] + "</SemanticName></Variable>");
             return xml.Append("</Variables><Rules></Rules></DralaLiaModel>").ToString();
         }
