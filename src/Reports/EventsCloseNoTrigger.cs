@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 
-using DetectorThinClient.Definitions;
+using Definitions;
 using System.Windows.Forms;
 using System.Reflection;
 

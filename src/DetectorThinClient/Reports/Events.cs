@@ -1,0 +1,6 @@
+namespace DetectorThinClient.Reports
+{
+    public static class Events
+    {
+    }
+}
