@@ -54,6 +54,8 @@ namespace DetectorThinClient
                             {
                                 arr = new string[7];
                                 arr[0] = modelsList[i];
+                                arr[1] = "";
+                                new ParametersManager(owner, modelsList[i]).GetParameterValue("MODEL_INDICATORS", ref arr[1]);
                                 if (arr[1].Contains("V"))
                                 {
                                     arr[2] = "1"; 

@@ -18,6 +18,7 @@ namespace DetectorThinClient
             this.components = new System.ComponentModel.Container();
             this.menuMain = new System.Windows.Forms.MenuStrip();
             this.mnuTools = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuServerReports = new System.Windows.Forms.ToolStripMenuItem();
             this.lvModels = new System.Windows.Forms.ListView();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.colDomain = new System.Windows.Forms.ColumnHeader();
@@ -44,9 +45,18 @@ namespace DetectorThinClient
             // 
             // mnuTools
             // 
+            this.mnuTools.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuServerReports});
             this.mnuTools.Name = "mnuTools";
             this.mnuTools.Size = new System.Drawing.Size(46, 20);
             this.mnuTools.Text = "Tools";
+            // 
+            // mnuServerReports
+            // 
+            this.mnuServerReports.Name = "mnuServerReports";
+            this.mnuServerReports.Size = new System.Drawing.Size(180, 22);
+            this.mnuServerReports.Text = "Server reports";
+            this.mnuServerReports.Click += new System.EventHandler(this.mnuServerReports_Click);
             // 
             // lvModels
             // 
@@ -131,6 +141,7 @@ namespace DetectorThinClient
 
         private System.Windows.Forms.MenuStrip menuMain;
         private System.Windows.Forms.ToolStripMenuItem mnuTools;
+        private System.Windows.Forms.ToolStripMenuItem mnuServerReports;
         private System.Windows.Forms.ListView lvModels;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.ColumnHeader colDomain;

@@ -114,5 +114,17 @@ namespace DetectorThinClient
                 owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
             }
         }
+
+        private void mnuServerReports_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new frmServerReports(owner).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
     }
 }

@@ -30,6 +30,8 @@ namespace DetectorThinClient
        
 
         private String[] modelsList = new string[1];
+        private System.Collections.Generic.List<int> userNotClassified = new System.Collections.Generic.List<int>();
+        private System.Collections.Generic.List<int> systemNotClassified = new System.Collections.Generic.List<int>();
 
         public ReportEventsPerMonth(Program obj)
         {
@@ -80,7 +82,15 @@ namespace DetectorThinClient
             try
             {
                 GetDataUser();
+                GetDataSystem();
                 Results = ResultsUser;
+                Results.Columns.Add("UnObserved");
+                Results.Columns.Add("Unclassified");
+                for (int i = 0; i < Results.Rows.Count; i++)
+                {
+                    Results.Rows[i]["UnObserved"] = userNotClassified[i].ToString();
+                    Results.Rows[i]["Unclassified"] = systemNotClassified[i].ToString();
+                }
             }
             catch (Exception err)
             {
@@ -133,7 +143,7 @@ namespace DetectorThinClient
                     {
                         y = startYear;
                         m = startMonth;
-                        while ( (y*12+m) < (EndYear*12+EndMonth))
+                        while ( (y*12+m) <= (EndYear*12+EndMonth))
                         {
                             CurrentYear = y;
                             CurrentMonth = m;
@@ -250,7 +260,7 @@ namespace DetectorThinClient
                     {
                         y = startYear;
                         m = startMonth;
-                        while ((y * 12 + m) < (EndYear * 12 + EndMonth))
+                        while ((y * 12 + m) <= (EndYear * 12 + EndMonth))
                         {
                             CurrentYear = y;
                             CurrentMonth = m;
@@ -313,7 +323,7 @@ namespace DetectorThinClient
                 getOpenConnection(modelsList[modelIndex], owner.myDBManager.UserName, owner.myDBManager.Password);
 
                 getDataReader();
-                
+                writeClassesToResults(ResultsUser, modelsList[modelIndex], "UserClassification", userNotClassified);
             }
             catch (Exception err)
             {
@@ -370,7 +380,7 @@ namespace DetectorThinClient
                     {
                         y = startYear;
                         m = startMonth;
-                        while ((y * 12 + m) < (EndYear * 12 + EndMonth))
+                        while ((y * 12 + m) <= (EndYear * 12 + EndMonth))
                         {
                             CurrentYear = y;
                             CurrentMonth = m;
@@ -433,13 +443,49 @@ namespace DetectorThinClient
                 getOpenConnection(modelsList[modelIndex], owner.myDBManager.UserName, owner.myDBManager.Password);
 
                 getDataReader();
-
+                writeClassesToResults(ResultsSystem, modelsList[modelIndex], "SystemClassification", systemNotClassified);
             }
             catch (Exception err)
             {
                 owner.myLogManager.AddLine2LogFile(err.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)Definitions.MessageIcons.messageError, "");
             }
 
+        }
+
+        // one row of the events counted by the classes 1-4 (False, Ignor, Other, True) of the column; the events of no class are kept apart
+        private void writeClassesToResults(DataTable table, string modelName, string classColumn, System.Collections.Generic.List<int> notClassified)
+        {
+            int[] counts = new int[5];
+            int all = 0;
+            int cls;
+            try
+            {
+                if (dr != null)
+                {
+                    while (dr.Read())
+                    {
+                        cls = dr[classColumn] == System.DBNull.Value ? 0 : (int)dr[classColumn];
+                        if (cls >= 1 && cls <= 4)
+                            counts[cls] += (int)dr["NN"];
+                        all += (int)dr["NN"];
+                    }
+                    dr.Close();
+                }
+                DataRow row = table.NewRow();
+                row["Model Name"] = modelName;
+                if (PerMonth) row["Year/Month"] = CurrentYear.ToString() + "/" + CurrentMonth.ToString();
+                row["False"] = counts[1].ToString();
+                row["Ignor"] = counts[2].ToString();
+                row["Other"] = counts[3].ToString();
+                row["True"] = counts[4].ToString();
+                if (!PerMonth) row["Triggered"] = all.ToString();
+                table.Rows.Add(row);
+                notClassified.Add(all - counts[1] - counts[2] - counts[3] - counts[4]);
+            }
+            catch (Exception err)
+            {
+                owner.myLogManager.AddLine2LogFile(err.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)Definitions.MessageIcons.messageError, "");
+            }
         }
         public DataTable GetData4Report2()
         {
@@ -498,6 +544,10 @@ namespace DetectorThinClient
                 {
                     if (owner.myDataRepository.Models[ModelIndex].Name.Equals(modelName))
                     {
+                        if (owner.myDataRepository.Models[ModelIndex].myAlertPolicyManager == null)
+                            owner.myDataRepository.Models[ModelIndex].myAlertPolicyManager = new GUI.AlertPolicyManager(owner, modelName, ModelIndex);
+                        new GUI.DetectorsGoodBadLearning(owner, modelName, ModelIndex).RunDetectorsLearn();
+                        owner.myDataRepository.Models[ModelIndex].ValidateDate_DetectorPerformence = DateTime.Now;
                         return;
                     }
                 }
@@ -600,22 +650,23 @@ namespace DetectorThinClient
                     newRow[0] = modelName;
                     newRow[1] = Total.ToString();
                     newRow[2] = NC.ToString();
-                    newRow[3] = TP.ToString();
+                    newRow[3] = FP.ToString();
                     newRow[4] = FN.ToString();
-                    newRow[5] = FP.ToString();
-                    newRow[6] = OT.ToString();
+                    newRow[5] = OT.ToString();
+                    newRow[6] = TP.ToString();
                     this.Results.Rows.Add(newRow);
                 }
                 else
                 {
-                    newRow = new string[7];
+                    newRow = new string[8];
                     newRow[0] = modelName;
                     newRow[1] = CurrentYear.ToString() + "/" + CurrentMonth.ToString();
                     newRow[2] = Total.ToString();
                     newRow[3] = NC.ToString();
-                    newRow[4] = TP.ToString();
+                    newRow[4] = FP.ToString();
                     newRow[5] = FN.ToString();
-                    newRow[6] = FP.ToString();
+                    newRow[6] = OT.ToString();
+                    newRow[7] = TP.ToString();
                     this.Results.Rows.Add(newRow);
                 }
             }
@@ -626,7 +677,7 @@ namespace DetectorThinClient
         }
         private void writeDataToResults2(string modelName)
         {
-            string[] newRow = new string[8];
+            string[] newRow = new string[9];
             string alarmType;
             Boolean newData = false;
             int alarms = 0; ;
@@ -643,49 +694,50 @@ namespace DetectorThinClient
                         alarms = 0;
                         if (dr["History_TP"] != System.DBNull.Value)
                         {
-                            newRow[3] = ((int)dr["History_TP"]).ToString();
+                            newRow[4] = ((int)dr["History_TP"]).ToString();
                             alarms += (int)dr["History_TP"];
-                        }
-                        else
-                        {
-                            newRow[3] = "0";
-                        }
-                        if (dr["History_FP"] != System.DBNull.Value)
-                        {
-                            newRow[4] = ((int)dr["History_FP"]).ToString();
-                            alarms += (int)dr["History_FP"];
                         }
                         else
                         {
                             newRow[4] = "0";
                         }
-                        if (dr["History_FN"] != System.DBNull.Value)
+                        if (dr["History_FP"] != System.DBNull.Value)
                         {
-                            newRow[5] = ((int)dr["History_FN"]).ToString();
-                            alarms += (int)dr["History_FN"];
+                            newRow[5] = ((int)dr["History_FP"]).ToString();
+                            alarms += (int)dr["History_FP"];
                         }
                         else
                         {
                             newRow[5] = "0";
                         }
-                        if (dr["History_OT"] != System.DBNull.Value)
+                        if (dr["History_FN"] != System.DBNull.Value)
                         {
-                            newRow[6] = ((int)dr["History_OT"]).ToString();
-                            alarms += (int)dr["History_OT"];
+                            newRow[6] = ((int)dr["History_FN"]).ToString();
+                            alarms += (int)dr["History_FN"];
                         }
                         else
                         {
                             newRow[6] = "0";
                         }
-                        if (dr["History_NC"] != System.DBNull.Value)
+                        if (dr["History_OT"] != System.DBNull.Value)
                         {
-                            newRow[7] = ((int)dr["History_NC"]).ToString();
-                            alarms += (int)dr["History_NC"];
+                            newRow[7] = ((int)dr["History_OT"]).ToString();
+                            alarms += (int)dr["History_OT"];
                         }
                         else
                         {
                             newRow[7] = "0";
                         }
+                        if (dr["History_NC"] != System.DBNull.Value)
+                        {
+                            newRow[8] = ((int)dr["History_NC"]).ToString();
+                            alarms += (int)dr["History_NC"];
+                        }
+                        else
+                        {
+                            newRow[8] = "0";
+                        }
+                        newRow[3] = alarms.ToString();
 
                         Results.Rows.Add(newRow);
                     }

@@ -150,7 +150,7 @@ sqlcmd = "select [AlarmTypeKey],[AlertKey],[History_TP],[History_FP],[History_FN
                     {
                         if (this.owner.myDataRepository.Models[i].Name.Equals(modelName))
                         {
-                            retVal = this.owner.myDataRepository.getVarScemanticName(this.owner.myDataRepository.Models[i].Id, varName);
+                            retVal = this.owner.myDataRepository.getVarScemanticName(i, varName);
                         }
                     }
                 }
@@ -361,6 +361,10 @@ private int getRowIndex(string detectorDescription, string varName, string seman
                     {
                         if (this.owner.myDataRepository.Models[i].Name.Equals(modelName))
                         {
+                            if (this.owner.myDataRepository.Models[i].myAlertPolicyManager == null)
+                                this.owner.myDataRepository.Models[i].myAlertPolicyManager = new GUI.AlertPolicyManager(this.owner, modelName, i);
+                            new GUI.DetectorsGoodBadLearning(this.owner, modelName, i).RunDetectorsLearn();
+                            this.owner.myDataRepository.Models[i].ValidateDate_DetectorPerformence = DateTime.Now;
                             return;
                         }
                     }

@@ -617,8 +617,10 @@ namespace DetectorThinClient
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                if (cmbReportsList.SelectedIndex >= 0 && cmbReportsList.SelectedIndex <= 4)
+                if (cmbReportsList.SelectedIndex >= 0 && cmbReportsList.SelectedIndex <= 4 && cmbReportsList.SelectedIndex != 3)
                     owner.myGenerslLib.Export2CSV(repm.Results, txtOutputFolder.Text);
+                if (cmbReportsList.SelectedIndex == 3)
+                    owner.myGenerslLib.Export2CSV(repw.Results, txtOutputFolder.Text);
 
                 if (cmbReportsList.SelectedIndex == 5)
                     owner.myGenerslLib.Export2CSV(tepspd.Results, txtOutputFolder.Text);
@@ -729,7 +731,7 @@ namespace DetectorThinClient
                     dgReport.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                 }
 
-                int curweek = 1 + (DateTime.Now.DayOfYear / 7);
+                int curweek = 3 + (DateTime.Now.DayOfYear / 7);
                 dgReport.Columns[curweek].DefaultCellStyle.BackColor = Color.LightGray;
                 paintSTD();
                 for (int i = 0; i < dgReport.ColumnCount; i++)
@@ -826,10 +828,11 @@ namespace DetectorThinClient
                     repm.PerMonth = false;
                 if (cmbReportsList.SelectedIndex == 1)
                     repm.PerMonth = true;
+                repm.FilterFromDate = cbFromDate.Checked;
+                repm.FilterToDate = cbToDate.Checked;
 
 
-
-                repm.GetData();
+                repm.GetData_Next();
                 dgReport.DataSource = repm.Results;
                 dgReport.Sort(dgReport.Columns[0], ListSortDirection.Ascending);
 

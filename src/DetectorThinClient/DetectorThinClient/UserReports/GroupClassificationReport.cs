@@ -236,7 +236,6 @@ namespace DetectorThinClient
                                         {
                                             _systemGroupClass = Convert.ToInt32(tempReader["SystemEventGroupClassification"].ToString());
                                             langIndex = parseGroupClass(_systemGroupClass);
-                                            total = total + Convert.ToInt32(tempReader["Counting"].ToString());
                                         switch (langIndex)
                                             {
                                                 case 1:
