@@ -87,6 +87,20 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void MapToolsMenuOpensTheServerReportsWithTheModels()
+        {
+            using (frmMap map = new frmMap(site.Owner))
+            {
+                ((ToolStripMenuItem)typeof(frmMap).GetField("mnuServerReports", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map)).PerformClick();
+                using (frmServerReports opened = Application.OpenForms.OfType<frmServerReports>().Single(f => f != form))
+                {
+                    CheckedListBox models = (CheckedListBox)opened.Controls.Find("cblModels", true)[0];
+                    Assert.Equal(new[] { "Site1", "Site2" }, models.Items.Cast<string>());
+                }
+            }
+        }
+
+        [Fact]
         public void Report1CountsEventsByUserClassUnderTheirColumns()
         {
             DataGridView grid = Run(1);
