@@ -54,6 +54,8 @@ namespace DetectorThinClient.Tests
         public void Dispose()
         {
             form.Dispose();
+            for (int i = 0; i < 2; i++)
+                site.Owner.myDataRepository.Models[i].myAlertPolicyManager = null; // loaded by the detectors' learning of reports 3 and 6
             foreach (string db in new[] { "Site1", "Site2" })
                 site.Sql.Exec(db, "delete from ModelEvents where PendingTimeStamp >= '2031/01/01';delete from ModelAlertPolicy where UserClassification = 77;delete from ModelParameters where ParameterId = 977;delete from ModelData where TimeStamp >= '2031/01/01'");
         }
