@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 dotnet build DetectorThinClient.sln -c Release -nologo -v q
 SQLSRV="dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll --data sqldata"
 if [ ! -d sqldata ]; then
-  for db in MindsetDetectorSystem SpatialModels EDSPatterns; do $SQLSRV --exec $db db/$db.sql; done
+  for db in MindsetDetectorSystem SpatialModels EDSPatterns EDSPatternsTasks; do $SQLSRV --exec $db db/$db.sql; done
 fi
 $SQLSRV --port 60850 > sqldata/server.log 2>&1 &
 SERVER=$!
