@@ -107,7 +107,7 @@ namespace DetectorThinClient
                 {
                     return false;
                 }
-                status = owner.myDBManager.GetDataReader(qry, connidx, out rdr);
+                status = owner.myDBManager.GetDataReader(qry, connidx, ref rdr);
                 if (!status)
                 {
                     owner.myDBManager.FreeDBConn(connidx);
@@ -222,7 +222,7 @@ namespace DetectorThinClient
                 {
                     return;
                 }
-                status = owner.myDBManager.GetDataReader(qry, connidx, out rdr);
+                status = owner.myDBManager.GetDataReader(qry, connidx, ref rdr);
                 if (!status)
                 {
                     owner.myDBManager.FreeDBConn(connidx);
@@ -269,7 +269,7 @@ namespace DetectorThinClient
                 {
                     return;
                 }
-                status = owner.myDBManager.GetDataReader(qry, connidx, out rdr);
+                status = owner.myDBManager.GetDataReader(qry, connidx, ref rdr);
                 if (!status)
                 {
                     owner.myDBManager.FreeDBConn(connidx);

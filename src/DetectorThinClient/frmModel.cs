@@ -23,6 +23,7 @@ namespace DetectorThinClient
                 ModelIndex = modelIndex;
                 InitializeComponent();
                 Text = "Model " + modelName;
+                AddTab("Reports", new DetectorThinClient.GUI.ReportsViewer(owner, modelName, modelIndex));
             }
             catch (Exception ex)
             {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using DetectorThinClient.Definitions;
+using Definitions;
 using System.IO;
 using System.Xml.Linq;
 using System.Xml;

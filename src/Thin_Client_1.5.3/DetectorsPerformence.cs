@@ -7,7 +7,6 @@ using System.Collections.Concurrent;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Reflection;
-using DetectorThinClient.Manager;
 using Definitions;
 using DetectorThinClient.Reports;
 using DetectorThinClient.GUI;

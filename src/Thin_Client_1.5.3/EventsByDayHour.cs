@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Reflection;
 using System.Diagnostics;
-using DetectorThinClient.Manager;
 using Definitions;
 using DetectorThinClient.Reports;
 using DetectorThinClient.GUI;

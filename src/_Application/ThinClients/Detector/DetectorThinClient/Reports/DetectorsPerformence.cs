@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using netchartdir;
 using System.Data.SqlClient;
-using DatabaseManager;
 using System.Collections;
 using Definitions;
 using System.Collections.Generic;

@@ -1,12 +1,10 @@
 using System;
 using netchartdir;
 using System.Data.SqlClient;
-using DatabaseManager;
 using Definitions;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using Utils;
 using System.Threading;
 using System.Reflection;
 using System.Text.RegularExpressions;
