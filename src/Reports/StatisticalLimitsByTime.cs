@@ -267,7 +267,7 @@ namespace DetectorThinClient
                                     }
                                 }
                             }
-                            if (node2.Name.Equals("UserLow"))
+                            if (node2.Name.Equals("TailLow"))
                             {
                                 if (double.TryParse(node2.InnerText.Trim(), out _UserLow))
                                 {
@@ -306,7 +306,7 @@ namespace DetectorThinClient
                                     }
                                 }
                             }
-                            if (node2.Name.Equals("UserHigh"))
+                            if (node2.Name.Equals("TailHigh"))
                             {
                                 if (double.TryParse(node2.InnerText.Trim(), out _UserHigh))
                                 {

@@ -106,7 +106,7 @@ namespace DetectorThinClient
                 htmlfile.WriteLine("<h3>Detailed results</h3>");
                 htmlfile.WriteLine("<H3> Group Classification Descriptions </H3>");
                 htmlfile.WriteLine("--------------------------------------------<p>");
-                for (int i = 0; i <= 17; i++)
+                for (int i = 0; i <= 18; i++)
                 {
                     htmlfile.WriteLine(i.ToString()+ " - " + Enum.GetName(typeof(EventGroupClassification), i) + "<p>");
                 }   
@@ -231,7 +231,7 @@ namespace DetectorThinClient
 
                 shtml = shtml + "<tr>";
                 shtml = shtml + "<th bgcolor='#EEEEEE' style='width: 15%;'>Detector</th>";
-                for (int i = 1; i <= 17; i++)
+                for (int i = 1; i <= 18; i++)
                 {
                     shtml = shtml + "<th bgcolor='#EEEEEE' style='width: 5%;'>"+ i.ToString() +"</th>";
                 }
@@ -581,7 +581,7 @@ namespace DetectorThinClient
             {
                 shtml = "<tr>";
                 shtml = shtml + "<td align='Left'>" + detector.ToString() + "</dt>";
-                for (int i = 0; i <= 16; i++)
+                for (int i = 0; i <= 17; i++)
                 {
                     shtml = shtml + "<td align='Center'>" + results[i].ToString() + "</dt>";
                     total = total + results[i];
@@ -609,7 +609,7 @@ namespace DetectorThinClient
             {
                 shtml = "<tr>";
                 shtml = shtml + "<td align='Left'>Totals</dt>";
-                for (int i = 0; i < 17; i++)
+                for (int i = 0; i < 18; i++)
                 {
                     shtml = shtml + "<td align='Center'>" + results[i].ToString() + "</dt>";
                     total = total + results[i];

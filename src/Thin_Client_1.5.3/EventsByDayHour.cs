@@ -192,7 +192,7 @@ namespace DetectorThinClient
                         owner.myLogManager.AddLine2LogFile("Invalid classification filter", this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
                         return false;
                     }
-                    sql = sql +  " and EventStatus in " + classificationFilter;
+                    sql = sql +  " and UserClassification in " + classificationFilter;
                 }
 
                 connidx = owner.myDBManager.GetFreeDBConn("getDataReader", ModelName);

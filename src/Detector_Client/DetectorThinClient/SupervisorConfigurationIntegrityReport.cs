@@ -209,7 +209,7 @@ namespace DetectorThinClient
 
 
                     strHtml = strHtml + "<td align='left'>Delay before trigger </dt>";
-                    strHtml = strHtml + "<td align='left'>" + dr["AlertKey"].ToString() + "</dt>";
+                    strHtml = strHtml + "<td align='left'>" + dr["Delay"].ToString() + "</dt>";
                     strHtml = strHtml + "<td align='left'>Define how for long (sec) the detector waits before changing from pending to trigger</dt>";
                     strHtml = strHtml + "<tr>";
                     strHtml = strHtml + "</tr>";

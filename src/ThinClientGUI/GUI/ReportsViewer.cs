@@ -183,7 +183,7 @@ namespace DetectorThinClient.GUI
                     ToDate = dtMinitoredToDate.Value;
                 else
                     ToDate = DateTime.Now;
-                myReport.RunReport(FromDate, ToDate, FiltersList, true);
+                myReport.RunReport(FromDate, ToDate, new List<string> { Convert.ToString(clbAlarmTypes.SelectedItem) }, true);
             }
             catch (Exception ex)
             {
@@ -218,7 +218,7 @@ namespace DetectorThinClient.GUI
                         if (clbUserClassification.GetItemCheckState(i) == CheckState.Checked)
                         {
                             if (!categories.Equals("")) categories += ",";
-                            categories += i.ToString();
+                            categories += (i + 1).ToString();
                         }
                     }
                     categories = "(" + categories + ")";
@@ -230,7 +230,7 @@ namespace DetectorThinClient.GUI
                         if (clbGroups.GetItemCheckState(i) == CheckState.Checked)
                         {
                             if (!groups.Equals("")) groups += ",";
-                            groups += i.ToString();
+                            groups += (i + 1).ToString();
                         }
                     }
                     groups = "(" + groups + ")";
@@ -386,7 +386,7 @@ namespace DetectorThinClient.GUI
                         if (clbGroups.GetItemCheckState(i) == CheckState.Checked)
                         {
                             if (!groups.Equals("")) groups += ",";
-                            groups += i.ToString();
+                            groups += (i + 1).ToString();
                         }
                     }
                     groups = "(" + groups + ")";
