@@ -59,11 +59,13 @@ namespace DetectorThinClient.Tests
         }
 
         // Report 4's status and group filters, left ticked when another report is chosen
-        static void TickStatus(Func<string, Control> c, int item)
+        static void TickFilters(Func<string, Control> c, int status, int group)
         {
             ((ComboBox)c("cmbReportType")).SelectedIndex = 3;
             ((CheckBox)c("cbFilterByStatus")).Checked = true;
-            ((CheckedListBox)c("clbUserClassification")).SetItemChecked(item, true);
+            ((CheckedListBox)c("clbUserClassification")).SetItemChecked(status, true);
+            ((CheckBox)c("cbFilterByGroup")).Checked = true;
+            ((CheckedListBox)c("clbGroups")).SetItemChecked(group, true);
         }
 
         [Fact]
@@ -83,9 +85,9 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
-        public void DelayDistributionFiltersTheTickedClass()
+        public void DelayDistributionFiltersTheTickedClassAndGroup()
         {
-            string html = Run(2, c => TickStatus(c, 3));
+            string html = Run(2, c => TickFilters(c, 3, 17));
             Assert.Contains("<td align='left'>VAR_OUT_OF_USER_LIMITS</td><td align='left'>CL</td><td align='center'>1</td><td align='right'>00.00:25</td>", html);
             Assert.Contains("<td>25-30</td><td>1</td><td>VAR_OUT_OF_USER_LIMITS|CL(1) </td>", html);
         }
@@ -111,7 +113,7 @@ namespace DetectorThinClient.Tests
         [Fact]
         public void EventsByDayHourFiltersByUserClassification()
         {
-            string html = Run(5, c => TickStatus(c, 0));
+            string html = Run(5, c => TickFilters(c, 0, 2));
             Assert.Contains("<td  align=\"center\">13</td><td>0</td><td>0</td><td>1</td>", html);
             Assert.Contains("<td  align=\"center\">5</td><td>0</td><td>0</td><td>0</td>", html);
         }
