@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Reflection;
 using System.Diagnostics;
-using DetectorThinClient.Manager;
 using Definitions;
 using DetectorThinClient.Reports;
 using DetectorThinClient.GUI;
@@ -193,7 +192,7 @@ namespace DetectorThinClient
                         owner.myLogManager.AddLine2LogFile("Invalid classification filter", this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
                         return false;
                     }
-                    sql = sql +  " and EventStatus in " + classificationFilter;
+                    sql = sql +  " and UserClassification in " + classificationFilter;
                 }
 
                 connidx = owner.myDBManager.GetFreeDBConn("getDataReader", ModelName);
