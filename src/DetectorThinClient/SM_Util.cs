@@ -21,7 +21,9 @@ namespace DetectorThinClient
 
             List<double> sorted_indexes = indexedList.Select(x => x.Item2).ToList();
 
-            return sorted_indexes;
+            List<double> ranks = new List<double>(new double[sorted_indexes.Count]);
+            for (int r = 0; r < sorted_indexes.Count; r++) ranks[(int)sorted_indexes[r]] = r;
+            return ranks;
         }
 
         internal static double computeMedian(double[] arr)
@@ -59,7 +61,7 @@ namespace DetectorThinClient
 
         public static (double coefficient, int N_used) compute_Spearman(double[] V1, bool[] V1_available, double[] V2, bool[] V2_available)
         {
-            return compute_Pearson(rankList(new List<double>(V1)).ToArray(), V1_available, rankList(new List<double>(V2)).ToArray(), V2_available, true);
+            return compute_Pearson(rankList(new List<double>(V1)).ToArray(), V1_available, rankList(new List<double>(V2)).ToArray(), V2_available);
         }
 
 
@@ -122,18 +124,20 @@ namespace DetectorThinClient
             {
                 for (int j = i + 1; j < V1.Length; j++)
                 {
-                    if (!V1_available[i] || !V2_available[j])
+                    if (!V1_available[i] || !V2_available[i] || !V1_available[j] || !V2_available[j])
                         continue;
 
                     //this tricky condition reflects the fact that both V1 and V2 may be equal at points i and j.
                     if ((V1[i] > V1[j] && V2[i] > V2[j]) || (V1[i] < V1[j] && V2[i] < V2[j]))
                         C++;
+                    else if ((V1[i] > V1[j] && V2[i] < V2[j]) || (V1[i] < V1[j] && V2[i] > V2[j]))
+                        C--;
 
                     N++;
                 }
             }
 
-            C /= N * (N - 1) / 2d;
+            C /= N;
 
             return (C, N);
         }

@@ -74,7 +74,7 @@ namespace DetectorThinClient
             if (is_lower)
             {
                 double temp = (i_d / n_d - percent_match_shift) * m_d;
-                return_value = System.Math.Max(1, (int)temp);
+                return_value = System.Math.Max(0, (int)temp);
             }
             else
             {
@@ -112,17 +112,6 @@ namespace DetectorThinClient
 
             D_buffer[0, 0] = 0.0;
             int j_start, j_end;
-
-            for (i = 1; i <= n; i++)
-            {
-                j_start = get_search_point(i, n, m, percent_match_shift, true);
-                j_end = get_search_point(i, n, m, percent_match_shift, false);
-
-                for (j = j_start; j <= j_end; j++)
-                {
-                    D_buffer[i, j] = 0.0;
-                }
-            }
 
 
             distance = 0.0;

@@ -473,7 +473,7 @@ namespace DetectorThinClient
                 double _lag_candidate_in_minutes = Minimal_Lag_Time_In_Minutes;
                 Int32 _lag_candidate_in_bins = (Int32)Math.Ceiling(_lag_candidate_in_minutes / this.BinSize_In_Minutes);
 
-                while (_current_lag_in_minutes <= this.Maximal_Lag_Time_In_Minutes)
+                while (_lag_candidate_in_minutes <= this.Maximal_Lag_Time_In_Minutes)
                 {
                     if (_lag_candidate_in_bins != _current_lag_in_bins)
                     {

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace DetectorThinClient.Tests
+{
+    public class SMPairEngineTests
+    {
+        [Fact]
+        public void SpearmanAndRanksOfAMonotoneCopyAreExact()
+        {
+            double[] x = { 3, 1, 4, 1.5, 9, 2.6 };
+            bool[] all = x.Select(v => true).ToArray();
+            Assert.Equal(new double[] { 2, 0, 1 }, SM_Util.rankList(new System.Collections.Generic.List<double> { 30, 10, 20 }));
+            Assert.Equal(1.0, SM_Util.compute_Spearman(x, all, x.Select(v => 2 * v + 1).ToArray(), all).coefficient, 9);
+        }
+
+        [Fact]
+        public void KendallOfAReversedCopyIsMinusOne()
+        {
+            double[] x = { 3, 1, 4, 1.5, 9, 2.6 };
+            bool[] all = x.Select(v => true).ToArray();
+            Assert.Equal(-1.0, SM_Util.compute_Kendall(x, all, x.Select(v => -v).ToArray(), all).coefficient, 9);
+        }
+
+        [Fact]
+        public void FlowTimeFitTestsLagsUpToItsMaximumOnly()
+        {
+            var rnd = new Random(3);
+            DateTime[] t = Enumerable.Range(0, 2000).Select(i => new DateTime(2024, 1, 1).AddMinutes(5 * i)).ToArray();
+            double[] src = t.Select(d => rnd.NextDouble()).ToArray();
+            var pair = new SM_Pair("A", "B", "CL", 0, 14, 60, 5, new SM_Logger());
+            pair.defineFlowRegimeNames(new[] { "All" });
+            pair.add_Data_Source(t, src, new int[t.Length], new bool[t.Length]);
+            pair.add_Data_Target(t.Skip(6).ToArray(), src.Take(t.Length - 6).ToArray(), new int[t.Length - 6], new bool[t.Length - 6]);
+            pair.define_FlowTime_Estimation_Parameters(SM_Definitions.SM_Correlation_Type.Pearson, 60, 0, 60, 5, 10, t[0], t.Last(), 1);
+            pair.perform_Fit();
+            Assert.Equal(60, pair.Get_Fit_Results().DelayTime_in_Minutes_by_index.Max());
+            Assert.Equal(30, pair.Get_Fit_Results().Selected_Delay_Time_in_Minutes_by_Regime[0]);
+        }
+
+        [Fact]
+        public void DtwFindsTheSpikeWhereItIs()
+        {
+            DateTime t0 = new DateTime(2024, 1, 1);
+            double[] spike = { 0, 1, 3, 6, 9, 10, 9, 6, 3, 1, 0, 0, 0 };
+            double[] data = Enumerable.Range(0, 72).Select(i => i >= 12 && i < 25 ? spike[i - 12] : ((i * 7) % 5) / 10.0).ToArray();
+            var matcher = new SM_Pattern_Matcher(new SM_Logger());
+            matcher.add_Pattern("spike", spike.Select((v, i) => t0.AddMinutes(10 * i)).ToArray(), spike);
+            matcher.compute_DTW_fit_for_TimeSeries_and_Pattern_async(data.Select((v, i) => t0.AddMinutes(10 * i)).ToArray(), data, "spike");
+            double[] dtw = matcher.computed_results.DTW_values;
+            Assert.Equal(12, Array.IndexOf(dtw, dtw.Min()));
+        }
+
+        [Fact]
+        public void CsvReadFileTakesTheMeasurementColumnAndSkipsBadRows()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { "PH,TimeStamp,CL", "7,2024-01-01 00:10:00,0.5", "7,2024/01/01 00:20:00,0.6", "7,2024-01-01 00:30:00,0.7" });
+            var read = ((DateTime[], double[], int[], bool[]))typeof(SM_Pair).Assembly.GetType("DetectorThinClient.SM_CSV_Operations")
+                .GetMethod("ReadFile").Invoke(null, new object[] { file, "CL" });
+            File.Delete(file);
+            Assert.Equal(new[] { new DateTime(2024, 1, 1, 0, 10, 0), new DateTime(2024, 1, 1, 0, 30, 0) }, read.Item1);
+            Assert.Equal(new[] { 0.5, 0.7 }, read.Item2);
+        }
+    }
+}
