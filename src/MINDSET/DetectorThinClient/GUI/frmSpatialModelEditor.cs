@@ -4,8 +4,10 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using ChartDirector;
 using TextBox = System.Windows.Forms.TextBox;
 
@@ -177,6 +179,8 @@ namespace DetectorThinClient.GUI
         private Label txtPair2_Connection_Type;
         private Label txtPair1_Connection_Type;
         private System.ComponentModel.IContainer components = null;
+        private SM_Logger mySMLogger = new SM_Logger();
+        private SM_Pair myPair = null;
 
         public frmSpatialModelEditor(Program obj, int id, int index)
         {
@@ -187,6 +191,7 @@ namespace DetectorThinClient.GUI
                 ObjectLinkid = id;
                 ObjectIndex = index;
                 InitStationsList();
+                getStationsSensors();
                 initTTT();
                 if (index != -1)
                 {
@@ -252,6 +257,16 @@ namespace DetectorThinClient.GUI
         {
             try
             {
+                cmbFlowRegimNames.Items.Clear();
+                if (myPair != null)
+                {
+                    cmbFlowRegimNames.Items.AddRange(myPair.get_Regime_Names());
+                }
+                else
+                {
+                    cmbFlowRegimNames.Items.Add(cmbRegime.SelectedIndex == -1 ? cmbRegime.Items[0].ToString() : cmbRegime.Text);
+                }
+                cmbFlowRegimNames.SelectedIndex = 0;
             }
             catch (Exception ex)
             {
@@ -265,7 +280,7 @@ namespace DetectorThinClient.GUI
             {
                 cmbStationA.Items.Clear();
                 cmbStationB.Items.Clear();
-                for (int i = 0; i < owner.myDataRepository.Models.Length - 1; i++)
+                for (int i = 0; i < owner.myDataRepository.Models.Length; i++)
                 {
                     if (owner.myDataRepository.Models[i].Name != null)
                     {
@@ -283,8 +298,75 @@ namespace DetectorThinClient.GUI
         }
         private void InitObject()
         {
+            SqlDataReader dr = null;
+            int connID = -1;
+            string fileName = "c:\\SPA_Objects\\SPA_" + ObjectLinkid.ToString("00000") + ".bin";
             try
             {
+                getClustersList(ObjectIndex);
+                getLinksList();
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorInitObject", "SpatialModels");
+                if (owner.myDBManager.GetDataReader("select * from SPAObjects with(nolock) where Id = " + ObjectLinkid, connID, ref dr) && dr.Read())
+                {
+                    lblId.Text = ObjectLinkid.ToString("00000");
+                    txtLinkDetails.Text = dr["SPADescription"].ToString();
+                    cmbLinkType.SelectedIndex = Convert.ToInt32(dr["SPAObjectType"]) - 1;
+                    txtModelStatus.Text = ((Definitions.ModelStatus)Convert.ToInt32(dr["SPAStatus"])).ToString();
+                    cmbCluster.Text = dr["SPACluster"].ToString();
+                    cmbRegime.SelectedIndex = Convert.ToInt32(dr["SPA_Regim"]);
+                    cmbStationA.SelectedItem = dr["StationAName"].ToString();
+                    cmbStationB.SelectedItem = dr["StationBName"].ToString();
+                    cmbStationC.SelectedItem = dr["StationCName"].ToString();
+                    cmbSensorA.SelectedItem = dr["SPAMeasurement1"].ToString();
+                    cmbSensorB.SelectedItem = dr["SPAMeasurement2"].ToString();
+                    cmbSensorC.SelectedItem = dr["SPAMeasurement3"].ToString();
+                    if (dr["LastLearningTimestamp"] != DBNull.Value)
+                    {
+                        txtLastLearning.Text = ((DateTime)dr["LastLearningTimestamp"]).ToString("yyyy/MM/dd HH:mm:ss");
+                    }
+                    XElement x = XElement.Parse(dr["SPAXMLDetails"].ToString());
+                    MaximumConstantTime.Value = (decimal)x.Element("MaximumTime_in_Minutes_Measurement_is_Constant");
+                    txtValidLow.Text = (string)x.Element("Valid_LowerLimit");
+                    txtValidHigh.Text = (string)x.Element("Valid_HighLimit");
+                    rbLearningType1.Checked = (int)x.Element("LearningPeriodTypeForLag") == 1;
+                    rbLearningType2.Checked = (int)x.Element("LearningPeriodTypeForLag") == 2;
+                    rbLearningType3.Checked = (int)x.Element("LearningPeriodTypeForLag") == 3;
+                    fromLearningDateForLag.Value = (DateTime)x.Element("LearningStartDateForLag");
+                    toLearningDateForLag.Value = (DateTime)x.Element("LearningEndDateForLag");
+                    LearningWindowsSizeForLag.Value = (decimal)x.Element("LearningWindowSizeDaysForLag");
+                    SleepTime.Value = (decimal)x.Element("SleepTimeMin");
+                    WindowsSize.Value = (decimal)x.Element("WindowsSize");
+                    LearningDays4Prediction.Value = (decimal)x.Element("LearningDaysForPrediction");
+                    rbLagTimeSelfSource.Checked = (bool)x.Element("Self_Learning_Lag");
+                    rbUseOtherPairData.Checked = !rbLagTimeSelfSource.Checked;
+                    lblLagTimeReferenceId.Text = ((int)x.Element("Pair_Index_Lag_Learning")).ToString("00000");
+                    DelayAfterRegimeChange.Value = (decimal)x.Element("SPA_DelayAfterRegimeChange");
+                    cmbPairSensorsProfile.SelectedIndex = (int)x.Element("SPA_PairSensorProfile");
+                    BinSize.Value = (decimal)x.Element("BinSize_In_Minutes");
+                    WindowsStep.Value = (decimal)x.Element("Windows_Step");
+                    LagTimeResolution.Value = (decimal)x.Element("LagTime_Resolution");
+                    Min_Lag_Time.Value = (decimal)x.Element("Minimum_Lag");
+                    Max_Lag_Time.Value = (decimal)x.Element("Maximum_Lag");
+                    NR_Partitions_for_Flow_Time_Estimation.Value = (decimal)x.Element("NR_Partitions_for_Flow_Time_Estimation");
+                    NN_NR_Segments.Value = (decimal)x.Element("NN_NR_Segments");
+                    NN_Kernal_Size.Value = (decimal)x.Element("NN_Kernal_Size");
+                    Lower_Alpha.Value = (decimal)x.Element("Lower_Alpha");
+                    Upper_Alpha.Value = (decimal)x.Element("Upper_Alpha");
+                    Alarm_Delay.Value = (decimal)x.Element("Alarm_Delay");
+                    Triplet_Alpha_High.Value = (decimal)x.Element("Triplet_Alpha_High");
+                    Triplet_Alpha_Low.Value = (decimal)x.Element("Triplet_Alpha_Low");
+                    Triplet_Gamma.Value = (decimal)x.Element("Triplet_Gamma");
+                    Triplet_Is_Pivot.Checked = (bool)x.Element("Triplet_is_pivot");
+                    cmbPair_1_Triplet.SelectedItem = (string)x.Element("Triplet_Pair1_Name");
+                    cmbPair_2_Triplet.SelectedItem = (string)x.Element("Triplet_Pair2_Name");
+                    Triplet_T.Value = (decimal)x.Element("Triplet_T_Critical_Value");
+                }
+                owner.myDBManager.FreeDBConn(connID);
+                if (cmbLinkType.SelectedIndex == 0 && File.Exists(fileName))
+                {
+                    myPair = SM_Pair.load_from_File(fileName, mySMLogger);
+                    txtLastlearn.Text = myPair.get_Last_Time_Prediction_Model_Trained().ToString("yyyy/MM/dd HH:mm:ss");
+                }
             }
             catch (Exception ex)
             {
@@ -294,8 +376,26 @@ namespace DetectorThinClient.GUI
 
         private void getStationsSensors()
         {
+            SqlDataReader dr = null;
+            int connID = -1;
             try
             {
+                for (int i = 0; i < owner.myDataRepository.Models.Length; i++)
+                {
+                    if (owner.myDataRepository.Models[i].Name != null && owner.myDataRepository.Models[i].Variables == null)
+                    {
+                        System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
+                        owner.myDataRepository.Models[i].Variables = new Definitions.Variable[32];
+                        connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorSensors", owner.myDataRepository.Models[i].Name);
+                        if (owner.myDBManager.GetDataReader("SELECT top 1 ModelXML from ModelVersions with(nolock) order by Id desc", connID, ref dr) && dr.Read())
+                        {
+                            xmlDoc.LoadXml(dr[0].ToString());
+                            owner.myDataRepository.parseXML(xmlDoc, i);
+                        }
+                        owner.myDBManager.FreeDBConn(connID);
+                        owner.myDataRepository.Models[i].Variables = owner.myDataRepository.Models[i].Variables.Where(v => v.Name != null).ToArray();
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -306,8 +406,21 @@ namespace DetectorThinClient.GUI
         private void getClustersList(int index)
         {
             List<string> nameList = new List<string>();
+            SqlDataReader dr = null;
+            int connID = -1;
             try
             {
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorClusters", "SpatialModels");
+                if (owner.myDBManager.GetDataReader("select SPACluster from SPAObjects with(nolock) where SPACluster is not null group by SPACluster", connID, ref dr))
+                {
+                    while (dr.Read())
+                    {
+                        nameList.Add(dr["SPACluster"].ToString());
+                    }
+                }
+                owner.myDBManager.FreeDBConn(connID);
+                cmbCluster.Items.Clear();
+                cmbCluster.Items.AddRange(nameList.ToArray());
             }
             catch (Exception ex)
             {
@@ -317,8 +430,28 @@ namespace DetectorThinClient.GUI
 
         private void getLinksList()
         {
+            SqlDataReader dr = null;
+            int connID = -1;
+            string[] selected = { cmbPairsList.Text, cmbPair_1_Triplet.Text, cmbPair_2_Triplet.Text };
             try
             {
+                cmbPairsList.Items.Clear();
+                cmbPair_1_Triplet.Items.Clear();
+                cmbPair_2_Triplet.Items.Clear();
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorLinks", "SpatialModels");
+                if (owner.myDBManager.GetDataReader("select SPADescription from SPAObjects with(nolock) where SPAObjectType = 1 and SPADescription is not null", connID, ref dr))
+                {
+                    while (dr.Read())
+                    {
+                        cmbPairsList.Items.Add(dr["SPADescription"].ToString());
+                        cmbPair_1_Triplet.Items.Add(dr["SPADescription"].ToString());
+                        cmbPair_2_Triplet.Items.Add(dr["SPADescription"].ToString());
+                    }
+                }
+                owner.myDBManager.FreeDBConn(connID);
+                cmbPairsList.SelectedItem = selected[0];
+                cmbPair_1_Triplet.SelectedItem = selected[1];
+                cmbPair_2_Triplet.SelectedItem = selected[2];
             }
             catch (Exception ex)
             {
@@ -328,9 +461,18 @@ namespace DetectorThinClient.GUI
 
         private string getConnectionType(string objectDescription)
         {
+            SqlDataReader dr = null;
+            int connID = -1;
+            string result = "";
             try
             {
-                return "";
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorConnectionType", "SpatialModels");
+                if (owner.myDBManager.GetDataReader("select SPAObjectType, StationAName, StationBName from SPAObjects with(nolock) where SPADescription = '" + sqlSafe(objectDescription) + "'", connID, ref dr) && dr.Read())
+                {
+                    result = cmbConnectionType.Items[Convert.ToInt32(dr["SPAObjectType"]) - 1] + " : " + dr["StationAName"] + " -> " + dr["StationBName"];
+                }
+                owner.myDBManager.FreeDBConn(connID);
+                return result;
             }
             catch (Exception ex)
             {
@@ -341,8 +483,17 @@ namespace DetectorThinClient.GUI
 
         private void btnSetSM_RUN_Click(object sender, EventArgs e)
         {
+            int rows = 0;
+            int status = (int)Definitions.ModelStatus.RUN;
             try
             {
+                txtModelStatus.Text = Definitions.ModelStatus.RUN.ToString();
+                if (ObjectLinkid != -1)
+                {
+                    owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + status + " where Id = " + ObjectLinkid
+                        + ";update PublishPairs set SPA_Status = " + status + " where id = " + ObjectLinkid
+                        + ";update PublishTriplets set SPA_Status = " + status + " where id = " + ObjectLinkid, ref rows, "SpatialModels");
+                }
             }
             catch (Exception ex)
             {
@@ -352,8 +503,17 @@ namespace DetectorThinClient.GUI
 
         private void btnSetSM_PAUSE_Click(object sender, EventArgs e)
         {
+            int rows = 0;
+            int status = (int)Definitions.ModelStatus.PAUSE;
             try
             {
+                txtModelStatus.Text = Definitions.ModelStatus.PAUSE.ToString();
+                if (ObjectLinkid != -1)
+                {
+                    owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + status + " where Id = " + ObjectLinkid
+                        + ";update PublishPairs set SPA_Status = " + status + " where id = " + ObjectLinkid
+                        + ";update PublishTriplets set SPA_Status = " + status + " where id = " + ObjectLinkid, ref rows, "SpatialModels");
+                }
             }
             catch (Exception ex)
             {
@@ -393,6 +553,8 @@ namespace DetectorThinClient.GUI
                 if (cmbLinkType.SelectedIndex == 0)
                 {
                     fileName = "c:\\SPA_Objects\\SPA_" + ObjectLinkid.ToString("00000") + ".bin";
+                    if (myPair != null && Path.GetDirectoryName(fileName) != "") Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+                    if (myPair != null) myPair.save_to_File(fileName);
                 }
                 if (cmbLinkType.SelectedIndex > 0)
                 {
@@ -436,9 +598,83 @@ namespace DetectorThinClient.GUI
         private bool UpdateServerSPAObject()
         {
             int myPairID = 0;
+            int rows = 0;
+            Definitions.ModelStatus status;
             try
             {
-                return true;
+                Enum.TryParse(txtModelStatus.Text, out status);
+                myPairID = getPairIndex(cmbPairsList.SelectedIndex);
+                if (myPairID == -1)
+                {
+                    myPairID = int.Parse(lblLagTimeReferenceId.Text);
+                }
+                lblLagTimeReferenceId.Text = myPairID.ToString("00000");
+                XElement x = new XElement("SpatialModelLink",
+                    new XElement("SPAObjectType", cmbLinkType.SelectedIndex + 1),
+                    new XElement("StationAName", cmbStationA.Text),
+                    new XElement("StationBName", cmbStationB.Text),
+                    new XElement("StationCName", cmbStationC.Text),
+                    new XElement("SPACluster", cmbCluster.Text),
+                    new XElement("SPAStatus", (int)status),
+                    new XElement("SPAMeasurement1", cmbSensorA.Text),
+                    new XElement("SPAMeasurement2", cmbSensorB.Text),
+                    new XElement("SPAMeasurement3", cmbSensorC.Text),
+                    new XElement("SPAMeasurement1Units", lblSensorAUnits.Text),
+                    new XElement("SPAMeasurement2Units", lblSensorBUnits.Text),
+                    new XElement("SPAMeasurement3Units", lblSensorCUnits.Text),
+                    new XElement("MaximumTime_in_Minutes_Measurement_is_Constant", MaximumConstantTime.Value),
+                    new XElement("Valid_LowerLimit", txtValidLow.Text),
+                    new XElement("Valid_HighLimit", txtValidHigh.Text),
+                    new XElement("LearningPeriodTypeForLag", rbLearningType1.Checked ? 1 : rbLearningType2.Checked ? 2 : 3),
+                    new XElement("LearningStartDateForLag", fromLearningDateForLag.Value),
+                    new XElement("LearningEndDateForLag", toLearningDateForLag.Value),
+                    new XElement("LearningWindowSizeDaysForLag", LearningWindowsSizeForLag.Value),
+                    new XElement("SleepTimeMin", SleepTime.Value),
+                    new XElement("WindowsSize", WindowsSize.Value),
+                    new XElement("LearningDaysForPrediction", LearningDays4Prediction.Value),
+                    new XElement("Self_Learning_Lag", rbLagTimeSelfSource.Checked),
+                    new XElement("Pair_Index_Lag_Learning", myPairID),
+                    new XElement("SPA_DailyHoursGroup", cmbRegime.SelectedIndex),
+                    new XElement("SPA_DelayAfterRegimeChange", DelayAfterRegimeChange.Value),
+                    new XElement("SPA_PairSensorProfile", cmbPairSensorsProfile.SelectedIndex),
+                    new XElement("BinSize_In_Minutes", BinSize.Value),
+                    new XElement("Windows_Step", WindowsStep.Value),
+                    new XElement("LagTime_Resolution", LagTimeResolution.Value),
+                    new XElement("Minimum_Lag", Min_Lag_Time.Value),
+                    new XElement("Maximum_Lag", Max_Lag_Time.Value),
+                    new XElement("NR_Partitions_for_Flow_Time_Estimation", NR_Partitions_for_Flow_Time_Estimation.Value),
+                    new XElement("NN_NR_Segments", NN_NR_Segments.Value),
+                    new XElement("NN_Kernal_Size", NN_Kernal_Size.Value),
+                    new XElement("Lower_Alpha", Lower_Alpha.Value),
+                    new XElement("Upper_Alpha", Upper_Alpha.Value),
+                    new XElement("Alarm_Delay", Alarm_Delay.Value),
+                    new XElement("Triplet_Alpha_High", Triplet_Alpha_High.Value),
+                    new XElement("Triplet_Alpha_Low", Triplet_Alpha_Low.Value),
+                    new XElement("Triplet_Gamma", Triplet_Gamma.Value),
+                    new XElement("Triplet_is_pivot", Triplet_Is_Pivot.Checked),
+                    new XElement("Triplet_Pair1_Name", cmbPair_1_Triplet.Text),
+                    new XElement("Triplet_Pair2_Name", cmbPair_2_Triplet.Text),
+                    new XElement("Triplet_T_Critical_Value", Triplet_T.Value));
+                string sql = "update SPAObjects set SPAObjectType = " + (cmbLinkType.SelectedIndex + 1) + ", SPADescription = '" + sqlSafe(txtLinkDetails.Text)
+                    + "', SPAStatus = " + (int)status + ", SPACluster = '" + sqlSafe(cmbCluster.Text) + "', SPA_Regim = " + cmbRegime.SelectedIndex
+                    + ", StationAName = '" + sqlSafe(cmbStationA.Text) + "', StationBName = '" + sqlSafe(cmbStationB.Text) + "', StationCName = '" + sqlSafe(cmbStationC.Text)
+                    + "', SPAMeasurement1 = '" + sqlSafe(cmbSensorA.Text) + "', SPAMeasurement2 = '" + sqlSafe(cmbSensorB.Text) + "', SPAMeasurement3 = '" + sqlSafe(cmbSensorC.Text)
+                    + "', SPAXMLDetails = '" + sqlSafe(x.ToString(SaveOptions.DisableFormatting)) + "'";
+                if (myPair != null)
+                {
+                    sql += ", LastLearningTimestamp = '" + myPair.get_Last_Time_Flowtime_Estimated().ToString("yyyy/MM/dd HH:mm:ss") + "'";
+                }
+                if (!owner.myDBManager.ExeCmd(sql + " where Id = " + ObjectLinkid, ref rows, "SpatialModels"))
+                {
+                    return false;
+                }
+                if (cmbLinkType.SelectedIndex > 0)
+                {
+                    return UpdateServerObject_Triplet();
+                }
+                return owner.myDBManager.ExeCmd("update PublishPairs set SPA_Cluster = '" + sqlSafe(cmbCluster.Text) + "', SPA_ObjectType = 1, SPA_Status = " + (int)status
+                    + ", StationA = '" + sqlSafe(cmbStationA.Text) + "', StationB = '" + sqlSafe(cmbStationB.Text) + "', Units = '" + sqlSafe(lblSensorAUnits.Text)
+                    + "', Measurment = '" + sqlSafe(cmbSensorA.Text) + "' where id = " + ObjectLinkid, ref rows, "SpatialModels");
             }
             catch (Exception ex)
             {
@@ -449,15 +685,26 @@ namespace DetectorThinClient.GUI
 
         private bool UpdateServerObject_Triplet()
         {
+            int rows = 0;
+            Definitions.ModelStatus status;
             try
             {
-                return true;
+                Enum.TryParse(txtModelStatus.Text, out status);
+                return owner.myDBManager.ExeCmd("update PublishTriplets set SPA_Cluster = '" + sqlSafe(cmbCluster.Text) + "', SPA_ObjectType = " + (cmbLinkType.SelectedIndex + 1)
+                    + ", SPA_Status = " + (int)status + ", StationA = '" + sqlSafe(cmbStationA.Text) + "', StationB = '" + sqlSafe(cmbStationB.Text)
+                    + "', StationC = '" + sqlSafe(cmbStationC.Text) + "', Critical_T = " + Triplet_T.Value + ", Triplet_Description = '" + sqlSafe(txtLinkDetails.Text)
+                    + "' where id = " + ObjectLinkid, ref rows, "SpatialModels");
             }
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
                 return false;
             }
+        }
+
+        private static string sqlSafe(object value)
+        {
+            return value == null ? "" : value.ToString().Replace("'", "''");
         }
 
         private void markChange()
@@ -524,9 +771,36 @@ namespace DetectorThinClient.GUI
             bool result;
             int firstID = -1;
             int inserted_Triplet_ID = -1;
+            int rows = 0;
+            int connID = -1;
+            SqlDataReader dr = null;
             try
             {
-                return true;
+                result = owner.myDBManager.ExeCmd("insert into SPAObjects (SPAObjectType) values (" + (cmbLinkType.SelectedIndex + 1) + ")", ref rows, "SpatialModels");
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorNewObject", "SpatialModels");
+                if (result && owner.myDBManager.GetDataReader("select max(Id) as Id from SPAObjects", connID, ref dr) && dr.Read())
+                {
+                    firstID = Convert.ToInt32(dr["Id"]);
+                }
+                owner.myDBManager.FreeDBConn(connID);
+                if (firstID == -1)
+                {
+                    return false;
+                }
+                ObjectLinkid = firstID;
+                lblId.Text = ObjectLinkid.ToString("00000");
+                if (txtModelStatus.Text.Equals("UNDEF"))
+                {
+                    txtModelStatus.Text = Definitions.ModelStatus.PAUSE.ToString();
+                }
+                if (cmbLinkType.SelectedIndex == 0)
+                {
+                    return owner.myDBManager.ExeCmd("CREATE TABLE dbo.Predictions_" + firstID.ToString("00000") + " (id int IDENTITY(1,1) NOT NULL, TimeStamp datetime NOT NULL, ActualValue float NULL, "
+                        + "PredictedValue float NULL, LowLimit float NULL, HighLimit float NULL, AlarmAgeMinutes int NULL);insert into PublishPairs (id) values (" + firstID + ")", ref rows, "SpatialModels");
+                }
+                inserted_Triplet_ID = firstID;
+                return owner.myDBManager.ExeCmd("CREATE TABLE dbo.Triplet_" + inserted_Triplet_ID.ToString("00000") + " (id int IDENTITY(1,1) NOT NULL, TimeStamp datetime NOT NULL, Calc_T float NULL, "
+                    + "AVG_T float NULL, Critical_T float NULL, AlarmAgeMinutes int NULL);insert into PublishTriplets (id) values (" + inserted_Triplet_ID + ")", ref rows, "SpatialModels");
             }
             catch (Exception ex)
             {
@@ -538,8 +812,20 @@ namespace DetectorThinClient.GUI
         private int getPairIndex(int index)
         {
             int myPairID = -1;
+            int connID = -1;
+            SqlDataReader dr = null;
             try
             {
+                if (index == -1)
+                {
+                    return myPairID;
+                }
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorPairIndex", "SpatialModels");
+                if (owner.myDBManager.GetDataReader("select Id from SPAObjects with(nolock) where SPAObjectType = 1 and SPADescription = '" + sqlSafe(cmbPairsList.Items[index]) + "'", connID, ref dr) && dr.Read())
+                {
+                    myPairID = Convert.ToInt32(dr["Id"]);
+                }
+                owner.myDBManager.FreeDBConn(connID);
                 return myPairID;
             }
             catch (Exception ex)
@@ -558,6 +844,7 @@ namespace DetectorThinClient.GUI
                 {
                     return;
                 }
+                if (myPair != null) myPair.describe_Prediction_Models_to_Directory(folderBrowserDialog1.SelectedPath);
             }
             catch (Exception ex)
             {
@@ -579,8 +866,95 @@ namespace DetectorThinClient.GUI
 
         private void btnLinkLearn_Click(object sender, EventArgs e)
         {
+            SqlDataReader dr = null;
+            int connID = -1;
+            DateTime from = fromLearningDateForLag.Value;
+            DateTime to = toLearningDateForLag.Value;
+            string[] stations = { cmbStationA.Text, cmbStationB.Text };
+            string[] sensors = { cmbSensorA.Text, cmbSensorB.Text };
+            DateTime[][] dates = new DateTime[2][];
+            double[][] values = new double[2][];
             try
             {
+                Cursor = Cursors.WaitCursor;
+                if (rbLearningType2.Checked)
+                {
+                    to = DateTime.Now;
+                    from = to.AddDays(-(double)LearningWindowsSizeForLag.Value);
+                }
+                for (int k = 0; k < 2; k++)
+                {
+                    List<DateTime> d = new List<DateTime>();
+                    List<double> v = new List<double>();
+                    string sql = "select TimeStamp, [" + sensors[k] + "] as varname from ModelData with(nolock) where [" + sensors[k] + "] is not null";
+                    if (!rbLearningType3.Checked)
+                    {
+                        sql += " and TimeStamp >= '" + from.ToString("yyyy/MM/dd HH:mm:ss") + "' and TimeStamp <= '" + to.ToString("yyyy/MM/dd HH:mm:ss") + "'";
+                    }
+                    connID = owner.myDBManager.GetFreeDBConn("SpatialModelEditorLearn", stations[k]);
+                    if (owner.myDBManager.GetDataReader(sql + " order by TimeStamp", connID, ref dr))
+                    {
+                        while (dr.Read())
+                        {
+                            d.Add((DateTime)dr["TimeStamp"]);
+                            v.Add((double)dr["varname"]);
+                        }
+                    }
+                    owner.myDBManager.FreeDBConn(connID);
+                    dates[k] = d.ToArray();
+                    values[k] = v.ToArray();
+                }
+                if (rbLearningType3.Checked)
+                {
+                    from = dates[0][0];
+                    to = dates[0][dates[0].Length - 1];
+                }
+                myPair = null;
+                initRegimeNames();
+                SM_Pair pair = new SM_Pair(stations[0], stations[1], sensors[0], sensors[1], double.Parse(txtValidLow.Text), double.Parse(txtValidHigh.Text),
+                    double.Parse(txtValidLow.Text), double.Parse(txtValidHigh.Text), (double)MaximumConstantTime.Value, (double)BinSize.Value, mySMLogger);
+                pair.defineFlowRegimeNames(new string[] { cmbFlowRegimNames.Items[0].ToString() });
+                pair.add_Data_Source(dates[0], values[0], new int[dates[0].Length], new bool[dates[0].Length]);
+                pair.add_Data_Target(dates[1], values[1], new int[dates[1].Length], new bool[dates[1].Length]);
+                pair.define_FlowTime_Estimation_Parameters(SM_Definitions.SM_Correlation_Type.Pearson, (double)WindowsSize.Value, (double)Min_Lag_Time.Value, (double)Max_Lag_Time.Value,
+                    (double)LagTimeResolution.Value, (double)WindowsStep.Value, from, to, (int)NR_Partitions_for_Flow_Time_Estimation.Value);
+                if (rbUseOtherPairData.Checked)
+                {
+                    pair.copy_FlowTime_Estimation_From_Pair(SM_Pair.load_from_File("c:\\SPA_Objects\\SPA_" + getPairIndex(cmbPairsList.SelectedIndex).ToString("00000") + ".bin", mySMLogger));
+                }
+                else
+                {
+                    pair.perform_Fit();
+                }
+                while (pair.SM_State.Current_State_Code == SM_Definitions.SM_Pair_State_Code.State_1_Running_Flow_Time_Estimation)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                SM_Definitions.SM_OperationResult result = pair.train_Prediction_Model((SM_Definitions.SM_Pair_Prediction_Type)Math.Max(0, cmbPairSensorsProfile.SelectedIndex),
+                    to.AddDays(-(double)LearningDays4Prediction.Value), to, (int)NN_NR_Segments.Value, (double)NN_Kernal_Size.Value, false);
+                lblMSG.Text = result.Description;
+                updateLogTextInfor();
+                Cursor = Cursors.Default;
+                if (!result.is_Success)
+                {
+                    return;
+                }
+                myPair = pair;
+                txtLastLearning.Text = pair.get_Last_Time_Flowtime_Estimated().ToString("yyyy/MM/dd HH:mm:ss");
+                txtLastlearn.Text = pair.get_Last_Time_Prediction_Model_Trained().ToString("yyyy/MM/dd HH:mm:ss");
+                showChart();
+                dgResults.Rows.Clear();
+                for (DateTime t = to.AddDays(-1); t <= to; t = t.AddMinutes((double)BinSize.Value))
+                {
+                    SM_Pair.SM_Pair_Prediction_Result p = pair.predict_Value_at_Target(t, (double)Lower_Alpha.Value, (double)Upper_Alpha.Value);
+                    if (p.prediction_computed)
+                    {
+                        dgResults.Rows.Add(t.ToString("yyyy/MM/dd HH:mm:ss"), p.PredictionInterval_Low.ToString("0.00"), p.PredictionInterval_High.ToString("0.00"),
+                            p.Prediction_Value.ToString("0.00"), p.Target_Actual.ToString("0.00"));
+                    }
+                }
+                markChange();
             }
             catch (Exception ex)
             {
@@ -592,6 +966,7 @@ namespace DetectorThinClient.GUI
         {
             try
             {
+                showChart();
             }
             catch (Exception ex)
             {
@@ -606,6 +981,19 @@ namespace DetectorThinClient.GUI
             try
             {
                 Cursor = Cursors.WaitCursor;
+                if (myPair != null && myPair.Get_Fit_Results() != null)
+                {
+                    SM_Pair.SM_Fit_results fit = myPair.Get_Fit_Results();
+                    int regime = Math.Max(0, cmbFlowRegimNames.SelectedIndex);
+                    tVals = fit.DelayTime_in_Minutes_by_index;
+                    fVals = new double[tVals.Length];
+                    for (int i = 0; i < tVals.Length; i++)
+                    {
+                        fVals[i] = fit.Score_by_Delay_Time_Index_and_Regime[i, regime];
+                    }
+                    txtSelectedDelayTime.Text = fit.Selected_Delay_Time_in_Minutes_by_Regime[regime].ToString();
+                    txtNumberOfWindows.Text = fit.Number_of_Windows_by_Regime[regime].ToString();
+                }
                 Chart.setLicenseCode("XXXX-XXXX-XXXX-XXXX-XXXX-XXXX");
                 // Create a XYChart object of size 600 x 500 pixels
                 XYChart c = new XYChart(600, 500);
@@ -642,6 +1030,14 @@ namespace DetectorThinClient.GUI
                     }
                 }
                 theChart.Chart = c;
+                if (ObjectLinkid != -1 && cmbLinkType.SelectedIndex > 0)
+                {
+                    showTripletPredictions();
+                }
+                if (ObjectLinkid != -1 && cmbLinkType.SelectedIndex == 0)
+                {
+                    showPairPredictions();
+                }
                 Cursor = Cursors.Default;
                 Cursor = Cursors.Default;
             }
@@ -667,6 +1063,8 @@ namespace DetectorThinClient.GUI
         {
             try
             {
+                txtLinkDetails.ReadOnly = false;
+                markChange();
             }
             catch (Exception ex)
             {
@@ -692,6 +1090,7 @@ namespace DetectorThinClient.GUI
             string result = "";
             try
             {
+                result = owner.myDataRepository.getvarUnits(owner.myDataRepository.getModelIndex(modelName), SensorName);
                 return result;
             }
             catch (Exception ex)
@@ -914,11 +1313,13 @@ namespace DetectorThinClient.GUI
         private void cmbPair_1_Triplet_SelectedIndexChanged(object sender, EventArgs e)
         {
             markChange();
+            txtPair1_Connection_Type.Text = getConnectionType(cmbPair_1_Triplet.Text);
         }
 
         private void cmbPair2_Triplet_SelectedIndexChanged(object sender, EventArgs e)
         {
             markChange();
+            txtPair2_Connection_Type.Text = getConnectionType(cmbPair_2_Triplet.Text);
         }
 
         private void numericUpDown10_ValueChanged(object sender, EventArgs e)
@@ -963,6 +1364,7 @@ namespace DetectorThinClient.GUI
         {
             try
             {
+                txtLogInfo.Lines = mySMLogger.getLoggerQueue();
             }
             catch (Exception ex)
             {
@@ -1081,6 +1483,8 @@ namespace DetectorThinClient.GUI
                 if (cmbLinkType.SelectedIndex == 0)
                 {
                     fileName = "c:\\SPA_Objects\\SPA_" + ObjectLinkid.ToString("00000") + ".bin";
+                    if (myPair != null && Path.GetDirectoryName(fileName) != "") Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+                    if (myPair != null) myPair.save_to_File(fileName);
                 }
                 if (cmbLinkType.SelectedIndex > 0)
                 {
@@ -1108,6 +1512,18 @@ namespace DetectorThinClient.GUI
         {
             try
             {
+                bool isPair = cmbLinkType.SelectedIndex <= 0;
+                cmbStationC.Enabled = !isPair;
+                cmbSensorC.Enabled = !isPair;
+                foreach (Control c in tbTriplets.Controls)
+                {
+                    c.Enabled = !isPair;
+                }
+                btnLinkLearn.Enabled = isPair;
+                cmbPairsList.Enabled = rbUseOtherPairData.Checked;
+                fromLearningDateForLag.Enabled = rbLearningType1.Checked;
+                toLearningDateForLag.Enabled = rbLearningType1.Checked;
+                LearningWindowsSizeForLag.Enabled = rbLearningType2.Checked;
             }
             catch (Exception ex)
             {
