@@ -58,7 +58,9 @@ namespace DetectorThinClient.Tests
                 + "<Alarm_Delay>15</Alarm_Delay><Triplet_Alpha_High>0.05</Triplet_Alpha_High><Triplet_Alpha_Low>0.05</Triplet_Alpha_Low><Triplet_Gamma>4</Triplet_Gamma><Triplet_is_pivot>false</Triplet_is_pivot><Triplet_Pair1_Name></Triplet_Pair1_Name>"
                 + "<Triplet_Pair2_Name></Triplet_Pair2_Name><Triplet_T_Critical_Value>4</Triplet_T_Critical_Value></SpatialModelLink>')");
             int id = Convert.ToInt32(Scalar("select max(Id) from SPAObjects"));
-            site.Sql.Exec("SpatialModels", "insert into PublishPairs (id, SPA_Status) values (" + id + ", 2)");
+            site.Sql.Exec("SpatialModels", "insert into PublishPairs (id, SPA_Status) values (" + id + ", 2);CREATE TABLE Predictions_" + id.ToString("00000")
+                + " (id int IDENTITY(1,1) NOT NULL, TimeStamp datetime NOT NULL, ActualValue float NULL, PredictedValue float NULL, LowLimit float NULL, HighLimit float NULL, AlarmAgeMinutes int NULL);"
+                + "insert into Predictions_" + id.ToString("00000") + " (TimeStamp, ActualValue, PredictedValue, LowLimit, HighLimit) values ('" + DateTime.Now.AddHours(-1).ToString("yyyy/MM/dd HH:mm:ss") + "', 0.5, 0.52, 0.4, 0.6)");
             using (var f = new frmSpatialModelEditor(site.Owner, id, id))
             {
                 Assert.Equal("Site1 to Site2", Ctl<TextBox>(f, "txtLinkDetails").Text);
@@ -67,11 +69,17 @@ namespace DetectorThinClient.Tests
                     Ctl<Label>(f, "lblSensorBUnits").Text, Ctl<TextBox>(f, "txtValidHigh").Text, Ctl<ComboBox>(f, "cmbCluster").Text });
                 Assert.Equal(20, Ctl<NumericUpDown>(f, "BinSize").Value);
                 Assert.True(Ctl<RadioButton>(f, "rbLearningType3").Checked);
+                f.Show();
+                Ctl<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                Call(f, "btnRefershChart_Click");
+                var row = Ctl<DataGridView>(f, "dgResults").Rows[0];
+                Assert.Equal(new object[] { "0.40", "0.60", "0.52", "0.50" }, new[] { row.Cells[1].Value, row.Cells[2].Value, row.Cells[3].Value, row.Cells[4].Value });
                 Call(f, "btnSetSM_RUN_Click");
                 Assert.Equal(1, Convert.ToInt32(Scalar("select SPAStatus from SPAObjects where Id = " + id)));
                 Assert.Equal(1, Convert.ToInt32(Scalar("select SPA_Status from PublishPairs where id = " + id)));
                 f.A_changeWasMade = false;
             }
+            site.Sql.Exec("SpatialModels", "DROP TABLE Predictions_" + id.ToString("00000"));
         }
 
         [Fact]

@@ -943,9 +943,11 @@ namespace DetectorThinClient.GUI
                 myPair = pair;
                 txtLastLearning.Text = pair.get_Last_Time_Flowtime_Estimated().ToString("yyyy/MM/dd HH:mm:ss");
                 txtLastlearn.Text = pair.get_Last_Time_Prediction_Model_Trained().ToString("yyyy/MM/dd HH:mm:ss");
+                dtStartDisplayPrediction.Value = to.AddDays(-1);
+                dtEndDisplayPrediction.Value = to;
                 showChart();
                 dgResults.Rows.Clear();
-                for (DateTime t = to.AddDays(-1); t <= to; t = t.AddMinutes((double)BinSize.Value))
+                for (DateTime t = dtStartDisplayPrediction.Value; t <= dtEndDisplayPrediction.Value; t = t.AddMinutes((double)BinSize.Value))
                 {
                     SM_Pair.SM_Pair_Prediction_Result p = pair.predict_Value_at_Target(t, (double)Lower_Alpha.Value, (double)Upper_Alpha.Value);
                     if (p.prediction_computed)
