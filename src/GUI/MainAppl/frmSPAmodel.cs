@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 
-using DetectorThinClient.Controller;
 using System.Threading;
 using System.Net.Sockets;
 using ChartDirector;

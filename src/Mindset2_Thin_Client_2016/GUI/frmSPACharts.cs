@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 using Definitions;
-using StatusManagerNS;
-using MeasureUnitsConvertNS;
 using System.Reflection;
 using System.Linq;
 using ChartDirector;
