@@ -18,6 +18,8 @@ namespace DetectorThinClient
             this.components = new System.ComponentModel.Container();
             this.menuMain = new System.Windows.Forms.MenuStrip();
             this.mnuTools = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSpatialModels = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSPAObjects = new System.Windows.Forms.ToolStripMenuItem();
             this.lvModels = new System.Windows.Forms.ListView();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.colDomain = new System.Windows.Forms.ColumnHeader();
@@ -47,6 +49,20 @@ namespace DetectorThinClient
             this.mnuTools.Name = "mnuTools";
             this.mnuTools.Size = new System.Drawing.Size(46, 20);
             this.mnuTools.Text = "Tools";
+            this.mnuTools.DropDownItems.Add(this.mnuSpatialModels);
+            this.mnuTools.DropDownItems.Add(this.mnuSPAObjects);
+            // 
+            // mnuSpatialModels
+            // 
+            this.mnuSpatialModels.Name = "mnuSpatialModels";
+            this.mnuSpatialModels.Text = "Spatial models";
+            this.mnuSpatialModels.Click += new System.EventHandler(this.mnuSpatialModels_Click);
+            // 
+            // mnuSPAObjects
+            // 
+            this.mnuSPAObjects.Name = "mnuSPAObjects";
+            this.mnuSPAObjects.Text = "SPA objects";
+            this.mnuSPAObjects.Click += new System.EventHandler(this.mnuSPAObjects_Click);
             // 
             // lvModels
             // 
@@ -131,6 +147,8 @@ namespace DetectorThinClient
 
         private System.Windows.Forms.MenuStrip menuMain;
         private System.Windows.Forms.ToolStripMenuItem mnuTools;
+        private System.Windows.Forms.ToolStripMenuItem mnuSpatialModels;
+        private System.Windows.Forms.ToolStripMenuItem mnuSPAObjects;
         private System.Windows.Forms.ListView lvModels;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.ColumnHeader colDomain;

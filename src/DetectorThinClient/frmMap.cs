@@ -114,5 +114,29 @@ namespace DetectorThinClient
                 owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
             }
         }
+
+        private void mnuSpatialModels_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new GUI.frmSpatialModelView(owner).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        private void mnuSPAObjects_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new GUI.frmSPAmodel(owner).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
     }
 }

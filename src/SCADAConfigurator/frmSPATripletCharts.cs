@@ -301,9 +301,10 @@ namespace DetectorThinClient.GUI
 				c.yAxis2().setAutoScale();
 				colorname = HexConverter(Color.Green);
 				color = Convert.ToInt32(colorname, 16);
-				c.yAxis().setColors(color, color, color);
+				c.yAxis2().setColors(color, color, color);
 				LineLayer layer1 = c.addLineLayer2();
-				layer.addDataSet(data2, color, "Average T");
+				layer1.setUseYAxis2();
+				layer1.addDataSet(data2, color, "Average T");
 
 				colorname = HexConverter(Color.Red);
 				color = Convert.ToInt32(colorname, 16);

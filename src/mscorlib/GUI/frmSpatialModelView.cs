@@ -414,6 +414,23 @@ namespace DetectorThinClient.GUI
 
         private void doUpdateScreen()
         {
+            try
+            {
+                if (initialScreenUpdate && !cbUpdateScreen1Minute.Checked) return;
+                if (initialScreenUpdate) doUpdateScreenProcedures(false);
+                foreach (int id in Panel_IDS.ToArray())
+                {
+                    if (spaPanelExist(id)) spaPanelUpdate(id);
+                    else Panel_IDS.Remove(id);
+                }
+                initialScreenUpdate = true;
+                lastSMScreenUpdate = DateTime.Now;
+                SPA_Status_Bar.Items[7].Text = "Screen update: " + lastSMScreenUpdate.ToString("yyyy/MM/dd HH:mm:ss");
+            }
+            catch (Exception Ex)
+            {
+                owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+            }
         }
 
         private void doUpdateScreenProcedures(bool isloadedFirst)
@@ -896,7 +913,12 @@ namespace DetectorThinClient.GUI
                 int i = 0;
                 while (i < flpSPAObjects.Controls.Count)
                 {
-
+                    if (flpSPAObjects.Controls[i].Name.Equals("SPALink_" + index))
+                    {
+                        flpSPAObjects.Controls[i].Dispose();
+                        Panel_IDS.Remove(index);
+                        return;
+                    }
                     i++;
                 }
             }
@@ -908,12 +930,37 @@ namespace DetectorThinClient.GUI
 
         void spaPanelUpdate(int index)
         {
+            SqlDataReader drObj = null;
+            int connID = -1;
+            try
+            {
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelPanelUpdate", "SpatialModels");
+                if (owner.myDBManager.GetDataReader("SELECT * from PublishPairs WITH(NOLOCK) where id = " + index, connID, ref drObj))
+                {
+                    if (drObj.Read())
+                    {
+                        Control oldItem = flpSPAObjects.Controls["SPALink_" + index];
+                        SPALinkPanelDetailed newItem = new SPALinkPanelDetailed(owner, 0, 0, drObj["StationA"].ToString() + " | " + drObj["StationB"].ToString() + " | " + drObj["Measurment"].ToString(), ref drObj, index);
+                        newItem.Tag = drObj["Remarks"].ToString();
+                        flpSPAObjects.Controls.Add(newItem);
+                        flpSPAObjects.Controls.SetChildIndex(newItem, flpSPAObjects.Controls.GetChildIndex(oldItem));
+                        oldItem.Dispose();
+                    }
+                    else removePanel(index);
+                    drObj.Close();
+                }
+            }
+            catch (Exception Ex)
+            {
+                owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+            }
+            owner.myDBManager.FreeDBConn(connID);
         }
 
         bool spaPanelExist(int index)
         {
 
-            return true;
+            return flpSPAObjects.Controls.ContainsKey("SPALink_" + index);
         }
         private void btnRefreshSpatialModelData_Click(object sender, EventArgs e)
         {
@@ -996,12 +1043,32 @@ namespace DetectorThinClient.GUI
 
         void doPauseModel(int rowIndex, bool isTriplet)
         {
-
+            try
+            {
+                DataGridView dg = isTriplet ? dgSpatialModelTriplets : dgSpatialModelPairs;
+                if (dg[0, rowIndex].Value == null) return;
+                int rows = 0;
+                owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + (int)Definitions.ModelStatus.PAUSE + " where Id = " + int.Parse(dg[0, rowIndex].Value.ToString()), ref rows, "SpatialModels");
+            }
+            catch (Exception Ex)
+            {
+                owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+            }
         }
 
         void doRunModel(int rowIndex, bool isTriplet)
         {
-
+            try
+            {
+                DataGridView dg = isTriplet ? dgSpatialModelTriplets : dgSpatialModelPairs;
+                if (dg[0, rowIndex].Value == null) return;
+                int rows = 0;
+                owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + (int)Definitions.ModelStatus.RUN + " where Id = " + int.Parse(dg[0, rowIndex].Value.ToString()), ref rows, "SpatialModels");
+            }
+            catch (Exception Ex)
+            {
+                owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+            }
         }
 
 
@@ -1109,7 +1176,7 @@ namespace DetectorThinClient.GUI
                     frmSPACharts newFrm = new frmSPACharts(owner, linkID, selectedRow,
                                             StationA, measurment,
                                             dgSpatialModelPairs[4, selectedRow].Value.ToString() + " | " + dgSpatialModelPairs[5, selectedRow].Value.ToString() + " | " + dgSpatialModelPairs[7, selectedRow].Value.ToString(),
-                                            dgSpatialModelPairs[9, selectedRow].Value.ToString(), SPA_Last_Screen_Update.Text, StationB);
+                                            dgSpatialModelPairs[9, selectedRow].Value.ToString(), dgSpatialModelPairs[8, selectedRow].Value.ToString(), StationB);
                     newFrm.Show();
                 }
                 if (tbSPAControl.SelectedIndex == 1)
@@ -1117,7 +1184,7 @@ namespace DetectorThinClient.GUI
                     selectedRow = dgSpatialModelTriplets.CurrentRow.Index;
                     int linkID = int.Parse(dgSpatialModelTriplets[0, selectedRow].Value.ToString());
 
-                    frmSPATripletCharts newFrm = new frmSPATripletCharts(owner, linkID, selectedRow, dgSpatialModelTriplets[15, selectedRow].Value.ToString());
+                    frmSPATripletCharts newFrm = new frmSPATripletCharts(owner, linkID, selectedRow, dgSpatialModelTriplets[13, selectedRow].Value.ToString());
                     newFrm.Show();
                 }
             }
@@ -1286,7 +1353,7 @@ namespace DetectorThinClient.GUI
                     owner.DBIsOpen = false;
                 }
                 owner.DBIsOpen = true;
-                string sqlcmd = "SELECT DISTINCT Object_Id,Object_Tag,Notes,StartTimeStamp,TriggerTimeStamp,AlarmAge,LastUpdateTimeStamp,Notes from SPA_Current_Alarms,SPAObjects WITH(NOLOCK) ";
+                string sqlcmd = "SELECT DISTINCT Object_Id,Object_Tag,Notes,StartTimeStamp,TriggerTimeStamp,AlarmAge,LastUpdateTimeStamp,Notes from SPA_Current_Alarms join SPAObjects WITH(NOLOCK) on Object_Id = Id ";
                 sqlcmd += " where TriggerTimeStamp > '1901-01-01 00:00:00.000' ";
                 firstAP = true;
                 if (cbFilterLimitsViolaton.Checked || cbFilterPoorLimits.Checked || cbFilterNoData.Checked || cbFilterTripletsAlarms.Checked || cbFilterPoorPrediction.Checked)
@@ -1306,7 +1373,7 @@ namespace DetectorThinClient.GUI
                         {
                             sqlcmd += " and ";
                         }
-                        sqlcmd += "SPA_Cluster like '" + sqlSafe(cmbCluster.SelectedItem) + "'";
+                        sqlcmd += "SPACluster like '" + sqlSafe(cmbCluster.SelectedItem) + "'";
                         firstAP = true;
                     }
                 }
@@ -1318,7 +1385,7 @@ namespace DetectorThinClient.GUI
                         {
                             sqlcmd += " and ";
                         }
-                        sqlcmd += "Measurment like '" + sqlSafe(cmbMeasurement.SelectedItem) + "'";
+                        sqlcmd += "SPAMeasurement2 like '" + sqlSafe(cmbMeasurement.SelectedItem) + "'";
                         firstAP = true;
                     }
                 }

@@ -169,7 +169,7 @@ namespace DetectorThinClient.GUI
                                     ",count(*) " +
                                     "from SPA_Historical_Alarms " +
                                     "where LimitsViolation = 1 and StartTimeStamp >= '" + StartDate.ToString("yyyy/MM/dd HH:mm:ss") +
-                                    "' and EndTimeStamp <= '" + EndDate.ToString("yyyy/MM/dd HH:mm:ss") + "' and DATEDIFF(minute, StartTimeStamp, EndTimeStamp) <=";
+                                    "' and EndTimeStamp <= '" + EndDate.ToString("yyyy/MM/dd HH:mm:ss") + "' and DATEDIFF(minute, StartTimeStamp, EndTimeStamp) <=" + Convert.ToInt32(interval);
 
                 if (!AddStationAFilters().Equals(""))
                 {
@@ -186,11 +186,24 @@ namespace DetectorThinClient.GUI
                     sqlData += " and StationC " + AddStationCFilters();
                 }
 
-                sqlData += " and DATEDIFF(minute, StartTimeStamp, EndTimeStamp) > " ;
+                sqlData += " and DATEDIFF(minute, StartTimeStamp, EndTimeStamp) > " + (Convert.ToInt32(interval) - 10) + " group by Object_Tag";
 
-
-
-
+                List<string[]> rows = new List<string[]>();
+                SqlDataReader reader = null;
+                int conn = myDBManager.GetFreeDBConn("Report_9_interval", DBName);
+                if (myDBManager.GetDataReader(sqlData, conn, ref reader))
+                {
+                    while (reader.Read())
+                        rows.Add(new string[] { reader[0].ToString(), reader[1].ToString() });
+                    reader.Close();
+                }
+                myDBManager.FreeDBConn(conn);
+                mat = new string[rows.Count, 2];
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    mat[i, 0] = rows[i][0];
+                    mat[i, 1] = rows[i][1];
+                }
                 return mat;
             }
             catch (Exception ex)
@@ -229,7 +242,7 @@ namespace DetectorThinClient.GUI
                                  ",SPA_Regim" +
                                  ",DelayTime" +
                           " from " +
-                             "SPAObjects as a, PublishPairs as b";
+                             "SPAObjects as a left join PublishPairs as b on a.Id = b.id";
 
             if (!AddStationAFilters().Equals(""))
             {
@@ -1400,7 +1413,7 @@ namespace DetectorThinClient.GUI
                         "<th>F</th>" +
                         "</tr>";
 
-                csv += "Id,LimitsViolation = 1, PoorPrediction = 1, PoorSPALimits = 1, NoData = 1 ,Triplet_T_Value = 1 ,(LimitsViolation + Triplet_T_Value + PoorPrediction + PoorSPALimits + No_Data) >= 2 ";
+                csv += "Id,LimitsViolation = 1, PoorPrediction = 1, PoorSPALimits = 1, NoData = 1 ,Triplet_T_Value = 1 ,(LimitsViolation + Triplet_T_Value + PoorPrediction + PoorSPALimits + No_Data) >= 2 \n";
 
                 for (int i = 0; i < sql_command.Length; i++)
                 {
@@ -1413,17 +1426,17 @@ namespace DetectorThinClient.GUI
 
                     if (!StationsAFilter.Equals(""))
                     {
-                        sql_command[i] += " and B.StationA = '" + StationsAFilter + "' ";
+                        sql_command[i] += " and B.StationAName = '" + StationsAFilter + "' ";
                     }
             
                     if (!StationsBFilter.Equals(""))
                     {
-                        sql_command[i] += " and B.StationB = '" + StationsBFilter + "' ";
+                        sql_command[i] += " and B.StationBName = '" + StationsBFilter + "' ";
                     }
 
                     if (!StationsCFilter.Equals(""))
                     {
-                        sql_command[i] += " and B.StationC = '" + StationsCFilter + "' ";
+                        sql_command[i] += " and B.StationCName = '" + StationsCFilter + "' ";
                     }
  
                     if (!ClusterFilter.Equals(""))
@@ -1454,11 +1467,11 @@ namespace DetectorThinClient.GUI
                                               "(A.LimitsViolation + A.PoorPrediction + A.Triplet_T_Value + A.PoorSPALimits) = 0 ";
                             break;
 
-                        case 4:
+                        case 5:
                             sql_command[i] += " and (A.Triplet_T_Value + A.LimitsViolation + A.PoorPrediction + A.NoData + A.PoorSPALimits) >= 2 ";
                             break;
 
-                        case 5:
+                        case 4:
                             sql_command[i] += " and A.[LimitsViolation] = 0 and" +
                                               "(A.Triplet_T_Value) > 0 ";
                             break;
@@ -1525,7 +1538,7 @@ namespace DetectorThinClient.GUI
 
                     }
                     html += "</tr>";
-
+                    csv += "\n";
                 }
 
 
@@ -1568,7 +1581,7 @@ namespace DetectorThinClient.GUI
                 int num;
                 string x;
 
-                x = "select [StationB],DATEDIFF(n,StartTimeStamp,EndTimeStamp) as TimeLen from [SpatialModels].[dbo].[SPA_Historical_Alarms] as A, " +
+                x = "select [StationB],DATEDIFF(n,StartTimeStamp,EndTimeStamp) as TimeLen from [" + DBName + "].[dbo].[SPA_Historical_Alarms] as A, " +
                     "SPAObjects as B where A.Object_Id = B.Id and EndTimeStamp > '2020-01-01' and DATEDIFF(n, StartTimeStamp, EndTimeStamp) > 0";
                 
                 x +=  " and StartTimeStamp >= '" + StartDate.ToString("yyyy/MM/dd HH:mm:ss") +
@@ -1640,37 +1653,37 @@ namespace DetectorThinClient.GUI
 
                             tmp_name = reader["StationB"].ToString();
                             num = Convert.ToInt32(reader[1].ToString());
-                            if (num < 10)
+                            if (num <= 10)
                             {
                                 tmp[0]++;
                             }
 
-                            if (num >= 10 && num < 20)
+                            if (num > 10 && num <= 20)
                             {
                                 tmp[1]++;
                             }
 
-                            if (num >= 20 && num < 30)
+                            if (num > 20 && num <= 30)
                             {
                                 tmp[2]++;
                             }
 
-                            if (num >= 30 && num < 40)
+                            if (num > 30 && num <= 40)
                             {
                                 tmp[3]++;
                             }
 
-                            if (num >= 40 && num < 50)
+                            if (num > 40 && num <= 50)
                             {
                                 tmp[4]++;
                             }
 
-                            if (num >= 50 && num < 60)
+                            if (num > 50 && num <= 60)
                             {
                                 tmp[5]++;
                             }
 
-                            if (num >= 60)
+                            if (num > 60)
                             {
                                 tmp[6]++;
                             }
