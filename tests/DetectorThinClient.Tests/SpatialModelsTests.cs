@@ -114,6 +114,20 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void PanelBoardFollowsThePublishedPair()
+        {
+            Tab(2);
+            Call(view, "dataGridView1_CellContentClick", null, null);
+            FlowLayoutPanel board = F<FlowLayoutPanel>(view, "flpSPAObjects");
+            site.Sql.Exec("SpatialModels", "update PublishPairs set ActualValue = 0.65 where id = 9101");
+            Call(view, "doUpdateScreen");
+            Assert.Contains("Actual: 0.65", F<Label>(board.Controls.Cast<Control>().Single(), "lblValues").Text);
+            site.Sql.Exec("SpatialModels", "delete from PublishPairs where id = 9101");
+            Call(view, "doUpdateScreen");
+            Assert.Empty(board.Controls);
+        }
+
+        [Fact]
         public void CurrentAlarmsListOnlyTheClusterObjects()
         {
             Tab(3);
