@@ -47,7 +47,7 @@ namespace DetectorThinClient.Tests
 
         public void Dispose()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Name.StartsWith("frmSPA")).ToArray())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Name.StartsWith("frmSP")).ToArray())
                 f.Dispose();
             view.Dispose();
             site.Sql.Exec("SpatialModels", "delete from SPAObjects where Id > 9100; delete from PublishPairs where id > 9100; delete from PublishTriplets where id > 9100;"
@@ -204,23 +204,26 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
-        public void PairIsPushedToTheMap()
+        public void MapOpensTheConsoleAndShowsThePushedPair()
         {
             using (frmMap map = new frmMap(site.Owner))
             {
                 site.Owner.fMap = map;
+                F<ToolStripMenuItem>(map, "mnuSpatialModels").PerformClick();
+                Assert.Equal(2, Application.OpenForms.OfType<frmSpatialModelView>().Count());
                 Call(view, "dgSpatialModelPairs_CellMouseClick", null, null);
                 Assert.Equal("SPA link: Site1 -> Site2 (20)", F<ToolStripStatusLabel>(map, "lblSPALink").Text);
             }
         }
 
         [Fact]
-        public void SpaObjectsListShows()
+        public void MapOpensTheSpaObjectsList()
         {
-            using (frmSPAmodel list = new frmSPAmodel(site.Owner))
+            using (frmMap map = new frmMap(site.Owner))
             {
-                list.Show();
-                Assert.Contains(F<DataGridView>(list, "SPAgrid").Rows.Cast<DataGridViewRow>(), r => "9102".Equals(r.Cells[0].Value) && "Site3".Equals(r.Cells[4].Value));
+                F<ToolStripMenuItem>(map, "mnuSPAObjects").PerformClick();
+                Assert.Contains(F<DataGridView>(Application.OpenForms.OfType<frmSPAmodel>().Single(), "SPAgrid").Rows.Cast<DataGridViewRow>(),
+                    r => "9102".Equals(r.Cells[0].Value) && "Site3".Equals(r.Cells[4].Value));
             }
         }
     }
