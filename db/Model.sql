@@ -3,11 +3,14 @@
 -- model XML in ModelVersions. Add them where the comments say, e.g. for variables Flow and Pressure:
 --   [Flow] float NULL, [Pressure] float NULL,
 
+-- Its measurements start at the 7th column: frmAllMeasurements and ChartsViewer read them from index 6 on.
 CREATE TABLE dbo.ModelData (
     TimeStamp datetime NOT NULL,
     LastProcessTime datetime NULL,
     Status int NULL,
-    UserTag int NULL
+    UserTag int NULL,
+    Similarity int NULL,
+    RelativeSimilarity float NULL
     -- , <measurement> float NULL ... one per variable of the model
 );
 

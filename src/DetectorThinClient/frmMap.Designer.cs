@@ -18,6 +18,9 @@ namespace DetectorThinClient
             this.components = new System.ComponentModel.Container();
             this.menuMain = new System.Windows.Forms.MenuStrip();
             this.mnuTools = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAllMeasurements = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAlarmsCenter = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSiteIcon = new System.Windows.Forms.ToolStripMenuItem();
             this.lvModels = new System.Windows.Forms.ListView();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.colDomain = new System.Windows.Forms.ColumnHeader();
@@ -47,6 +50,27 @@ namespace DetectorThinClient
             this.mnuTools.Name = "mnuTools";
             this.mnuTools.Size = new System.Drawing.Size(46, 20);
             this.mnuTools.Text = "Tools";
+            // 
+            // mnuAllMeasurements
+            // 
+            this.mnuAllMeasurements.Name = "mnuAllMeasurements";
+            this.mnuAllMeasurements.Text = "All measurements";
+            this.mnuAllMeasurements.Click += new System.EventHandler(this.mnuAllMeasurements_Click);
+            this.mnuTools.DropDownItems.Add(this.mnuAllMeasurements);
+            // 
+            // mnuAlarmsCenter
+            // 
+            this.mnuAlarmsCenter.Name = "mnuAlarmsCenter";
+            this.mnuAlarmsCenter.Text = "Alarms center";
+            this.mnuAlarmsCenter.Click += new System.EventHandler(this.mnuAlarmsCenter_Click);
+            this.mnuTools.DropDownItems.Add(this.mnuAlarmsCenter);
+            // 
+            // mnuSiteIcon
+            // 
+            this.mnuSiteIcon.Name = "mnuSiteIcon";
+            this.mnuSiteIcon.Text = "Site icon";
+            this.mnuSiteIcon.Click += new System.EventHandler(this.mnuSiteIcon_Click);
+            this.mnuTools.DropDownItems.Add(this.mnuSiteIcon);
             // 
             // lvModels
             // 
@@ -131,6 +155,9 @@ namespace DetectorThinClient
 
         private System.Windows.Forms.MenuStrip menuMain;
         private System.Windows.Forms.ToolStripMenuItem mnuTools;
+        private System.Windows.Forms.ToolStripMenuItem mnuAllMeasurements;
+        private System.Windows.Forms.ToolStripMenuItem mnuAlarmsCenter;
+        private System.Windows.Forms.ToolStripMenuItem mnuSiteIcon;
         private System.Windows.Forms.ListView lvModels;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.ColumnHeader colDomain;

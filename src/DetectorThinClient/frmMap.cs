@@ -114,5 +114,50 @@ namespace DetectorThinClient
                 owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
             }
         }
+
+        private void mnuAllMeasurements_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new frmAllMeasurements(owner).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        private void mnuAlarmsCenter_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new frmErrorsCenter(owner).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
+        /// <summary>
+        /// Shows the map icon of the selected site: its type (ModelsList.SiteType, in the order of IconInfo's icon
+        /// sets) and its alarm state (ModelsList.ModelAlarmStatus 0-3: ok, low, medium, high).
+        /// </summary>
+        private void mnuSiteIcon_Click(object sender, EventArgs e)
+        {
+            string[] siteTypes = { "reg", "bat", "outres", "res", "inres", "red", "pump" };
+            string[] alarmStates = { "ok", "low", "med", "high" };
+            try
+            {
+                if (lvModels.SelectedItems.Count == 0)
+                    return;
+                Definitions.ModelProperties m = owner.myDataRepository.Models[(int)lvModels.SelectedItems[0].Tag];
+                new GUI.IconInfo(siteTypes[m.StationType] + alarmStates[int.Parse(m.AlarmStatus ?? "0")]).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
     }
 }

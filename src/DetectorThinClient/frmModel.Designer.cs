@@ -16,7 +16,25 @@ namespace DetectorThinClient
         private void InitializeComponent()
         {
             this.tabModel = new System.Windows.Forms.TabControl();
+            this.menuModel = new System.Windows.Forms.MenuStrip();
+            this.mnuClassifyData = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuModel.SuspendLayout();
             this.SuspendLayout();
+            // 
+            // menuModel
+            // 
+            this.menuModel.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuClassifyData});
+            this.menuModel.Location = new System.Drawing.Point(0, 0);
+            this.menuModel.Name = "menuModel";
+            this.menuModel.Size = new System.Drawing.Size(1200, 24);
+            this.menuModel.TabIndex = 1;
+            // 
+            // mnuClassifyData
+            // 
+            this.mnuClassifyData.Name = "mnuClassifyData";
+            this.mnuClassifyData.Text = "Classify data...";
+            this.mnuClassifyData.Click += new System.EventHandler(this.mnuClassifyData_Click);
             // 
             // tabModel
             // 
@@ -32,11 +50,18 @@ namespace DetectorThinClient
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1200, 760);
             this.Controls.Add(this.tabModel);
+            this.Controls.Add(this.menuModel);
+            this.MainMenuStrip = this.menuModel;
             this.Name = "frmModel";
             this.Text = "Model";
+            this.menuModel.ResumeLayout(false);
+            this.menuModel.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         private System.Windows.Forms.TabControl tabModel;
+        private System.Windows.Forms.MenuStrip menuModel;
+        private System.Windows.Forms.ToolStripMenuItem mnuClassifyData;
     }
 }

@@ -30,6 +30,18 @@ namespace DetectorThinClient
             }
         }
 
+        private void mnuClassifyData_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new DralaLia.GUI.frmDataClassification(owner, ModelName, ModelIndex).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
         /// <summary>
         /// Adds a per-model view as a tab page.
         /// </summary>

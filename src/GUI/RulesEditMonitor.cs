@@ -92,13 +92,14 @@ namespace DetectorThinClient.GUI
             }
         }
 
-        public bool DeleteRule(int ruleid)
+        public bool DeleteRule(int ruleid, int _row)
         {
             int _cid = -1;
             string _cmd = "delete from ModelRules where Id=" + ruleid.ToString();
             int _Status = -1;
             try
             { 
+                owner.myDataRepository.Models[ModelIndex].Rules = owner.myDataRepository.Models[ModelIndex].Rules.Where((r, i) => i != _row).ToArray();
                 _cid = owner.myDBManager.GetFreeDBConn("DeleteRule_" + ModelName, ModelName);
                 if (owner.myDBManager.ExeCmd(_cmd, _cid, ref _Status))
                 {
@@ -153,14 +154,14 @@ namespace DetectorThinClient.GUI
             }
         }
 
-        public bool DeActivateRule(int ruleid)
+        public bool DeActivateRule(int ruleid, int _row)
         {
             int _cid = -1;
             string _cmd = "update ModelRules set RuleStatus=0 where Id=" + ruleid.ToString();
             int _Status = -1;
             try
             {
-                owner.myDataRepository.Models[ModelIndex].Rules[ruleid].Status = 0;
+                owner.myDataRepository.Models[ModelIndex].Rules[_row].Status = 0;
                 _cid = owner.myDBManager.GetFreeDBConn("DeActivateRule_" + ModelName, ModelName);
                 if (owner.myDBManager.ExeCmd(_cmd, _cid, ref _Status))
                 {

@@ -61,7 +61,7 @@ namespace DralaLia.GUI
             int nr = 0;
             try
             {
-                if (todate.Subtract(fromdate).TotalDays <= 7)
+                if (todate.Subtract(fromdate).TotalDays <= 7 && usertag >= 0)
                 {
                     cmd = "Update ModelData set UserTag = '" + usertag.ToString();
                     cmd += "', Status = " + status.ToString();

@@ -87,7 +87,7 @@ namespace DetectorThinClient
             try
             {
                 this.cmbSitesList.Items.Clear();
-                for (int i = 0; i < owner.myDataRepository.Models.Length - 1; i++)
+                for (int i = 0; i < owner.myDataRepository.Models.Length; i++)
                 {
                     if (owner.myDataRepository.Models[i].Name != null)
                     {
