@@ -9,7 +9,7 @@ static class Program
     [STAThread]
     static void Main()
     {
-        MDEventClient ev = new MDEventClient { ModelName = "Site1", PendingTimeStamp = new DateTime(2024, 1, 2, 10, 0, 0) };
+        MDEventClient ev = new MDEventClient { ModelName = "Site1" };
         ev.Alarms.Add(new MDAlarm { VarName = "CL", TimeStamp = new DateTime(2024, 1, 2, 10, 0, 0), Severity = 2, Description = "CL above the user high limit" });
         ev.Alarms.Add(new MDAlarm { VarName = "CL", TimeStamp = new DateTime(2024, 1, 2, 10, 20, 0), Severity = 3, Description = "CL rate of change" });
         ev.Alarms.Add(new MDAlarm { VarName = "PH", TimeStamp = new DateTime(2024, 1, 2, 10, 10, 0), Severity = 1, Description = "PH below the statistical low" });

@@ -8,7 +8,6 @@ namespace AppServerClient
     public class MDEventClient
     {
         public string ModelName;
-        public DateTime PendingTimeStamp;
         public List<MDAlarm> Alarms = new List<MDAlarm>();
 
         public List<MDAlarm> AlarmsOf(string varname)
