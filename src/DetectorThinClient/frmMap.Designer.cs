@@ -21,6 +21,9 @@ namespace DetectorThinClient
             this.mnuServerReports = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSpatialModels = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSPAObjects = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAllMeasurements = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAlarmsCenter = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSiteIcon = new System.Windows.Forms.ToolStripMenuItem();
             this.lvModels = new System.Windows.Forms.ListView();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.colDomain = new System.Windows.Forms.ColumnHeader();
@@ -48,24 +51,15 @@ namespace DetectorThinClient
             // mnuTools
             // 
             this.mnuTools.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuServerReports});
+            this.mnuServerReports,
+            this.mnuSpatialModels,
+            this.mnuSPAObjects,
+            this.mnuAllMeasurements,
+            this.mnuAlarmsCenter,
+            this.mnuSiteIcon});
             this.mnuTools.Name = "mnuTools";
             this.mnuTools.Size = new System.Drawing.Size(46, 20);
             this.mnuTools.Text = "Tools";
-            this.mnuTools.DropDownItems.Add(this.mnuSpatialModels);
-            this.mnuTools.DropDownItems.Add(this.mnuSPAObjects);
-            // 
-            // mnuSpatialModels
-            // 
-            this.mnuSpatialModels.Name = "mnuSpatialModels";
-            this.mnuSpatialModels.Text = "Spatial models";
-            this.mnuSpatialModels.Click += new System.EventHandler(this.mnuSpatialModels_Click);
-            // 
-            // mnuSPAObjects
-            // 
-            this.mnuSPAObjects.Name = "mnuSPAObjects";
-            this.mnuSPAObjects.Text = "SPA objects";
-            this.mnuSPAObjects.Click += new System.EventHandler(this.mnuSPAObjects_Click);
             // 
             // mnuServerReports
             // 
@@ -73,6 +67,41 @@ namespace DetectorThinClient
             this.mnuServerReports.Size = new System.Drawing.Size(180, 22);
             this.mnuServerReports.Text = "Server reports";
             this.mnuServerReports.Click += new System.EventHandler(this.mnuServerReports_Click);
+            // 
+            // mnuSpatialModels
+            // 
+            this.mnuSpatialModels.Name = "mnuSpatialModels";
+            this.mnuSpatialModels.Size = new System.Drawing.Size(180, 22);
+            this.mnuSpatialModels.Text = "Spatial models";
+            this.mnuSpatialModels.Click += new System.EventHandler(this.mnuSpatialModels_Click);
+            // 
+            // mnuSPAObjects
+            // 
+            this.mnuSPAObjects.Name = "mnuSPAObjects";
+            this.mnuSPAObjects.Size = new System.Drawing.Size(180, 22);
+            this.mnuSPAObjects.Text = "SPA objects";
+            this.mnuSPAObjects.Click += new System.EventHandler(this.mnuSPAObjects_Click);
+            // 
+            // mnuAllMeasurements
+            // 
+            this.mnuAllMeasurements.Name = "mnuAllMeasurements";
+            this.mnuAllMeasurements.Size = new System.Drawing.Size(180, 22);
+            this.mnuAllMeasurements.Text = "All measurements";
+            this.mnuAllMeasurements.Click += new System.EventHandler(this.mnuAllMeasurements_Click);
+            // 
+            // mnuAlarmsCenter
+            // 
+            this.mnuAlarmsCenter.Name = "mnuAlarmsCenter";
+            this.mnuAlarmsCenter.Size = new System.Drawing.Size(180, 22);
+            this.mnuAlarmsCenter.Text = "Alarms center";
+            this.mnuAlarmsCenter.Click += new System.EventHandler(this.mnuAlarmsCenter_Click);
+            // 
+            // mnuSiteIcon
+            // 
+            this.mnuSiteIcon.Name = "mnuSiteIcon";
+            this.mnuSiteIcon.Size = new System.Drawing.Size(180, 22);
+            this.mnuSiteIcon.Text = "Site icon";
+            this.mnuSiteIcon.Click += new System.EventHandler(this.mnuSiteIcon_Click);
             // 
             // lvModels
             // 
@@ -160,6 +189,9 @@ namespace DetectorThinClient
         private System.Windows.Forms.ToolStripMenuItem mnuServerReports;
         private System.Windows.Forms.ToolStripMenuItem mnuSpatialModels;
         private System.Windows.Forms.ToolStripMenuItem mnuSPAObjects;
+        private System.Windows.Forms.ToolStripMenuItem mnuAllMeasurements;
+        private System.Windows.Forms.ToolStripMenuItem mnuAlarmsCenter;
+        private System.Windows.Forms.ToolStripMenuItem mnuSiteIcon;
         private System.Windows.Forms.ListView lvModels;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.ColumnHeader colDomain;
