@@ -23,6 +23,7 @@ namespace DetectorThinClient
                 ModelIndex = modelIndex;
                 InitializeComponent();
                 Text = "Model " + modelName;
+                AddTab("Detectors", new DetectorThinClient.GUI.AlertPolicyManagerEditor(owner, modelName, modelIndex));
             }
             catch (Exception ex)
             {

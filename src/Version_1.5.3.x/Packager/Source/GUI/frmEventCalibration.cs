@@ -227,7 +227,7 @@ namespace DetectorThinClient.GUI
                         firstTime = (DateTime)dr["TimeStamp"];
                         prev_timeStp = firstTime;
 
-                        foreach (ModelVariable mv in owner.myDataRepository.Models[ModelIndex].Variables)
+                        foreach (Variable mv in owner.myDataRepository.Models[ModelIndex].Variables)
                         {
                             if (mv.Name != null && mv.Name.ToLower().Equals(lblKey.Text.ToLower()))
                             {

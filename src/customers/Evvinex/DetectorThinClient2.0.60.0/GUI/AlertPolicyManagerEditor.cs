@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using static DetectorThinClient.Definitions;
+using Definitions;
 namespace DetectorThinClient.GUI
 {
     public partial class AlertPolicyManagerEditor : UserControl
