@@ -305,7 +305,6 @@ namespace DetectorThinClient.GUI
                         myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager = new AlertPolicyManager(myMDModelManager, modelname, modelindex);
                     for (int i = 0; i < myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager.alarmPolicyRecords.Length; i++)
                     {
-                        myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager.alarmPolicyRecords[i].Key = this.detectorkey;
                         if (myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager.alarmPolicyRecords[i].Key != null)
                         {
                             if (myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager.alarmPolicyRecords[i].AlarmTypeKey.ToString().Equals(this.cmbAlertType.Text))

@@ -545,7 +545,7 @@ namespace DetectorThinClient.GUI
                 }
 
 
-                alarmPolicyRecords[DetectorIndex].CountPerWeek = new int[54, 2];
+                alarmPolicyRecords[DetectorIndex].CountPerWeek = new int[55, 2];
                 while (aReader.Read())
                 {
                     wknum = (int)aReader["WeekNumber"];

@@ -111,7 +111,7 @@ namespace DetectorThinClient.GUI
                 cmd = cmd + " and PendingTimeStamp <'" + dtEnd.ToString("yyyy/MM/dd HH:mm:ss") + "'";
                 cmd = cmd + " and EventDetails is not null ";
                 cmd = cmd + " and DATALENGTH(EventDetails) > 5 ";
-                freeDBcon = owner.myDBManager.GetFreeDBConn("getDataReader");
+                freeDBcon = owner.myDBManager.GetFreeDBConn("getDataReader", modelname);
                 if (freeDBcon == -1)
                 {
                     return (false);

@@ -119,13 +119,13 @@ namespace DetectorThinClient.GUI
                 dbRes = owner.myDBManager.GetFreeDBConn("showAlertPolicyData", ModelName);
                 owner.myDBManager.GetDataTable(cmd, dbRes,ref resultDT);
 
-                dgAlertPolicy.DataSource = resultDT;
                 resultDT.Columns.Add("Alarm Type", typeof(Definitions.AlarmType));
                 foreach(DataRow dr in resultDT.Rows)
                 {
                     int val = (int)dr[1];                    
                     dr["Alarm type"] = (Definitions.AlarmType)val;
                 }
+                dgAlertPolicy.DataSource = resultDT;
                 dgAlertPolicy.Columns[0].Visible = false;
                 dgAlertPolicy.Columns[1].Visible = false;
                 dgAlertPolicy.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
@@ -707,12 +707,13 @@ namespace DetectorThinClient.GUI
                     owner.fMap.OneMinuteAction();
                 }
             }
-            if (retVal != 0)
+            if (retVal != 0 || dbid == -1)
             {
                 doCopyDetectorProperties();
             }
             if (owner.myDataRepository.Models[modelIndex].Status == System.Convert.ToInt32(Definitions.ModelStatus.PAUSE))
             {
+                dbid = owner.myDBManager.GetFreeDBConn("runmodel");
                 if (owner.myDBManager.ExeCmd(Oncmd, dbid, ref retVal))
                 {
                     if (retVal == 0)

@@ -1,0 +1,263 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Definitions;
+using DetectorThinClient.GUI;
+using Xunit;
+
+namespace DetectorThinClient.Tests
+{
+    // Detectors tab (AlertPolicyManagerEditor), the detector form (frmAlertPolicy) and its calibrations, on Site1.
+    [Collection("Site")]
+    public class DetectorsTests : IDisposable
+    {
+        readonly TestSite site;
+        readonly Form host = new Form();
+
+        public DetectorsTests(TestSite site)
+        {
+            this.site = site;
+            var vars = new Variable[32];
+            for (int i = 0; i < 3; i++)
+            {
+                vars[i].Name = TestSite.Vars[i];
+                vars[i].UserLow = 0.1; vars[i].UserHigh = 10; vars[i].StatisticsLow = 0.2; vars[i].StatisticsHigh = 0.55; vars[i].DensityVariable = true;
+            }
+            Model.Variables = vars;
+            Model.Rules = new Rule[1];
+            Model.Status = (int)ModelStatus.PAUSE;
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+            Model.Status = (int)ModelStatus.RUN;
+            Model.myAlertPolicyManager = null;
+            site.Sql.Exec("Site1", "delete from ModelAlertPolicy; delete from ModelAlertPolicyHistory; delete from ModelEvents; delete from ModelAlerts");
+            site.Sql.Exec("Site2", "delete from ModelAlertPolicy");
+            site.Sql.Exec("Site1", "update ModelData set TU = 0.3 + (DATEDIFF(minute, '2024/01/01', TimeStamp) / 10 % 24) / 100.0 where TU = 1");
+            File.Delete(@"C:\temp\Caliberation_Results.csv");
+        }
+
+        ref ModelProperties Model => ref site.Owner.myDataRepository.Models[0];
+
+        void Seed(int type, string key, int active, string db = "Site1") =>
+            site.Sql.Exec(db, "insert into ModelAlertPolicy (AlarmTypeKey, AlertKey, Active, Delay, OperationWait, DelayAfterClose, NotificationPolicy, P1, P2, P3, BaseSeverity, BlockOnRule, BlockOffRule, AutoTune) values ("
+                + type + ", '" + key + "', " + active + ", 30, 15, 15, 0, 1, 2, 3, 1, '', '', 0)");
+
+        object Scalar(string sql, string db = "Site1")
+        {
+            using (SqlConnection c = site.Sql.Open(db)) return new SqlCommand(sql, c).ExecuteScalar();
+        }
+
+        static T Get<T>(Control c, string name) => (T)(object)c.Controls.Find(name, true)[0];
+
+        static void Call(object o, string method) =>
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(o, new object[] { null, EventArgs.Empty });
+
+        AlertPolicyManagerEditor Editor()
+        {
+            var editor = new AlertPolicyManagerEditor(site.Owner, "Site1", 0);
+            host.Controls.Add(editor);
+            host.Show();
+            Call(editor, "btnShowAlertPolicyTable_Click");
+            return editor;
+        }
+
+        frmAlertPolicy Policy(AlarmType type, string key)
+        {
+            Model.myAlertPolicyManager = new AlertPolicyManager(site.Owner, "Site1", 0);
+            var frm = new frmAlertPolicy(site.Owner, "Site1", 0, key);
+            frm.setAlertType(type);
+            frm.setAlertKey(key);
+            frm.cmbNotificationPolicy.SelectedIndex = 0;
+            frm.nudBaseSeverity.SelectedIndex = 2;
+            return frm;
+        }
+
+        [Fact]
+        public void ModelWindowListsTheDetectorsAndFiltersThemByType()
+        {
+            Seed(2, "CL", 1);
+            Seed(16, "PH", 0);
+            using (var model = new frmModel(site.Owner, "Site1", 0))
+            {
+                model.Show();
+                var editor = Get<AlertPolicyManagerEditor>(model, "AlertPolicyManagerEditor");
+                var grid = Get<DataGridView>(editor, "dgAlertPolicy");
+                Assert.Equal(2, grid.RowCount);
+                var types = Get<CheckedListBox>(editor, "clbDetectors");
+                types.SetItemChecked(types.Items.IndexOf("VAR_ROC"), true);
+                Get<CheckBox>(editor, "cbFilterByDetector").Checked = true;
+                Assert.Equal("PH", grid.Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
+            }
+        }
+
+        [Fact]
+        public void DetectorIsAddedEditedAndDeleted()
+        {
+            using (var frm = Policy(AlarmType.VAR_FIXED, ""))
+            {
+                frm.setAlertKey("CL");
+                frm.cbActive.Checked = true;
+                frm.nudDelayBeforeTrigger.Value = 20;
+                Call(frm, "btnOk_Click");
+            }
+            Assert.Equal(20, Scalar("select Delay from ModelAlertPolicy where AlarmTypeKey = 4 and AlertKey = 'CL'"));
+            using (var frm = Policy(AlarmType.VAR_FIXED, "CL"))
+            {
+                frm.setUpdateMode(true);
+                frm.cbActive.Checked = true;
+                frm.nudDelayBeforeTrigger.Value = 45;
+                Call(frm, "btnOk_Click");
+            }
+            Assert.Equal(45, Scalar("select Delay from ModelAlertPolicy where AlarmTypeKey = 4 and AlertKey = 'CL'"));
+            Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicyHistory where AlertKey = 'CL'"));
+            var editor = Editor();
+            Get<DataGridView>(editor, "dgAlertPolicy").CurrentCell = Get<DataGridView>(editor, "dgAlertPolicy")[2, 0];
+            editor.GetType().GetMethod("deletePolicyItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null);
+            Assert.Equal(0, Scalar("select count(*) from ModelAlertPolicy"));
+        }
+
+        [Fact]
+        public void AutoCreationAddsTheDefaultDetectors()
+        {
+            Call(Editor(), "btnRunCreation_Click");
+            Assert.Equal(3, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 16"));
+            Assert.Equal(1, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 64 and AlertKey = '*'"));
+        }
+
+        [Fact]
+        public void AllDetectorsAreActivatedAndDeactivated()
+        {
+            Seed(2, "CL", 1);
+            Seed(4, "PH", 0);
+            var editor = Editor();
+            Call(editor, "btnSelectAll_Click");
+            Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Active = 1"));
+            Call(editor, "btnClearAll_Click");
+            Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Active = 0"));
+        }
+
+        [Fact]
+        public void DetectorSettingsAreCopiedToAnotherModel()
+        {
+            Seed(4, "CL", 1);
+            Seed(4, "CL", 1, "Site2");
+            site.Sql.Exec("Site1", "update ModelAlertPolicy set Delay = 75");
+            var source = new AlertPolicyManager(site.Owner, "Site1", 0).alarmPolicyRecords[0];
+            Assert.True(new AlertPolicyManager(site.Owner, "Site2", 1).SetAlertPolicy(AlarmType.VAR_FIXED, "CL", source));
+            Assert.Equal(75, Scalar("select Delay from ModelAlertPolicy", "Site2"));
+        }
+
+        [Fact]
+        public void LearningCountsTheClassifiedEventsOfEachDetector()
+        {
+            Seed(4, "CL", 1);
+            string alarm = "<EventDetails><Alarm><AlarmTypeKey>VAR_FIXED</AlarmTypeKey><Key>CL</Key><TriggerTimeStamp>2024/01/01 10:00:00</TriggerTimeStamp></Alarm></EventDetails>";
+            foreach (int judge in new[] { 4, 4, 1 })
+                site.Sql.Exec("Site1", "insert into ModelEvents (PendingTimeStamp, EventStatus, EventDetails, UserClassification) values ('2024/01/01 09:00:00', 4, '" + alarm + "', " + judge + ")");
+            Call(Editor(), "btnLearnDetectorsPerformence_Click");
+            Assert.Equal(2, Scalar("select History_TP from ModelAlertPolicy"));
+            Assert.Equal(1, Scalar("select History_FP from ModelAlertPolicy"));
+        }
+
+        [Fact]
+        public void DetectorHistoryListsItsChanges()
+        {
+            Seed(4, "CL", 1);
+            site.Sql.Exec("Site1", "insert into ModelAlertPolicyHistory (TimeStamp, AlarmTypeKey, AlertKey, Delay) values ('2024/01/01 08:00:00', 4, 'CL', 30), ('2024/01/02 08:00:00', 4, 'CL', 45)");
+            using (var frm = Policy(AlarmType.VAR_FIXED, "CL"))
+            {
+                frm.Show();
+                Assert.Equal(new object[] { "2024/01/02 08:00:00", "2024/01/01 08:00:00" }, Get<ListBox>(frm, "lstHistory").Items.Cast<object>());
+            }
+        }
+
+        [Fact]
+        public void StarDetectorFormKeepsTheKeysOfTheOtherDetectors()
+        {
+            Seed(4, "CL", 1);
+            Seed(256, "*", 1);
+            using (Policy(AlarmType.DYNAMIC_CHANGE_RARE, "*"))
+                Assert.Equal(new[] { "CL", "*" }, Model.myAlertPolicyManager.alarmPolicyRecords.Select(r => r.Key));
+        }
+
+        // Runs the calibration opened by Auto-tune over the site's history and pushes the given cell back.
+        DataGridView Calibrate(frmAlertPolicy frm, Form cal, int column, int row)
+        {
+            Get<DateTimePicker>(cal, "dtStartDate").Value = TestSite.DataStart;
+            Get<DateTimePicker>(cal, "dtEndDate").Value = TestSite.DataStart.AddDays(2);
+            Call(cal, "btnRunCalibration_Click");
+            var grid = Get<DataGridView>(cal, "CaliberationGrid");
+            grid.CurrentCell = grid[column, row];
+            Call(cal, "btnUpdateDetector_Click");
+            Assert.True(frm.IfToUpdateCaliberation);
+            return grid;
+        }
+
+        frmAlertPolicy AutoTune(AlarmType type, string key)
+        {
+            Seed((int)type, key, 1);
+            var frm = Policy(type, key);
+            frm.Show();
+            Call(frm, "btnAutoTune_Click");
+            return frm;
+        }
+
+        [Fact]
+        public void StatisticalLimitsCalibrationPushesDelayAndLimits()
+        {
+            using (var frm = AutoTune(AlarmType.VAR_OUT_OF_STATSTICAL_LIMITS, "CL"))
+            {
+                var grid = Calibrate(frm, frm.fEventCalibration, 1, 1);
+                Assert.NotEqual("0", grid[1, 0].Value);
+                Assert.Equal(grid[0, 1].Value, frm.nudDelayBeforeTrigger.Value.ToString());
+                Assert.Equal("0", frm.txtParameter2.Text);
+            }
+        }
+
+        [Fact]
+        public void DynamicRateCalibrationPushesDelayAndTrigger()
+        {
+            using (var frm = AutoTune(AlarmType.DYNAMIC_CHANGE_RARE, ""))
+            {
+                var cal = (Form)typeof(frmAlertPolicy).GetField("drate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                var grid = Calibrate(frm, cal, 2, 0);
+                Assert.Equal(double.Parse(grid.Columns[2].HeaderText), double.Parse(frm.txtParameter1.Text));
+            }
+        }
+
+        [Fact]
+        public void FixedValueCalibrationPushesDelay()
+        {
+            site.Sql.Exec("Site1", "update ModelData set TU = 1 where TimeStamp between '2024/01/02 00:00:00' and '2024/01/02 03:00:00'");
+            using (var frm = AutoTune(AlarmType.VAR_FIXED, "TU"))
+            {
+                var cal = (Form)typeof(frmAlertPolicy).GetField("_Fixed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                Get<NumericUpDown>(cal, "delaytimeinterval").Value = 60;
+                var grid = Calibrate(frm, cal, 1, 2);
+                Assert.Equal("1", grid[1, 1].Value);
+                Assert.Equal(120, frm.nudDelayBeforeTrigger.Value);
+            }
+        }
+
+        [Fact]
+        public void RocCalibrationPushesChangeAndPeriod()
+        {
+            using (var frm = AutoTune(AlarmType.VAR_ROC, "CL"))
+            {
+                var cal = (frmEventCalibrationROC)typeof(frmAlertPolicy).GetField("_roc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                cal.diff_min.Value = cal.diff_step.Value = 0.01m;
+                cal.diff_max.Value = 0.1m;
+                var grid = Calibrate(frm, cal, 2, 3);
+                Assert.NotEqual("0", grid[2, 3].Value);
+                Assert.Equal("0.02", frm.txtParameter1.Text);
+                Assert.Equal(grid[0, 3].Value, frm.txtParameter2.Text);
+            }
+        }
+    }
+}
