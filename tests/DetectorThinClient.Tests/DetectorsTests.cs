@@ -16,10 +16,12 @@ namespace DetectorThinClient.Tests
     {
         readonly TestSite site;
         readonly Form host = new Form();
+        readonly ModelProperties[] saved;
 
         public DetectorsTests(TestSite site)
         {
             this.site = site;
+            saved = site.Owner.myDataRepository.Models.Take(2).ToArray();
             var vars = new Variable[32];
             for (int i = 0; i < 3; i++)
             {
@@ -34,10 +36,9 @@ namespace DetectorThinClient.Tests
         public void Dispose()
         {
             host.Dispose();
-            Model.Status = (int)ModelStatus.RUN;
-            Model.myAlertPolicyManager = null;
+            Array.Copy(saved, site.Owner.myDataRepository.Models, 2);
             site.Sql.Exec("Site1", "delete from ModelAlertPolicy; delete from ModelAlertPolicyHistory; delete from ModelEvents; delete from ModelAlerts");
-            site.Sql.Exec("Site2", "delete from ModelAlertPolicy");
+            site.Sql.Exec("Site2", "delete from ModelAlertPolicy; delete from ModelVersions where Id > 1");
             site.Sql.Exec("Site1", "update ModelData set TU = 0.3 + (DATEDIFF(minute, '2024/01/01', TimeStamp) / 10 % 24) / 100.0 where TU = 1");
             File.Delete(@"C:\temp\Caliberation_Results.csv");
         }
@@ -94,6 +95,15 @@ namespace DetectorThinClient.Tests
                 Get<CheckBox>(editor, "cbFilterByDetector").Checked = true;
                 Assert.Equal("PH", grid.Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
             }
+        }
+
+        [Fact]
+        public void DetectorsTabLoadsTheModelVariablesForItsFilter()
+        {
+            site.Sql.Exec("Site2", "insert into ModelVersions (TimeStamp, ModelXML) values ('2024/01/04', '<DralaLiaModel><Variables><Variable><No>1</No><Name>CL</Name></Variable></Variables></DralaLiaModel>')");
+            site.Owner.myDataRepository.Models[1].Variables = null;
+            using (var editor = new AlertPolicyManagerEditor(site.Owner, "Site2", 1))
+                Assert.Equal("CL", Get<CheckedListBox>(editor, "clbVariables").Items[0]);
         }
 
         [Fact]

@@ -223,58 +223,32 @@ namespace DetectorThinClient.GUI
             }
         }
 
-        private static NumericUpDown numeric(string name, int x, int y, decimal min, decimal max, decimal value, int decimals, int tab)
-        {
-            NumericUpDown nud = new NumericUpDown();
-            nud.Location = new Point(x, y);
-            nud.Name = name;
-            nud.Size = new Size(74, 20);
-            nud.DecimalPlaces = decimals;
-            nud.Increment = decimals == 0 ? 1 : 0.1m;
-            nud.Minimum = min;
-            nud.Maximum = max;
-            nud.Value = value;
-            nud.TabIndex = tab;
-            nud.TextAlign = HorizontalAlignment.Center;
-            return nud;
-        }
-
-        private static Label label(string name, string text, int x, int y)
-        {
-            Label lbl = new Label();
-            lbl.AutoSize = true;
-            lbl.Location = new Point(x, y);
-            lbl.Name = name;
-            lbl.Text = text;
-            return lbl;
-        }
-
         private void InitializeComponent()
         {
-            this.label1 = label("label1", "Detector ", 7, 9);
+            this.label1 = new Label();
             this.lblDetector = new Label();
-            this.label3 = label("label3", "Key", 667, 9);
+            this.label3 = new Label();
             this.lblKey = new Label();
             this.groupBox1 = new GroupBox();
             this.dgParameters = new DataGridView();
             this.clmParameterName = new DataGridViewTextBoxColumn();
             this.clmCurrentVal = new DataGridViewTextBoxColumn();
-            this.label6 = label("label6", "Start date", 301, 13);
+            this.label6 = new Label();
             this.dtStartDate = new DateTimePicker();
-            this.label7 = label("label7", "End date", 474, 13);
+            this.label7 = new Label();
             this.dtEndDate = new DateTimePicker();
-            this.label2 = label("label2", "Change period (Min)", 240, 78);
-            this.min_window = numeric("min_window", 392, 75, 0, 10000, 1, 0, 3);
-            this.label9 = label("label9", "Change period (Max)", 480, 78);
-            this.max_window = numeric("max_window", 600, 75, 1, 10000, 60, 0, 4);
-            this.label10 = label("label10", "Period interval", 690, 78);
-            this.window_interval = numeric("window_interval", 797, 75, 1, 10000, 10, 0, 5);
-            this.label4 = label("label4", "Change value (Min)", 240, 118);
-            this.diff_min = numeric("diff_min", 392, 115, 0, 100000, 0.1m, 2, 6);
-            this.label5 = label("label5", "Change value (Max)", 480, 118);
-            this.diff_max = numeric("diff_max", 600, 115, 0, 100000, 1, 2, 7);
-            this.label8 = label("label8", "Change value step", 690, 118);
-            this.diff_step = numeric("diff_step", 797, 115, 0.01m, 100000, 0.1m, 2, 8);
+            this.label2 = new Label();
+            this.min_window = new NumericUpDown();
+            this.label9 = new Label();
+            this.max_window = new NumericUpDown();
+            this.label10 = new Label();
+            this.window_interval = new NumericUpDown();
+            this.label4 = new Label();
+            this.diff_min = new NumericUpDown();
+            this.label5 = new Label();
+            this.diff_max = new NumericUpDown();
+            this.label8 = new Label();
+            this.diff_step = new NumericUpDown();
             this.groupBox2 = new GroupBox();
             this.CaliberationGrid = new DataGridView();
             this.btnRunCalibration = new Button();
@@ -282,12 +256,26 @@ namespace DetectorThinClient.GUI
             this.btnExit = new Button();
             this.groupBox1.SuspendLayout();
             ((ISupportInitialize)(this.dgParameters)).BeginInit();
+            ((ISupportInitialize)(this.min_window)).BeginInit();
+            ((ISupportInitialize)(this.max_window)).BeginInit();
+            ((ISupportInitialize)(this.window_interval)).BeginInit();
+            ((ISupportInitialize)(this.diff_min)).BeginInit();
+            ((ISupportInitialize)(this.diff_max)).BeginInit();
+            ((ISupportInitialize)(this.diff_step)).BeginInit();
             this.groupBox2.SuspendLayout();
             ((ISupportInitialize)(this.CaliberationGrid)).BeginInit();
             this.SuspendLayout();
             // 
             // label1, label3
             // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new Point(7, 9);
+            this.label1.Name = "label1";
+            this.label1.Text = "Detector ";
+            this.label3.AutoSize = true;
+            this.label3.Location = new Point(667, 9);
+            this.label3.Name = "label3";
+            this.label3.Text = "Key";
             this.label1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.label3.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
             this.label3.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
@@ -369,6 +357,134 @@ namespace DetectorThinClient.GUI
             this.dtEndDate.Size = new Size(146, 20);
             this.dtEndDate.TabIndex = 2;
             // 
+            // label6
+            // 
+            this.label6.AutoSize = true;
+            this.label6.Location = new Point(301, 13);
+            this.label6.Name = "label6";
+            this.label6.Text = "Start date";
+            // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.Location = new Point(474, 13);
+            this.label7.Name = "label7";
+            this.label7.Text = "End date";
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new Point(240, 78);
+            this.label2.Name = "label2";
+            this.label2.Text = "Change period (Min)";
+            // 
+            // label9
+            // 
+            this.label9.AutoSize = true;
+            this.label9.Location = new Point(480, 78);
+            this.label9.Name = "label9";
+            this.label9.Text = "Change period (Max)";
+            // 
+            // label10
+            // 
+            this.label10.AutoSize = true;
+            this.label10.Location = new Point(690, 78);
+            this.label10.Name = "label10";
+            this.label10.Text = "Period interval";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new Point(240, 118);
+            this.label4.Name = "label4";
+            this.label4.Text = "Change value (Min)";
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new Point(480, 118);
+            this.label5.Name = "label5";
+            this.label5.Text = "Change value (Max)";
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Location = new Point(690, 118);
+            this.label8.Name = "label8";
+            this.label8.Text = "Change value step";
+            // 
+            // min_window
+            // 
+            this.min_window.Location = new Point(392, 75);
+            this.min_window.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.min_window.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
+            this.min_window.Name = "min_window";
+            this.min_window.Size = new Size(74, 20);
+            this.min_window.TabIndex = 3;
+            this.min_window.TextAlign = HorizontalAlignment.Center;
+            this.min_window.Value = new decimal(new int[] { 1, 0, 0, 0 });
+            // 
+            // max_window
+            // 
+            this.max_window.Location = new Point(600, 75);
+            this.max_window.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.max_window.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.max_window.Name = "max_window";
+            this.max_window.Size = new Size(74, 20);
+            this.max_window.TabIndex = 4;
+            this.max_window.TextAlign = HorizontalAlignment.Center;
+            this.max_window.Value = new decimal(new int[] { 60, 0, 0, 0 });
+            // 
+            // window_interval
+            // 
+            this.window_interval.Location = new Point(797, 75);
+            this.window_interval.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.window_interval.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.window_interval.Name = "window_interval";
+            this.window_interval.Size = new Size(74, 20);
+            this.window_interval.TabIndex = 5;
+            this.window_interval.TextAlign = HorizontalAlignment.Center;
+            this.window_interval.Value = new decimal(new int[] { 10, 0, 0, 0 });
+            // 
+            // diff_min
+            // 
+            this.diff_min.DecimalPlaces = 2;
+            this.diff_min.Increment = new decimal(new int[] { 1, 0, 0, 65536 });
+            this.diff_min.Location = new Point(392, 115);
+            this.diff_min.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.diff_min.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
+            this.diff_min.Name = "diff_min";
+            this.diff_min.Size = new Size(74, 20);
+            this.diff_min.TabIndex = 6;
+            this.diff_min.TextAlign = HorizontalAlignment.Center;
+            this.diff_min.Value = new decimal(new int[] { 1, 0, 0, 65536 });
+            // 
+            // diff_max
+            // 
+            this.diff_max.DecimalPlaces = 2;
+            this.diff_max.Increment = new decimal(new int[] { 1, 0, 0, 65536 });
+            this.diff_max.Location = new Point(600, 115);
+            this.diff_max.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.diff_max.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
+            this.diff_max.Name = "diff_max";
+            this.diff_max.Size = new Size(74, 20);
+            this.diff_max.TabIndex = 7;
+            this.diff_max.TextAlign = HorizontalAlignment.Center;
+            this.diff_max.Value = new decimal(new int[] { 1, 0, 0, 0 });
+            // 
+            // diff_step
+            // 
+            this.diff_step.DecimalPlaces = 2;
+            this.diff_step.Increment = new decimal(new int[] { 1, 0, 0, 65536 });
+            this.diff_step.Location = new Point(797, 115);
+            this.diff_step.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.diff_step.Minimum = new decimal(new int[] { 1, 0, 0, 131072 });
+            this.diff_step.Name = "diff_step";
+            this.diff_step.Size = new Size(74, 20);
+            this.diff_step.TabIndex = 8;
+            this.diff_step.TextAlign = HorizontalAlignment.Center;
+            this.diff_step.Value = new decimal(new int[] { 1, 0, 0, 65536 });
+            // 
             // groupBox2
             // 
             this.groupBox2.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
@@ -439,6 +555,12 @@ namespace DetectorThinClient.GUI
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             ((ISupportInitialize)(this.dgParameters)).EndInit();
+            ((ISupportInitialize)(this.min_window)).EndInit();
+            ((ISupportInitialize)(this.max_window)).EndInit();
+            ((ISupportInitialize)(this.window_interval)).EndInit();
+            ((ISupportInitialize)(this.diff_min)).EndInit();
+            ((ISupportInitialize)(this.diff_max)).EndInit();
+            ((ISupportInitialize)(this.diff_step)).EndInit();
             this.groupBox2.ResumeLayout(false);
             ((ISupportInitialize)(this.CaliberationGrid)).EndInit();
             this.ResumeLayout(false);

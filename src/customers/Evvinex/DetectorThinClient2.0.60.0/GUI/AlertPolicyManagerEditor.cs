@@ -74,7 +74,7 @@ namespace DetectorThinClient.GUI
             {
                 clbVariables.Items.Clear();
 
-                if (owner.myDataRepository.Models[modelIndex].Variables[0].Name == null)
+                if (owner.myDataRepository.Models[modelIndex].Variables == null || owner.myDataRepository.Models[modelIndex].Variables[0].Name == null)
                 {
                    owner.myDataRepository.getVarScemanticName(modelIndex, "CL");
                 }
