@@ -90,6 +90,7 @@ namespace DetectorThinClient.Tests
                 var editor = Get<AlertPolicyManagerEditor>(model, "AlertPolicyManagerEditor");
                 var grid = Get<DataGridView>(editor, "dgAlertPolicy");
                 Assert.Equal(2, grid.RowCount);
+                Assert.Equal("Detector Key", grid.Columns[2].HeaderText);
                 var types = Get<CheckedListBox>(editor, "clbDetectors");
                 types.SetItemChecked(types.Items.IndexOf("VAR_ROC"), true);
                 Get<CheckBox>(editor, "cbFilterByDetector").Checked = true;

@@ -40,6 +40,7 @@ namespace DetectorThinClient.GUI
            
             setToolTips();
             setupAccess();
+            showAlertPolicyData();
         }
         private void setToolTips()
         {
