@@ -64,7 +64,6 @@ namespace DetectorThinClient.Tests
             var editor = new AlertPolicyManagerEditor(site.Owner, "Site1", 0);
             host.Controls.Add(editor);
             host.Show();
-            Call(editor, "btnShowAlertPolicyTable_Click");
             return editor;
         }
 
