@@ -26,6 +26,7 @@ namespace DetectorThinClient
                 // the model's variables, loaded from its latest ModelVersions XML as the per-model views expect
                 owner.myDataRepository.getVarScemanticName(modelIndex, "CL");
                 AddTab("Reports", new DetectorThinClient.GUI.ReportsViewer(owner, modelName, modelIndex));
+                AddTab("Detectors", new DetectorThinClient.GUI.AlertPolicyManagerEditor(owner, modelName, modelIndex));
             }
             catch (Exception ex)
             {

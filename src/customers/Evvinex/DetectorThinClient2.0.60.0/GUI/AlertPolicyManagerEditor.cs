@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using static DetectorThinClient.Definitions;
+using Definitions;
 namespace DetectorThinClient.GUI
 {
     public partial class AlertPolicyManagerEditor : UserControl
@@ -40,6 +40,7 @@ namespace DetectorThinClient.GUI
            
             setToolTips();
             setupAccess();
+            showAlertPolicyData();
         }
         private void setToolTips()
         {
@@ -74,7 +75,7 @@ namespace DetectorThinClient.GUI
             {
                 clbVariables.Items.Clear();
 
-                if (owner.myDataRepository.Models[modelIndex].Variables[0].Name == null)
+                if (owner.myDataRepository.Models[modelIndex].Variables == null || owner.myDataRepository.Models[modelIndex].Variables[0].Name == null)
                 {
                    owner.myDataRepository.getVarScemanticName(modelIndex, "CL");
                 }
@@ -119,13 +120,13 @@ namespace DetectorThinClient.GUI
                 dbRes = owner.myDBManager.GetFreeDBConn("showAlertPolicyData", ModelName);
                 owner.myDBManager.GetDataTable(cmd, dbRes,ref resultDT);
 
-                dgAlertPolicy.DataSource = resultDT;
                 resultDT.Columns.Add("Alarm Type", typeof(Definitions.AlarmType));
                 foreach(DataRow dr in resultDT.Rows)
                 {
                     int val = (int)dr[1];                    
                     dr["Alarm type"] = (Definitions.AlarmType)val;
                 }
+                dgAlertPolicy.DataSource = resultDT;
                 dgAlertPolicy.Columns[0].Visible = false;
                 dgAlertPolicy.Columns[1].Visible = false;
                 dgAlertPolicy.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
@@ -707,12 +708,13 @@ namespace DetectorThinClient.GUI
                     owner.fMap.OneMinuteAction();
                 }
             }
-            if (retVal != 0)
+            if (retVal != 0 || dbid == -1)
             {
                 doCopyDetectorProperties();
             }
             if (owner.myDataRepository.Models[modelIndex].Status == System.Convert.ToInt32(Definitions.ModelStatus.PAUSE))
             {
+                dbid = owner.myDBManager.GetFreeDBConn("runmodel");
                 if (owner.myDBManager.ExeCmd(Oncmd, dbid, ref retVal))
                 {
                     if (retVal == 0)
