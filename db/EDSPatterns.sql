@@ -43,3 +43,12 @@ CREATE TABLE dbo.ModelsScanList (
     ModelName nvarchar(128) NOT NULL,
     Status int NULL
 );
+
+-- The automatic scan settings that frmPatterns reads and updates (the program only updates existing rows)
+INSERT INTO dbo.Pattern_Auto_Parameters (ParameterName, ParameterValue) VALUES ('SCAN_SCHEDULE', '0');
+INSERT INTO dbo.Pattern_Auto_Parameters (ParameterName, ParameterValue) VALUES ('SCAN_SCHEDULE_HOUR', '0');
+INSERT INTO dbo.Pattern_Auto_Parameters (ParameterName, ParameterValue) VALUES ('SCAN_EVERY_X_MINUTES', '60');
+INSERT INTO dbo.Pattern_Auto_Parameters (ParameterName, ParameterValue) VALUES ('SCAN_LAST_X_HOURS', '0');
+INSERT INTO dbo.Pattern_Auto_Parameters (ParameterName, ParameterValue) VALUES ('SCAN_LAST_X_HOURS_VAL', '24');
+INSERT INTO dbo.Pattern_Auto_Parameters (ParameterName, ParameterValue) VALUES ('SCAN_STARTDATE', '');
+INSERT INTO dbo.Pattern_Auto_Parameters (ParameterName, ParameterValue) VALUES ('SCAN_ENDDATE', '');

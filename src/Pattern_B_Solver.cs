@@ -37,6 +37,7 @@ namespace DetectorThinClient
                 {
                     result = myCalcPatternWindowStatistics.myPatternWindowStatistics[0].W_Std / 0.0001;
                 }
+                PatternDetected = result > 5;
             }
             catch (Exception ex)
             {

@@ -452,7 +452,7 @@ namespace DetectorThinClient
                 myCalcPatternWindowStatistics = new CalcPatternWindowStatistics(this, uniqueNameForPatternWindows, TargetDatabase);
                 myCalcPatternWindowStatistics.OpenResultsFile();
 
-                while (currDate.CompareTo(endDate) <= 0)
+                while (currDate.CompareTo(endDate) <= 0 && !StopAll)
                 {                   
                    CurrentRunningJob = "Database:" + TargetDatabase +  "  Target Date:" + currDate.ToString("yyyy/MM/dd");
                    RunPatternFit_OneDay_ForModel(currDate,startDate, endDate, patternIndsex,TargetDatabase);
@@ -528,7 +528,7 @@ namespace DetectorThinClient
                     testTargetValues[k] = ModelRawData[k].VarVal;
                     testTimeStamps[k] = ModelRawData[k].TimeStamp;
                 } // fill target data array and timestamp array
-                myPatterns_Runner = new Patterns_Runner(this, basePatternData, testTargetValues, testTimeStamps, PatternsList[patternIndsex].TriggerValue, patternModel);
+                myPatterns_Runner = new Patterns_Runner(this, basePatternData, testTargetValues, testTimeStamps, PatternsList[patternIndsex].TriggerValue, TargetDatabase);
                 fitCompleted = myPatterns_Runner.calcFit(patternTag);
                 if (fitCompleted)
                 {

@@ -27,8 +27,9 @@ namespace DetectorThinClient
                 for (int i = 0; i < owner.myDataRepository.Models.Length; i++)
                 {
                     string temp = owner.myDataRepository.Models[i].Name;
-                    if (temp != null)
+                    if (temp != null && temp.Equals(modelName))
                     { 
+                        if (owner.myDataRepository.Models[i].Modelxml == null) owner.myDataRepository.getVarScemanticName(i, "*");
                         for (int j = 0; j < owner.myDataRepository.Models[i].Variables.Length; j++)
                         {
                             if (owner.myDataRepository.Models[i].Variables[j].SemanticName == null)
@@ -63,8 +64,9 @@ namespace DetectorThinClient
                 for (int i = 0; i < owner.myDataRepository.Models.Length; i++)
                 {
                     string temp = owner.myDataRepository.Models[i].Name;
-                    if (temp != null)
+                    if (temp != null && temp.Equals(modelName))
                     {
+                        if (owner.myDataRepository.Models[i].Modelxml == null) owner.myDataRepository.getVarScemanticName(i, "*");
                         for (int j = 0; j < owner.myDataRepository.Models[i].Variables.Length; j++)
                         {
                             if (owner.myDataRepository.Models[i].Variables[j].SemanticName == null)
@@ -110,6 +112,7 @@ namespace DetectorThinClient
                         {
                             if (owner.myDataRepository.Models[i].Name.Equals(_selectedModel))
                             {
+                                if (owner.myDataRepository.Models[i].Modelxml == null) owner.myDataRepository.getVarScemanticName(i, "*");
                                 for (int j = 0; j < owner.myDataRepository.Models[i].Variables.Length; j++)
                                 {
                                     if (owner.myDataRepository.Models[i].Variables[j].SemanticName == null)

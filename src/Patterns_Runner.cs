@@ -73,7 +73,7 @@ namespace DetectorThinClient
 
                 this.myPatternsDataFilterManager = new PatternsDataFilterManager(owner);
               
-                while (i < size)
+                while (i < size && !owner.StopAll)
                 {
                     Application.DoEvents();
                     Thread.Sleep(10);

@@ -14,7 +14,7 @@ namespace Definitions
         public double W_FirstDerivative;
         public double W_SecondDerivative;
         public double W_CV1;
-        public int W_Sample;
+        public double W_Sample;
         public bool PositiveToNegativeDerivative;
         public bool NegativeToPositiveDerivative;
         public bool PositiveDerivative;

@@ -18,6 +18,7 @@ namespace DetectorThinClient
             this.components = new System.ComponentModel.Container();
             this.menuMain = new System.Windows.Forms.MenuStrip();
             this.mnuTools = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuPatterns = new System.Windows.Forms.ToolStripMenuItem();
             this.lvModels = new System.Windows.Forms.ListView();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.colDomain = new System.Windows.Forms.ColumnHeader();
@@ -47,6 +48,14 @@ namespace DetectorThinClient
             this.mnuTools.Name = "mnuTools";
             this.mnuTools.Size = new System.Drawing.Size(46, 20);
             this.mnuTools.Text = "Tools";
+            this.mnuTools.DropDownItems.Add(this.mnuPatterns);
+            // 
+            // mnuPatterns
+            // 
+            this.mnuPatterns.Name = "mnuPatterns";
+            this.mnuPatterns.Size = new System.Drawing.Size(180, 22);
+            this.mnuPatterns.Text = "Patterns";
+            this.mnuPatterns.Click += new System.EventHandler(this.mnuPatterns_Click);
             // 
             // lvModels
             // 
@@ -131,6 +140,7 @@ namespace DetectorThinClient
 
         private System.Windows.Forms.MenuStrip menuMain;
         private System.Windows.Forms.ToolStripMenuItem mnuTools;
+        private System.Windows.Forms.ToolStripMenuItem mnuPatterns;
         private System.Windows.Forms.ListView lvModels;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.ColumnHeader colDomain;

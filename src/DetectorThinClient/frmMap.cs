@@ -100,6 +100,18 @@ namespace DetectorThinClient
             OneMinuteAction();
         }
 
+        private void mnuPatterns_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                new frmPatterns(owner, new PatternsManager(owner)).Show();
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+            }
+        }
+
         private void lvModels_DoubleClick(object sender, EventArgs e)
         {
             try

@@ -355,20 +355,20 @@ namespace DetectorThinClient
 
                 if (double.TryParse(frmEdit.txtManualMin.Text,out temp))
                 {
-                    myPattern.UserLow = double.Parse(frmEdit.txtManualMin.Text);
+                    myPattern.YAxisManualMin = double.Parse(frmEdit.txtManualMin.Text);
                 }
                 else
                 {
-                    myPattern.UserLow = 0;
+                    myPattern.YAxisManualMin = 0;
                 }
 
                 if (double.TryParse(frmEdit.txtManualMax.Text, out temp))
                 {
-                    myPattern.UserHigh = double.Parse(frmEdit.txtManualMax.Text);
+                    myPattern.YAxisManualMax = double.Parse(frmEdit.txtManualMax.Text);
                 }
                 else
                 {
-                    myPattern.UserHigh = 0;
+                    myPattern.YAxisManualMax = 0;
                 }
 
                 myPattern.Properties = frmEdit.PatternProperties;
@@ -925,7 +925,7 @@ namespace DetectorThinClient
 
                     for (int j = 0; j < layer.getDataSetCount(); ++j)
                     {
-                        DataSet dataSet = layer.getDataSetByZ(j);
+                        ChartDirector.DataSet dataSet = layer.getDataSetByZ(j);
 
                         double y = dataSet.getPosition(xIndex);
 
@@ -960,7 +960,7 @@ namespace DetectorThinClient
 
                     for (int j = 0; j < layer.getDataSetCount(); ++j)
                     {
-                        DataSet dataSet = layer.getDataSetByZ(j);
+                        ChartDirector.DataSet dataSet = layer.getDataSetByZ(j);
 
                         double value = dataSet.getPosition(xIndex);
 
@@ -1033,7 +1033,7 @@ namespace DetectorThinClient
 
                 for (int j = 0; j < layer.getDataSetCount(); ++j)
                 {
-                    DataSet dataSet = layer.getDataSetByZ(j);
+                    ChartDirector.DataSet dataSet = layer.getDataSetByZ(j);
 
                     double value = dataSet.getValue(xIndex);
 
@@ -1110,6 +1110,8 @@ namespace DetectorThinClient
         {                      
             try
             {
+                myPatternsManager.StopAll = false;
+
                 myPatternsManager.UpdateDatabaseWithResults = rbUpdateDatabase.Checked;
 
                 myPatternsManager.Minutes_Per_Step = (int)minPerStep.Value;
@@ -1119,8 +1121,9 @@ namespace DetectorThinClient
 
                 bool myresults; 
                 if (rbUpdateDatabase.Checked == true)
+                foreach (object target in clbTargetDatabases.CheckedItems)
                 {
-                     myresults = myPatternsManager.ClearOldResults(txtTag.Text, txtMeasurement.Text, txtModel.Text, StartTimeStamp.Value, EndTimeStamp.Value);
+                     myresults = myPatternsManager.ClearOldResults(txtTag.Text, txtMeasurement.Text, target.ToString(), StartTimeStamp.Value, EndTimeStamp.Value);
 
                     if (myresults == false)
                     {
@@ -1145,6 +1148,8 @@ namespace DetectorThinClient
                 int patterId = int.Parse(txtId.Text);
 
                 patternIndex = myPatternsManager.GetPatternIndexById(patterId);
+
+                double.TryParse(txtDWTTreshold.Text.Trim(), out myPatternsManager.PatternsList[patternIndex].TriggerValue);
 
                 for (int i = 0; i < clbTargetDatabases.Items.Count; i++)
                 {
@@ -1530,6 +1535,8 @@ namespace DetectorThinClient
                 StartTimeStamp.Value = DateTime.Now.AddDays(-30);
 
                 patternId = myPatternsManager.PatternsList[currentRow].PatternId;
+
+                patternIndex = currentRow;
 
                 txtDWTTreshold.Text = myPatternsManager.PatternsList[currentRow].TriggerValue.ToString();
             }

@@ -1,6 +1,5 @@
 using System;
 using Definitions;
-using UtilityLibrary;
 using System.IO;
 
 namespace DetectorThinClient
@@ -501,6 +500,7 @@ namespace DetectorThinClient
         {
             try
             {
+                myPatternWindowStatistics[indexOut].W_Sample = data;
                 if (data != 0)
                 {
                     myPatternWindowStatistics[indexOut].W_CV1 = myPatternWindowStatistics[indexOut].W_Std / data;
