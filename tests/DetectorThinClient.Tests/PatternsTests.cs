@@ -1,0 +1,231 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Definitions;
+using Xunit;
+
+namespace DetectorThinClient.Tests
+{
+    [Collection("Site")]
+    public class PatternsTests : IDisposable
+    {
+        static readonly DateTime Day5 = new DateTime(2024, 1, 5);
+        readonly TestSite site;
+        readonly PatternsManager pm;
+
+        // Model XMLs the program can parse (variables numbered from 1; Site2 with another valid high) and, on
+        // 2024/01/05 and 06, 60 CL samples a day: flat 0.5, with a spike of 5 at 06:40 on the 5th in both sites.
+        public PatternsTests(TestSite site)
+        {
+            this.site = site;
+            var sql = new StringBuilder();
+            foreach (string s in new[] { "Site1", "Site2" })
+            {
+                var xml = new StringBuilder("<DralaLiaModel><Header><InputDataFile>x</InputDataFile></Header><Variables>");
+                for (int i = 0; i < 3; i++)
+                    xml.Append("<Variable><No>" + (i + 1) + "</No><Name>" + TestSite.Vars[i] + "</Name><ValidLow>0</ValidLow><ValidHigh>" + (s == "Site1" ? 14 : 12)
+                        + "</ValidHigh><SemanticName>" + TestSite.Vars[i] + "</SemanticName></Variable>");
+                sql.Append("insert into ModelVersions (TimeStamp, ModelXML) values ('2024/01/04 00:00:00', '" + xml + "</Variables></DralaLiaModel>');");
+                for (int d = 0; d < 2; d++)
+                    for (int i = 0; i < 60; i++)
+                        sql.AppendFormat("insert into ModelData (TimeStamp, Status, UserTag, CL) values ('{0:yyyy/MM/dd HH:mm:ss}', 0, 0, {1});", Day5.AddDays(d).AddMinutes(10 * i), d == 0 && i == 40 ? 5 : 0.5);
+                site.Sql.Exec(s, sql.ToString());
+                sql.Clear();
+            }
+            pm = new PatternsManager(site.Owner);
+        }
+
+        public void Dispose()
+        {
+            foreach (string s in new[] { "Site1", "Site2" })
+                site.Sql.Exec(s, "delete from ModelData where TimeStamp >= '2024/01/04'; delete from ModelVersions where TimeStamp = '2024/01/04 00:00:00'; delete from ModelEvents");
+            site.Sql.Exec("EDSPatterns", "delete from PatternsList; delete from AutoRunResults");
+            foreach (string n in Directory.GetFileSystemEntries(Environment.CurrentDirectory, "c:*"))
+                if (File.Exists(n)) File.Delete(n); else Directory.Delete(n, true);
+        }
+
+        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        static void Call(object o, string name) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+        object Scalar(string db, string sql) { using (var con = site.Sql.Open(db)) return new System.Data.SqlClient.SqlCommand(sql, con).ExecuteScalar(); }
+
+        // POSITIVE_SPIKE on Site1 CL, 2024/01/01 00:00 - 05:00 (31 samples), its base curve saved
+        int AddSpikePattern()
+        {
+            pm.AddPattern(new Pattern { PatternTag = "POSITIVE_SPIKE", Description = "spike", ModelName = "Site1", Measurement = "CL",
+                EventStartTimeStamp = TestSite.DataStart, EventEndTimeStamp = TestSite.DataStart.AddHours(5),
+                DisplayStartTimeStamp = TestSite.DataStart, DisplayEndTimeStamp = TestSite.DataStart.AddDays(1), Properties = "" });
+            int id = pm.PatternsList.Last().PatternId;
+            Assert.True(pm.SavePatternToDB(id));
+            return id;
+        }
+
+        // The patterns window after a run of the spike pattern over 2024/01/05 - 06 on the given models
+        frmPatterns Run(int filter, bool updateDb, bool stop, params string[] targets)
+        {
+            AddSpikePattern();
+            var f = new frmPatterns(site.Owner, pm);
+            f.Show();
+            var grid = F<DataGridView>(f, "dgPatterns");
+            grid.CurrentCell = grid[0, pm.PatternsList.Length - 1];
+            f.GetType().GetMethod("dgPatterns_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
+            F<DateTimePicker>(f, "StartTimeStamp").Value = Day5;
+            F<DateTimePicker>(f, "EndTimeStamp").Value = Day5.AddDays(1);
+            var clb = F<CheckedListBox>(f, "clbTargetDatabases");
+            for (int i = 0; i < clb.Items.Count; i++)
+                clb.SetItemChecked(i, targets.Contains(clb.Items[i].ToString()));
+            F<ComboBox>(f, "cmbDataFilteringOption").SelectedIndex = filter;
+            F<RadioButton>(f, "rbUpdateDatabase").Checked = updateDb;
+            F<TextBox>(f, "txtDWTTreshold").Text = "5";
+            if (stop)
+                f.BeginInvoke((Action)(() => Call(f, "btnStop_Click")));
+            Call(f, "btnRun_Click");
+            return f;
+        }
+
+        static string[] Rows(frmPatterns f) => F<DataGridView>(f, "dgRunResults").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray();
+
+        [Fact]
+        public void PatternIsAddedAndEditedWithItsCurveFromModelDataAndCsvAndExported()
+        {
+            using (var edit = new frmEditPattern(site.Owner, pm))
+            {
+                edit.cmbModel.SelectedItem = "Site1";
+                Assert.Equal(new object[] { "CL", "PH", "TU" }, edit.cmbMeasurement.Items.Cast<object>());
+                edit.cmbMeasurement.SelectedItem = "CL";
+                edit.cmbShapeType.SelectedItem = "POSITIVE_SPIKE";
+                edit.txtDescription.Text = "spike";
+                edit.cmbStatus.SelectedIndex = edit.cmbType.SelectedIndex = 0;
+                Call(edit, "btnSelect_Click");
+                Assert.True(edit.IsOK);
+            }
+            int id = AddSpikePattern();
+            var p = pm.PatternsList.Last();
+            p.Description = "edited";
+            p.EventEndTimeStamp = TestSite.DataStart.AddHours(4);
+            Assert.True(pm.UpdatePattern(p) && pm.SavePatternToDB(id));
+            Assert.Equal("edited", pm.PatternsList.Last().Description);
+            string table = "P_" + id.ToString("00000"), csv = Path.GetTempFileName();
+            Assert.Equal(25, Convert.ToInt32(Scalar("EDSPatterns", "select count(*) from " + table)));
+            Assert.True(pm.SavePattern2CSV(id, csv));
+            var lines = File.ReadAllLines(csv);
+            Assert.Equal(new[] { "TimeStamp,TheVal", "2024/01/01 00:00:00,0.500" }, lines.Take(2));
+            File.WriteAllLines(csv, lines.Take(4));
+            Assert.True(pm.ImportFromFile(id, csv));
+            Assert.Equal(3, Convert.ToInt32(Scalar("EDSPatterns", "select count(*) from " + table)));
+            File.Delete(csv);
+        }
+
+        [Fact]
+        public void RunOverTwoDaysAndTwoModelsListsChartsAndWritesTheDetectedWindows()
+        {
+            using (var f = Run(3, false, false, "Site1", "Site2"))
+            {
+                Assert.Equal(new[] { "Site1 | 2024/01/05  |  5.477=T", "Site1 | 2024/01/06  |  0.000=F", "Site2 | 2024/01/05  |  5.477=T", "Site2 | 2024/01/06  |  0.000=F" }, Rows(f));
+                F<DataGridView>(f, "dgRunResults").CurrentCell = F<DataGridView>(f, "dgRunResults")[0, 0];
+                Call(f, "btnShowChart_Click");
+                Assert.NotNull(F<ChartDirector.WinChartViewer>(f, "chartEDS").Chart);
+            }
+            string results = Directory.GetFiles(Environment.CurrentDirectory).Where(n => n.Contains("Pattern_")).OrderBy(File.GetLastWriteTime).Last();
+            Assert.Contains("2024/01/06 04:30:00,0.500,", File.ReadAllText(results));
+        }
+
+        [Fact]
+        public void MarkingResultsScoresTruePositivesNegativesAndFalseOnes()
+        {
+            using (var f = Run(3, false, false, "Site1", "Site2"))
+            {
+                var grid = F<DataGridView>(f, "dgRunResults");
+                foreach (int row in new[] { 0, 1, 2, 3 })
+                {
+                    grid.CurrentCell = grid[0, row];
+                    Call(f, row < 2 ? "button3_Click" : "button4_Click");
+                }
+                Assert.Equal("TP:1     TN:1     FP:1     FN:1", F<Label>(f, "lblResults").Text);
+            }
+        }
+
+        [Fact]
+        public void StopEndsTheRun()
+        {
+            using (var f = Run(3, false, true, "Site1", "Site2"))
+                Assert.Empty(pm.PatternSessionResults);
+        }
+
+        [Fact]
+        public void AutomaticScanSettingsAreSavedAndLoaded()
+        {
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                F<RadioButton>(f, "rbScanAtFixed").Checked = true;
+                F<NumericUpDown>(f, "Scan_Schedule_Hour").Value = 5;
+                Call(f, "btnSaveSetUp_Click");
+            }
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                Assert.True(F<RadioButton>(f, "rbScanAtFixed").Checked);
+                Assert.Equal(5, F<NumericUpDown>(f, "Scan_Schedule_Hour").Value);
+            }
+        }
+
+        // Mends: the run writes AutoRunResults by the threshold on screen and clears the old rows of its target model
+        [Fact]
+        public void RunWithDatabaseUpdateReplacesTheTargetsOldResults()
+        {
+            site.Sql.Exec("EDSPatterns", "insert into AutoRunResults (PatternTag, Measurement, ModelName, StartTimeStamp, EndTimeStamp) values ('POSITIVE_SPIKE', 'CL', 'Site2', '2024/01/05 01:00:00', '2024/01/05 02:00:00')");
+            Run(3, true, false, "Site2").Dispose();
+            Assert.Equal(1, Convert.ToInt32(Scalar("EDSPatterns", "select count(*) from AutoRunResults")));
+            Assert.Equal(new DateTime(2024, 1, 5, 1, 40, 0), Scalar("EDSPatterns", "select StartTimeStamp from AutoRunResults"));
+        }
+
+        // Mend: the data filter reads the events of the target model, not of the pattern's model
+        [Fact]
+        public void TriggeredEventsOnlyFilterUsesTheTargetModelsEvents()
+        {
+            site.Sql.Exec("Site2", "insert into ModelEvents (PendingTimeStamp, CloseTimeStamp, EventStatus) values ('2024/01/05 00:00:00', '2024/01/05 12:00:00', 4)");
+            using (var f = Run(0, false, false, "Site2"))
+                Assert.Equal(new[] { "Site2 | 2024/01/05  |  5.477=T", "Site2 | 2024/01/06  |  0.000=F" }, Rows(f));
+        }
+
+        // Mend: NEGATIVE_SPIKE scores the window's deviation against its sample (W_Sample) and flags the detection
+        [Fact]
+        public void NegativeSpikeIsDetectedWhereTheSampleDrops()
+        {
+            double[] data = Enumerable.Repeat(1.0, 40).ToArray();
+            data[5] = 0.01;
+            pm.DataFilteringOption = 3;
+            pm.myCalcPatternWindowStatistics = new CalcPatternWindowStatistics(pm, "", "");
+            var runner = new Patterns_Runner(pm, new double[31], data, data.Select((v, i) => Day5.AddMinutes(i)).ToArray(), 5, "Site1");
+            Assert.True(runner.calcFit("NEGATIVE_SPIKE"));
+            Assert.Equal(new[] { 5 }, Enumerable.Range(0, 8).Where(runner.GetPatternClass));
+            Assert.Equal(17.5, runner.GetPatternRusult(5), 1);
+        }
+
+        // Mend: the variable lookups read the named model
+        [Fact]
+        public void LimitsAreTakenFromTheNamedModel()
+        {
+            Assert.Equal(12, pm.myPatterns_External_Source.getLimitsForVarName("Site2", "CL")[0]);
+        }
+
+        // Mend: date navigation charts the pattern chosen by a double-click
+        [Fact]
+        public void DateNavigationChartsTheDoubleClickedPattern()
+        {
+            AddSpikePattern();
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                f.Show();
+                F<DataGridView>(f, "dgPatterns").CurrentCell = F<DataGridView>(f, "dgPatterns")[0, 0];
+                f.GetType().GetMethod("dgPatterns_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
+                Assert.Equal(0, F<int>(f, "patternIndex"));
+                F<DateTimePicker>(f, "StartTimeStamp").Value = TestSite.DataStart.AddDays(30);
+                F<DateTimePicker>(f, "EndTimeStamp").Value = TestSite.DataStart.AddDays(31);
+                Call(f, "btnDateBack_Click");
+                Assert.Equal(145, pm.PatternRawData.Length);
+            }
+        }
+    }
+}
