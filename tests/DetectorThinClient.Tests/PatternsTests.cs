@@ -15,12 +15,14 @@ namespace DetectorThinClient.Tests
         static readonly DateTime Day5 = new DateTime(2024, 1, 5);
         readonly TestSite site;
         readonly PatternsManager pm;
+        readonly ModelProperties[] models;
 
         // Model XMLs the program can parse (variables numbered from 1; Site2 with another valid high) and, on
         // 2024/01/05 and 06, 60 CL samples a day: flat 0.5, with a spike of 5 at 06:40 on the 5th in both sites.
         public PatternsTests(TestSite site)
         {
             this.site = site;
+            models = (ModelProperties[])site.Owner.myDataRepository.Models.Clone();
             var sql = new StringBuilder();
             foreach (string s in new[] { "Site1", "Site2" })
             {
@@ -41,7 +43,8 @@ namespace DetectorThinClient.Tests
         public void Dispose()
         {
             foreach (string s in new[] { "Site1", "Site2" })
-                site.Sql.Exec(s, "delete from ModelData where TimeStamp >= '2024/01/04'; delete from ModelVersions where TimeStamp = '2024/01/04 00:00:00'; delete from ModelEvents");
+                site.Sql.Exec(s, "delete from ModelData where TimeStamp >= '2024/01/05' and TimeStamp < '2024/01/07'; delete from ModelVersions where TimeStamp = '2024/01/04 00:00:00'; delete from ModelEvents where PendingTimeStamp = '2024/01/05 00:00:00'");
+            Array.Copy(models, site.Owner.myDataRepository.Models, 2);
             site.Sql.Exec("EDSPatterns", "delete from PatternsList; delete from AutoRunResults");
             foreach (string n in Directory.GetFileSystemEntries(Environment.CurrentDirectory, "c:*"))
                 if (File.Exists(n)) File.Delete(n); else Directory.Delete(n, true);
