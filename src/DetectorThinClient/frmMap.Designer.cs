@@ -24,6 +24,7 @@ namespace DetectorThinClient
             this.mnuAllMeasurements = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuAlarmsCenter = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSiteIcon = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuPatterns = new System.Windows.Forms.ToolStripMenuItem();
             this.lvModels = new System.Windows.Forms.ListView();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.colDomain = new System.Windows.Forms.ColumnHeader();
@@ -56,10 +57,18 @@ namespace DetectorThinClient
             this.mnuSPAObjects,
             this.mnuAllMeasurements,
             this.mnuAlarmsCenter,
-            this.mnuSiteIcon});
+            this.mnuSiteIcon,
+            this.mnuPatterns});
             this.mnuTools.Name = "mnuTools";
             this.mnuTools.Size = new System.Drawing.Size(46, 20);
             this.mnuTools.Text = "Tools";
+            // 
+            // mnuPatterns
+            // 
+            this.mnuPatterns.Name = "mnuPatterns";
+            this.mnuPatterns.Size = new System.Drawing.Size(180, 22);
+            this.mnuPatterns.Text = "Patterns";
+            this.mnuPatterns.Click += new System.EventHandler(this.mnuPatterns_Click);
             // 
             // mnuServerReports
             // 
@@ -192,6 +201,7 @@ namespace DetectorThinClient
         private System.Windows.Forms.ToolStripMenuItem mnuAllMeasurements;
         private System.Windows.Forms.ToolStripMenuItem mnuAlarmsCenter;
         private System.Windows.Forms.ToolStripMenuItem mnuSiteIcon;
+        private System.Windows.Forms.ToolStripMenuItem mnuPatterns;
         private System.Windows.Forms.ListView lvModels;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.ColumnHeader colDomain;
