@@ -165,7 +165,7 @@ namespace DetectorThinClient.Tests
         public void Report6TotalsEachDetectorPerSite()
         {
             DataGridView grid = Run(6);
-            Assert.Equal(new[] { "VAR_OUT_OF_USER_LIMITS", "CL", "*", "10", "1" }, Row(grid, "VAR_OUT_OF_USER_LIMITS"));
+            Assert.Equal(new[] { "VAR_OUT_OF_USER_LIMITS", "CL", "CL", "10", "1" }, Row(grid, "VAR_OUT_OF_USER_LIMITS"));
         }
 
         [Fact]

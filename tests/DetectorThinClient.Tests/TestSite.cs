@@ -47,7 +47,7 @@ namespace DetectorThinClient.Tests
 
         static string ModelXml()
         {
-            var xml = new StringBuilder("<DralaLiaModel><Variables>");
+            var xml = new StringBuilder("<DralaLiaModel><Header><InputDataFile>ModelData</InputDataFile></Header><Variables>");
             for (int i = 0; i < Vars.Length; i++)
                 xml.Append("<Variable><No>" + (i + 1) + "</No><Name>" + Vars[i] + "</Name><VarRole>1</VarRole><Units>mg/l</Units><ValidLow>0</ValidLow><ValidHigh>14</ValidHigh>"
                     + "<UserLow>0.1</UserLow><UserHigh>10</UserHigh><StatisticsLow>0.2</StatisticsLow><StatisticsHigh>9</StatisticsHigh><SemanticName>" + Vars[i] + "</SemanticName></Variable>");
