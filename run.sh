@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:60850 with its databases in sqldata/, creating them
-# from db/ the first time, then the program against it (src/App.config points there). Needs X (or xvfb-run).
+# from db/ the first time, then the program against it (src/App.config points there) in rundir/, where the files it
+# names by Windows paths (C:\...) are found and written. Needs X (or xvfb-run).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build DetectorThinClient.sln -c Release -nologo -v q
@@ -12,4 +13,5 @@ $SQLSRV --port 60850 > sqldata/server.log 2>&1 &
 SERVER=$!
 trap 'kill $SERVER' EXIT
 sleep 1
-mono src/bin/Release/DetectorThinClient.exe
+cd rundir
+mono ../src/bin/Release/DetectorThinClient.exe

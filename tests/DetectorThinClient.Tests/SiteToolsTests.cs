@@ -154,7 +154,7 @@ namespace DetectorThinClient.Tests
         {
             // the icons are read from C:\DetectorThinClient\Icons\..., which Mono takes as a file of the current folder
             string cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = site.Root;
+            Environment.CurrentDirectory = System.IO.Path.Combine(site.Root, "rundir");
             using (frmMap map = new frmMap(site.Owner))
             try
             {
