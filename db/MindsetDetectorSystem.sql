@@ -16,3 +16,10 @@ CREATE TABLE dbo.ExternalCommands (
     ModelName nvarchar(128) NOT NULL,
     CommandCode int NOT NULL                   -- 3 = run, 4 = pause
 );
+
+CREATE TABLE dbo.VarColorScale (
+    VarName nvarchar(256) NOT NULL,
+    VarColor nvarchar(64) NULL,
+    MinScale float NULL,
+    MaxScale float NULL
+);

@@ -8,7 +8,7 @@ using System.Threading;
 
 using System.Data.SqlClient;
 using DralaLia.Panels;
-using static DetectorThinClient.Definitions;
+using Definitions;
 
 namespace DetectorThinClient
 {

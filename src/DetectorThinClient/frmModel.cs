@@ -23,6 +23,7 @@ namespace DetectorThinClient
                 ModelIndex = modelIndex;
                 InitializeComponent();
                 Text = "Model " + modelName;
+                AddTab("Charts", new DralaLia.Panels.ChartsViewer(owner, modelName, modelIndex));
             }
             catch (Exception ex)
             {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ChartDirector;
 using System.Threading;
 using System.Data.SqlClient;
-using DralaLia.Classes;
 
 namespace DralaLia.Panels
 {
@@ -59,12 +58,12 @@ namespace DralaLia.Panels
                             TriggerTimeStamp = myDataReader["TriggerTimeStamp"].ToString();
                             CloseTimeStamp = myDataReader["CloseTimeStamp"].ToString();
                             ClassificationTimeStamp = myDataReader["CLassificationTimeStamp"].ToString();
-                            descSystem = myDataReader["CLassificationTimeStamp"].ToString();
+                            descSystem = myDataReader["SystemDetails"].ToString();
                             descUser = myDataReader["UserDetails"].ToString();
 
                             string v3 = myDataReader["EventGroupClassification"].ToString();
                             if (!v3.Equals(""))
-                                existingEventGroupClassification = (int)System.Enum.Parse(typeof(DetectorThinClient.Definitions.EventGroupClassification), v3);
+                                existingEventGroupClassification = (int)System.Enum.Parse(typeof(Definitions.EventGroupClassification), v3);
 
                             UserClassificationdetails = myDataReader["UserDetails"].ToString();
                         }
@@ -320,15 +319,6 @@ namespace DralaLia.Panels
         private void clbVars_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
       }

@@ -668,7 +668,7 @@ namespace DralaLia.Panels
                     ts = dtStartTime.Value.AddHours(24) - dtStartTime.Value;
                 }
                 s1 = "Select min(TimeStamp) from ModelData";
-                scon = owner.myDBManager.GetFreeDBConn("button2_Click");
+                scon = owner.myDBManager.GetFreeDBConn("button2_Click", modelname);
                 if (scon == -1)
                 {
                     owner.myLogManager.AddLine2LogFile("Unable to get free DB connection", this.GetType().Name, MethodBase.GetCurrentMethod().Name, (int)LogMessageEnum.Exception, Thread.CurrentThread.Name);
@@ -709,7 +709,7 @@ namespace DralaLia.Panels
                     ts = dtStartTime.Value.AddHours(24) - dtStartTime.Value;
                 }
                 s1 = "Select max(TimeStamp) from ModelData with(nolock)";
-                scon = owner.myDBManager.GetFreeDBConn("button2_Click");
+                scon = owner.myDBManager.GetFreeDBConn("button2_Click", modelname);
                 if (scon == -1)
                 {
                     owner.myLogManager.AddLine2LogFile("Unable to get free DB connection", this.GetType().Name, MethodBase.GetCurrentMethod().Name, (int)LogMessageEnum.Exception, Thread.CurrentThread.Name);

@@ -216,7 +216,6 @@ namespace DetectorThinClient
                     }
                 }
                 owner.myDBManager.FreeDBConn(freeconnection);
-                parseResult = owner.myDataRepository.parseXML(xmlDoc, modelIndex);
 
 
                 foreach (System.Xml.XmlNode subnode in Models[modelIndex].Modelxml.SelectNodes("DralaLiaModel/Variables/Variable"))

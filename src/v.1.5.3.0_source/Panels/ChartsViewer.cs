@@ -512,7 +512,7 @@ namespace DralaLia.Panels
                 Cursor = Cursors.WaitCursor;
                 ChartDirector.Chart.setLicenseCode("YOUR-CHARTDIRECTOR-LICENSE-CODE");
 
-                conKey = owner.myDBManager.GetFreeDBConn("displayDistanceToBadChart");
+                conKey = owner.myDBManager.GetFreeDBConn("displayDistanceToBadChart", modelname);
                 if (conKey == -1)
                 {
                     MessageBox.Show("Unable to get free database connection");
@@ -560,7 +560,7 @@ namespace DralaLia.Panels
 
                 sql += " order by TimeStamp";
 
-                conKey = owner.myDBManager.GetFreeDBConn("displayDistanceToBadChart");
+                conKey = owner.myDBManager.GetFreeDBConn("displayDistanceToBadChart", modelname);
                 if (conKey == -1)
                 {
                     MessageBox.Show("Unable to get free database connection");

@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ChartDirector;
+using DralaLia.Panels;
+using Xunit;
+
+namespace DetectorThinClient.Tests
+{
+    // The model window's charts tab: chart types over Site1's data, the bitmap export and the event classification.
+    [Collection("Site")]
+    public class ChartsViewerTests : IDisposable
+    {
+        readonly TestSite site;
+        readonly frmModel window;
+        readonly ChartsViewer cv;
+
+        public ChartsViewerTests(TestSite site)
+        {
+            this.site = site;
+            var sql = new System.Text.StringBuilder("delete from ModelEvents;delete from ModelMulti;delete from ModelDensity;delete from ManualQualitySamples;delete from ModelAlertPolicy;");
+            for (int i = 0; i < 288; i += 2)
+                sql.AppendFormat("insert into ModelMulti values ('{0:yyyy/MM/dd HH:mm:ss}', {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, '*');insert into ModelDensity values ('{0:yyyy/MM/dd HH:mm:ss}', {2}, {9}, {10}, {11});",
+                    TestSite.DataStart.AddMinutes(10 * i), i % 100, (i % 50) / 50.0, i % 7, i % 13, 5 + i % 11, i % 9, i % 5, i % 3, 0.4 + (i % 20) / 100.0, 6.8 + (i % 30) / 100.0, 0.3 + (i % 24) / 100.0);
+            sql.Append("insert into ModelEvents (PendingTimeStamp, TriggerTimeStamp, CloseTimeStamp, EventStatus, EventSeverity, AlarmFlages, EventDetails, SystemDetails, UserDetails, UserClassification) values ('2024/01/01 10:00:00', '2024/01/01 10:10:00', '2024/01/01 12:00:00', 2, 3, 1, '<EventDetails><Alarm><Key>CL</Key><AlarmTypeKey>VAR_OUT_OF_USER_LIMITS</AlarmTypeKey></Alarm></EventDetails>', 'CL out of user limits', '', 0);");
+            sql.Append("insert into ManualQualitySamples values ('2024/01/02 08:00:00', 3, 0.45, 0.6, 0.3);insert into ModelAlertPolicy (AlarmTypeKey, AlertKey, Active, P1) values (256, 'BM', 1, 4);insert into ModelAlertPolicy (AlarmTypeKey, AlertKey, Active, P1) values (128, 'BAD', 1, 8);");
+            sql.Append("insert into ModelVersions (TimeStamp, ModelXML) values ('2023/12/02 00:00:00', '<DralaLiaModel><Header><InputDataFile>Site1</InputDataFile></Header><Variables>");
+            for (int i = 0; i < 3; i++)
+                sql.Append("<Variable><No>" + (i + 1) + "</No><Name>" + TestSite.Vars[i] + "</Name><VarRole>1</VarRole><Units>mg/l</Units><ValidLow>0</ValidLow><ValidHigh>14</ValidHigh><UserLow>0.1</UserLow><UserHigh>10</UserHigh><SemanticName>" + TestSite.Vars[i] + "</SemanticName></Variable>");
+            sql.Append("</Variables><Rules><Rule><Id>1</Id><Tag>R1</Tag><Logic>CL > 0.55</Logic></Rule></Rules></DralaLiaModel>');");
+            site.Sql.Exec("Site1", sql.ToString());
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (f is frmClassifiyEvent && Classify != null) Classify((frmClassifiyEvent)f);
+                    else { dialogs.Add(f.GetType().Name + " " + f.Text); f.Close(); }
+                }
+            };
+            timer.Start();
+            window = new frmModel(site.Owner, "Site1", 0);
+            window.Show();
+            cv = window.Controls.Find("tabModel", true)[0].Controls[0].Controls.OfType<ChartsViewer>().First();
+        }
+
+        readonly Timer timer = new Timer { Interval = 200 };
+        readonly System.Collections.Generic.List<string> dialogs = new System.Collections.Generic.List<string>();
+        Action<frmClassifiyEvent> Classify;
+
+        public void Dispose()
+        {
+            timer.Dispose();
+            window.Dispose();
+            site.Sql.Exec("Site1", "delete from ModelVersions where TimeStamp = '2023/12/02 00:00:00'");
+        }
+
+        static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o); }
+        static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(o, args); }
+
+        int LoggedErrors()
+        {
+            string log = Path.Combine(site.Owner.myLogManager.LogFolder, "DetectorThinClient_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            return File.Exists(log) ? File.ReadAllLines(log).Count(l => l.Contains("ChartsViewer.") || l.Contains("ColorScaleManager")) : 0;
+        }
+
+        void Select(int chartType, params string[] vars)
+        {
+            var clb = F<CheckedListBox>(cv, "clbVars");
+            for (int i = 0; i < clb.Items.Count; i++) clb.SetItemChecked(i, vars.Contains(clb.Items[i].ToString()));
+            F<RadioButton>(cv, "rbHistoryChart").Checked = true;
+            F<DateTimePicker>(cv, "dtStartTime").Value = new DateTime(2023, 12, 4);
+            F<DateTimePicker>(cv, "dtEnddate").Value = new DateTime(2024, 1, 3);
+            F<ComboBox>(cv, "cmbChartType").SelectedIndex = chartType;
+        }
+
+        [Theory]
+        [InlineData(0, "CL,PH")]
+        [InlineData(1, "CL,PH")]
+        [InlineData(2, "CL,PH")]
+        [InlineData(3, "CL,PH")]
+        [InlineData(5, "CL,PH")]
+        [InlineData(7, "CL")]
+        [InlineData(8, "CL")]
+        [InlineData(9, "CL")]
+        [InlineData(10, "CL")]
+        [InlineData(11, "CL")]
+        [InlineData(12, "CL")]
+        [InlineData(14, "CL,PH")]
+        [InlineData(15, "CL,PH")]
+        [InlineData(17, "CL")]
+        [InlineData(18, "CL")]
+        public void EachChartTypeDrawsTheModelData(int chartType, string vars)
+        {
+            Select(chartType, vars.Split(','));
+            int errors = LoggedErrors();
+            var viewer = F<WinChartViewer>(cv, "theChart");
+            viewer.Chart = null;
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            Assert.Equal(errors, LoggedErrors());
+            Assert.Empty(dialogs);
+            Assert.NotNull(viewer.Image);
+            if (chartType == 0 || chartType == 14) { Application.DoEvents(); System.Threading.Thread.Sleep(1500); }
+        }
+    }
+}
