@@ -28,16 +28,26 @@ static class SqlRewriter
     public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
     static readonly Regex Lit = new("\u0001(\\d+)\u0002");
     static readonly Regex DateLit = new(@"^\s*(\d{4})[/-](\d{1,2})[/-](\d{1,2})(?:[ T]+(\d{1,2}):(\d{2})(?::(\d{2})(?:\.(\d{1,7}))?)?)?\s*$");
+    // month/day/year as SQL Server reads it under us_english, e.g. a DateTime's ToString(): 01/31/2024 10:10:00 or 1/31/2024 10:10:00 AM
+    static readonly Regex MdyLit = new(@"^\s*(\d{1,2})/(\d{1,2})/(\d{4})(?:\s+(\d{1,2}):(\d{2})(?::(\d{2}))?\s*([AaPp][Mm])?)?\s*$");
     static readonly string Types = "bigint|int|integer|smallint|tinyint|bit|real|float|decimal|numeric|money|datetime|datetime2|smalldatetime|date|time|nvarchar|varchar|nchar|char|ntext|text|xml|uniqueidentifier|varbinary|binary|image";
 
     // Turns a date written any way the program writes it into the one stored form, or null.
     public static string NormalizeDate(string s)
     {
         var m = DateLit.Match(s);
-        if (!m.Success) return null;
+        var mdy = m.Success ? null : MdyLit.Match(s);
+        if (!m.Success && !mdy.Success) return null;
         int G(int i) => m.Groups[i].Success ? int.Parse(m.Groups[i].Value) : 0;
         try
         {
+            if (mdy != null)
+            {
+                int H(int i) => mdy.Groups[i].Success ? int.Parse(mdy.Groups[i].Value) : 0;
+                string ampm = mdy.Groups[7].Value.ToUpperInvariant();
+                int hour = H(4) % (ampm == "" ? 24 : 12) + (ampm == "PM" ? 12 : 0);
+                return new DateTime(H(3), H(1), H(2), hour, H(5), H(6)).ToString(DateFormat, CultureInfo.InvariantCulture);
+            }
             var dt = new DateTime(G(1), G(2), G(3), G(4), G(5), G(6));
             if (m.Groups[7].Success) dt = dt.AddTicks(long.Parse(m.Groups[7].Value.PadRight(7, '0')));
             return dt.ToString(DateFormat, CultureInfo.InvariantCulture);

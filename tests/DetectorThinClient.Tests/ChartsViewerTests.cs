@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using ChartDirector;
+using WinChartViewer = ChartDirector.WinChartViewer;
 using DralaLia.Panels;
 using Xunit;
 
@@ -35,7 +35,7 @@ namespace DetectorThinClient.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    if (f is frmClassifiyEvent && Classify != null) Classify((frmClassifiyEvent)f);
+                    if (OnDialog != null && OnDialog(f)) continue;
                     else { dialogs.Add(f.GetType().Name + " " + f.Text); f.Close(); }
                 }
             };
@@ -47,7 +47,7 @@ namespace DetectorThinClient.Tests
 
         readonly Timer timer = new Timer { Interval = 200 };
         readonly System.Collections.Generic.List<string> dialogs = new System.Collections.Generic.List<string>();
-        Action<frmClassifiyEvent> Classify;
+        Func<Form, bool> OnDialog;
 
         public void Dispose()
         {
@@ -101,7 +101,88 @@ namespace DetectorThinClient.Tests
             Assert.Equal(errors, LoggedErrors());
             Assert.Empty(dialogs);
             Assert.NotNull(viewer.Image);
-            if (chartType == 0 || chartType == 14) { Application.DoEvents(); System.Threading.Thread.Sleep(1500); }
+        }
+    
+        [Fact]
+        public void CreatePdfSavesTheChartAsBitmap()
+        {
+            Select(0, "CL");
+            string file = Path.Combine(Path.GetTempPath(), "chart" + Guid.NewGuid().ToString("N") + ".bmp");
+            F<SaveFileDialog>(cv, "saveFileDialog1").FileName = file;
+            OnDialog = f => { f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick(); return true; };
+            F<Button>(cv, "btnCreatePDF").PerformClick();
+            Assert.Equal("BM", new string(File.ReadAllText(file).Take(2).ToArray()));
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void ClassifyingTheCheckedEventStoresItInModelEventsAndModelData()
+        {
+            Select(0, "CL");
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            F<CheckedListBox>(cv, "lstEvents").SetItemChecked(0, true);
+            string systemDescription = null;
+            OnDialog = f =>
+            {
+                var c = (frmClassifiyEvent)f;
+                systemDescription = c.txtSystemDescription.Text;
+                ((RadioButton)c.Controls.Find("rbTrue", true)[0]).Checked = true;
+                c.cmbEventGroupClassification.SelectedIndex = (int)Definitions.EventGroupClassification.Site_work;
+                c.txtUserDescription.Text = "Pipe works";
+                ((Button)c.Controls.Find("btnUpdate", true)[0]).PerformClick();
+                return true;
+            };
+            F<Button>(cv, "btnTagHistoricalRecords").PerformClick();
+            Assert.Equal("CL out of user limits", systemDescription);
+            using (var c = site.Sql.Open("Site1"))
+            {
+                var cmd = c.CreateCommand();
+                cmd.CommandText = "select UserClassification, EventGroupClassification, UserDetails, (select count(*) from ModelData where UserTag = 4) from ModelEvents";
+                using (var r = cmd.ExecuteReader())
+                {
+                    r.Read();
+                    Assert.Equal(new object[] { 4, 4, "<UserDetails><UserFreeText>Pipe works</UserFreeText><Patterns /></UserDetails>", 12 }, new[] { r[0], r[1], r[2], r[3] });
+                }
+            }
+            site.Sql.Exec("Site1", "update ModelData set UserTag = 0");
+        }
+
+        [Fact]
+        public void FirstAndLastDateButtonsReadTheModelDatabase()
+        {
+            Select(0, "CL");
+            F<Button>(cv, "btnGetFirstDate").PerformClick();
+            Assert.Equal(TestSite.DataStart, F<DateTimePicker>(cv, "dtStartTime").Value);
+            F<Button>(cv, "btnGetLastDate").PerformClick();
+            Assert.Equal(TestSite.DataStart.AddDays(2), F<DateTimePicker>(cv, "dtEnddate").Value);
+        }
+
+        [Fact]
+        public void ColourSelectionIsKeptInVarColorScale()
+        {
+            Select(0, "CL");
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            OnDialog = f =>
+            {
+                var c = (frmColorSelection)f;
+                c.lblSelectedColor.BackColor = System.Drawing.Color.Red;
+                c.txtMaximum.Text = "5";
+                ((Button)c.Controls.Find("btnOK", true)[0]).PerformClick();
+                return true;
+            };
+            cv.updateColorBox();
+            F<TabControl>(cv, "tbChartsParameters").SelectedIndex = 1;
+            F<Button>(cv, "btnColorVar1").PerformClick();
+            Assert.Contains(cv.myColorScaleManager.VarColorScaleList, v => v.VarName == "CL" && v.VarColor == "FF0000" && v.MaxValue == 5);
+            Assert.Equal("5", F<TextBox>(cv, "txtHigh1").Text);
+            site.Sql.Exec("Site1", "delete from VarColorScale");
+            site.Sql.Exec("MindsetDetectorSystem", "delete from VarColorScale");
+        }
+
+        [Fact]
+        public void TheModelRulesAreOfferedForMarking()
+        {
+            Assert.Equal(new object[] { "CL > 0.55" }, F<ComboBox>(cv, "selectMarkByRule").Items.Cast<object>());
         }
     }
 }
