@@ -16,11 +16,15 @@ namespace DetectorThinClient.Tests
         readonly TestSite site;
         readonly frmModel window;
         readonly ChartsViewer cv;
+        // Modal dialogs are answered by OnDialog, or closed and listed in dialogs (none may block the run).
+        readonly Timer timer = new Timer { Interval = 200 };
+        readonly System.Collections.Generic.List<string> dialogs = new System.Collections.Generic.List<string>();
+        Func<Form, bool> OnDialog;
 
         public ChartsViewerTests(TestSite site)
         {
             this.site = site;
-            var sql = new System.Text.StringBuilder("delete from ModelEvents;delete from ModelMulti;delete from ModelDensity;delete from ManualQualitySamples;delete from ModelAlertPolicy;");
+            var sql = new System.Text.StringBuilder();
             for (int i = 0; i < 288; i += 2)
                 sql.AppendFormat("insert into ModelMulti values ('{0:yyyy/MM/dd HH:mm:ss}', {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, '*');insert into ModelDensity values ('{0:yyyy/MM/dd HH:mm:ss}', {2}, {9}, {10}, {11});",
                     TestSite.DataStart.AddMinutes(10 * i), i % 100, (i % 50) / 50.0, i % 7, i % 13, 5 + i % 11, i % 9, i % 5, i % 3, 0.4 + (i % 20) / 100.0, 6.8 + (i % 30) / 100.0, 0.3 + (i % 24) / 100.0);
@@ -35,8 +39,7 @@ namespace DetectorThinClient.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    if (OnDialog != null && OnDialog(f)) continue;
-                    else { dialogs.Add(f.GetType().Name + " " + f.Text); f.Close(); }
+                    if (OnDialog == null || !OnDialog(f)) { dialogs.Add(f.GetType().Name + " " + f.Text); f.Close(); }
                 }
             };
             timer.Start();
@@ -45,19 +48,15 @@ namespace DetectorThinClient.Tests
             cv = window.Controls.Find("tabModel", true)[0].Controls[0].Controls.OfType<ChartsViewer>().First();
         }
 
-        readonly Timer timer = new Timer { Interval = 200 };
-        readonly System.Collections.Generic.List<string> dialogs = new System.Collections.Generic.List<string>();
-        Func<Form, bool> OnDialog;
-
         public void Dispose()
         {
             timer.Dispose();
             window.Dispose();
-            site.Sql.Exec("Site1", "delete from ModelVersions where TimeStamp = '2023/12/02 00:00:00'");
+            site.Sql.Exec("Site1", "delete from ModelVersions where TimeStamp = '2023/12/02 00:00:00';delete from ModelEvents;delete from ModelMulti;delete from ModelDensity;delete from ManualQualitySamples;delete from ModelAlertPolicy;delete from VarColorScale;update ModelData set UserTag = 0");
+            site.Sql.Exec("MindsetDetectorSystem", "delete from VarColorScale");
         }
 
         static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o); }
-        static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(o, args); }
 
         int LoggedErrors()
         {
@@ -102,7 +101,7 @@ namespace DetectorThinClient.Tests
             Assert.Empty(dialogs);
             Assert.NotNull(viewer.Image);
         }
-    
+
         [Fact]
         public void CreatePdfSavesTheChartAsBitmap()
         {
@@ -120,7 +119,8 @@ namespace DetectorThinClient.Tests
         {
             Select(0, "CL");
             F<Button>(cv, "btnRefershChart").PerformClick();
-            F<CheckedListBox>(cv, "lstEvents").SetItemChecked(0, true);
+            var events = F<CheckedListBox>(cv, "lstEvents");
+            events.SetItemChecked(events.FindString("2024/01/01 10:10"), true);
             string systemDescription = null;
             OnDialog = f =>
             {
@@ -133,18 +133,17 @@ namespace DetectorThinClient.Tests
                 return true;
             };
             F<Button>(cv, "btnTagHistoricalRecords").PerformClick();
-            Assert.Equal("CL out of user limits", systemDescription);
+            Assert.Equal("CL out of user limits", systemDescription); // from SystemDetails, not the classification time
             using (var c = site.Sql.Open("Site1"))
             {
                 var cmd = c.CreateCommand();
-                cmd.CommandText = "select UserClassification, EventGroupClassification, UserDetails, (select count(*) from ModelData where UserTag = 4) from ModelEvents";
+                cmd.CommandText = "select UserClassification, EventGroupClassification, UserDetails, (select count(*) from ModelData where UserTag = 4) from ModelEvents where SystemDetails = 'CL out of user limits'";
                 using (var r = cmd.ExecuteReader())
                 {
                     r.Read();
                     Assert.Equal(new object[] { 4, 4, "<UserDetails><UserFreeText>Pipe works</UserFreeText><Patterns /></UserDetails>", 12 }, new[] { r[0], r[1], r[2], r[3] });
                 }
             }
-            site.Sql.Exec("Site1", "update ModelData set UserTag = 0");
         }
 
         [Fact]
@@ -161,7 +160,6 @@ namespace DetectorThinClient.Tests
         public void ColourSelectionIsKeptInVarColorScale()
         {
             Select(0, "CL");
-            F<Button>(cv, "btnRefershChart").PerformClick();
             OnDialog = f =>
             {
                 var c = (frmColorSelection)f;
@@ -175,8 +173,6 @@ namespace DetectorThinClient.Tests
             F<Button>(cv, "btnColorVar1").PerformClick();
             Assert.Contains(cv.myColorScaleManager.VarColorScaleList, v => v.VarName == "CL" && v.VarColor == "FF0000" && v.MaxValue == 5);
             Assert.Equal("5", F<TextBox>(cv, "txtHigh1").Text);
-            site.Sql.Exec("Site1", "delete from VarColorScale");
-            site.Sql.Exec("MindsetDetectorSystem", "delete from VarColorScale");
         }
 
         [Fact]
