@@ -169,7 +169,7 @@ namespace DetectorThinClient
             // 
             this.label8.Location = new System.Drawing.Point(12, 318);
             this.label8.Size = new System.Drawing.Size(200, 18);
-            this.label8.Text = "Patterns (one a line)";
+            this.label8.Text = "Patterns (one per line)";
             this.label8.Name = "label8";
             // 
             // patternstext
