@@ -60,7 +60,6 @@ namespace DetectorThinClient
                     {
                         ModelIndex = getFirstEmptyLocation();
                         owner.myDataRepository.ModelsIndexList.Add(str, ModelIndex);
-                        owner.myDataRepository.Models[ModelIndex].Variables = new Definitions.Variable[32];
                     }
                     else
                     {

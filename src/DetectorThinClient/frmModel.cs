@@ -23,6 +23,8 @@ namespace DetectorThinClient
                 ModelIndex = modelIndex;
                 InitializeComponent();
                 Text = "Model " + modelName;
+                // the model's variables, loaded from its latest ModelVersions XML as the per-model views expect
+                owner.myDataRepository.getVarScemanticName(modelIndex, "CL");
                 AddTab("Charts", new DralaLia.Panels.ChartsViewer(owner, modelName, modelIndex));
             }
             catch (Exception ex)

@@ -20,6 +20,7 @@ namespace DetectorThinClient.Tests
         readonly Timer timer = new Timer { Interval = 200 };
         readonly System.Collections.Generic.List<string> dialogs = new System.Collections.Generic.List<string>();
         Func<Form, bool> OnDialog;
+        readonly Definitions.ModelProperties[] models;
 
         public ChartsViewerTests(TestSite site)
         {
@@ -43,6 +44,7 @@ namespace DetectorThinClient.Tests
                 }
             };
             timer.Start();
+            models = (Definitions.ModelProperties[])site.Owner.myDataRepository.Models.Clone();
             window = new frmModel(site.Owner, "Site1", 0);
             window.Show();
             cv = window.Controls.Find("tabModel", true)[0].Controls[0].Controls.OfType<ChartsViewer>().First();
@@ -52,6 +54,7 @@ namespace DetectorThinClient.Tests
         {
             timer.Dispose();
             window.Dispose();
+            Array.Copy(models, site.Owner.myDataRepository.Models, 2);
             site.Sql.Exec("Site1", "delete from ModelVersions where TimeStamp = '2023/12/02 00:00:00';delete from ModelEvents;delete from ModelMulti;delete from ModelDensity;delete from ManualQualitySamples;delete from ModelAlertPolicy;delete from VarColorScale;update ModelData set UserTag = 0");
             site.Sql.Exec("MindsetDetectorSystem", "delete from VarColorScale");
         }
