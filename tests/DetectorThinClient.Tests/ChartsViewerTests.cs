@@ -47,7 +47,9 @@ namespace DetectorThinClient.Tests
             models = (Definitions.ModelProperties[])site.Owner.myDataRepository.Models.Clone();
             window = new frmModel(site.Owner, "Site1", 0);
             window.Show();
-            cv = window.Controls.Find("tabModel", true)[0].Controls[0].Controls.OfType<ChartsViewer>().First();
+            var tabs = (TabControl)window.Controls.Find("tabModel", true)[0];
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Text == "Charts");
+            cv = tabs.SelectedTab.Controls.OfType<ChartsViewer>().First();
         }
 
         public void Dispose()
