@@ -108,6 +108,16 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void RawDataListsTheEventsAndTheManualSamples()
+        {
+            Select(0, "CL");
+            F<CheckBox>(cv, "cbShowManualSamples").Checked = true;
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            Assert.StartsWith("2024/01/01 10:10   ,", F<CheckedListBox>(cv, "lstEvents").Items[0].ToString());
+            Assert.Equal("2024/01/02", F<DataGridView>(cv, "dgSamples")[0, 0].Value);
+        }
+
+        [Fact]
         public void CreatePdfSavesTheChartAsBitmap()
         {
             Select(0, "CL");
@@ -157,6 +167,8 @@ namespace DetectorThinClient.Tests
             Select(0, "CL");
             F<Button>(cv, "btnGetFirstDate").PerformClick();
             Assert.Equal(TestSite.DataStart, F<DateTimePicker>(cv, "dtStartTime").Value);
+            F<Button>(cv, "btnShiftWindowNext").PerformClick();
+            Assert.Equal(TestSite.DataStart.AddDays(30), F<DateTimePicker>(cv, "dtStartTime").Value);
             F<Button>(cv, "btnGetLastDate").PerformClick();
             Assert.Equal(TestSite.DataStart.AddDays(2), F<DateTimePicker>(cv, "dtEnddate").Value);
         }
