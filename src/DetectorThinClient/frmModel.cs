@@ -27,6 +27,7 @@ namespace DetectorThinClient
                 owner.myDataRepository.getVarScemanticName(modelIndex, "CL");
                 AddTab("Reports", new DetectorThinClient.GUI.ReportsViewer(owner, modelName, modelIndex));
                 AddTab("Detectors", new DetectorThinClient.GUI.AlertPolicyManagerEditor(owner, modelName, modelIndex));
+                AddTab("Charts", new DralaLia.Panels.ChartsViewer(owner, modelName, modelIndex));
             }
             catch (Exception ex)
             {
