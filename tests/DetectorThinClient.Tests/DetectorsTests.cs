@@ -152,15 +152,86 @@ namespace DetectorThinClient.Tests
             Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Active = 0"));
         }
 
+        // Clicks a button of the tab, answering Yes/OK/Save to each modal window as soon as it waits (after fill; on frmCopyDetectors
+        // Site2 is checked first); the sixth window is answered No, one without such a button is closed.
+        void Press(AlertPolicyManagerEditor editor, string button, Action<Form> fill = null)
+        {
+            int n = 0;
+            EventHandler answer = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (f is frmCopyDetectors) { var l = Get<CheckedListBox>(f, "clbModels"); l.SetItemChecked(l.Items.IndexOf("Site2"), true); }
+                    fill?.Invoke(f);
+                    string[] yes = ++n > 5 ? new[] { "No", "&No" } : new[] { "Yes", "&Yes", "OK", "&OK", "Copy", "Save", "&Save" };
+                    Button b = All(f).OfType<Button>().FirstOrDefault(x => yes.Contains(x.Text));
+                    if (b != null) b.PerformClick();
+                    if (!f.IsDisposed && f.Visible) f.Close();
+                }
+            };
+            Application.Idle += answer;
+            try { Get<Button>(editor, button).PerformClick(); }
+            finally { Application.Idle -= answer; }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        int[] Commands()
+        {
+            using (SqlConnection c = site.Sql.Open("MindsetDetectorSystem"))
+            using (SqlDataReader r = new SqlCommand("select CommandCode from ExternalCommands where ModelName = 'Site1' order by Id", c).ExecuteReader())
+                return Enumerable.Range(0, 9).TakeWhile(i => r.Read()).Select(i => r.GetInt32(0)).ToArray();
+        }
+
         [Fact]
-        public void DetectorSettingsAreCopiedToAnotherModel()
+        public void RunningModelIsPausedForTheCopyAndRunAgain()
         {
             Seed(4, "CL", 1);
+            Model.Status = (int)ModelStatus.RUN;
+            site.Sql.Exec("MindsetDetectorSystem", "update ModelsList set ModelStatus = 2 where ModelName = 'Site1'");
+            frmMap kept = site.Owner.fMap;
+            try
+            {
+                using (site.Owner.fMap = new frmMap(site.Owner))
+                    Press(Editor(), "btnCopy");
+                Assert.Equal(new[] { 4, 3 }, Commands());
+            }
+            finally
+            {
+                site.Owner.fMap = kept;
+                site.Sql.Exec("MindsetDetectorSystem", "update ModelsList set ModelStatus = 1 where ModelName = 'Site1'; delete from ExternalCommands");
+            }
+        }
+
+        [Fact]
+        public void DetectorSettingsAreCopiedToItsTypeAndToAnotherModel()
+        {
+            Seed(4, "CL", 1);
+            Seed(4, "PH", 1);
             Seed(4, "CL", 1, "Site2");
-            site.Sql.Exec("Site1", "update ModelAlertPolicy set Delay = 75");
-            var source = new AlertPolicyManager(site.Owner, "Site1", 0).alarmPolicyRecords[0];
-            Assert.True(new AlertPolicyManager(site.Owner, "Site2", 1).SetAlertPolicy(AlarmType.VAR_FIXED, "CL", source));
-            Assert.Equal(75, Scalar("select Delay from ModelAlertPolicy", "Site2"));
+            site.Sql.Exec("Site1", "update ModelAlertPolicy set Delay = 75 where AlertKey = 'CL'");
+            var editor = Editor();
+            var grid = Get<DataGridView>(editor, "dgAlertPolicy");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells[2].Value.Equals("CL")).Cells[2];
+            try
+            {
+                Press(editor, "btnCopy");
+                Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Delay = 75"));
+                Press(editor, "btnCopyToOtherModels");
+                Assert.Equal(75, Scalar("select Delay from ModelAlertPolicy", "Site2"));
+            }
+            finally { site.Sql.Exec("MindsetDetectorSystem", "delete from ExternalCommands"); }
+        }
+
+        [Fact]
+        public void DetectorsAreExportedToCsv()
+        {
+            Seed(4, "CL", 1);
+            string file = Path.Combine(Path.GetTempPath(), "Detectors.csv");
+            File.Delete(file);
+            Press(Editor(), "btnExport4Excel", f => { foreach (var c in All(f).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown)) c.Text = file; });
+            Assert.Contains(",4,CL,1,30,15,15,", File.ReadAllText(file));
+            File.Delete(file);
         }
 
         [Fact]
