@@ -5,7 +5,6 @@ namespace Definitions
     {
         RUN = 1,
         PAUSE = 2,
-        ERROR = 3,
-        KILLED = 5
+        ERROR = 3
     }
 }

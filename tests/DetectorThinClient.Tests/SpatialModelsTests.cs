@@ -74,9 +74,26 @@ namespace DetectorThinClient.Tests
         public void ConsoleListsPairsAndTriplets()
         {
             DataGridView pairs = F<DataGridView>(view, "dgSpatialModelPairs");
-            Assert.Equal(new object[] { "9101", "SpaTest", "PAIR", "KILLED", "Site2", "Site1" }, Enumerable.Range(0, 6).Select(c => pairs[c, 0].Value));
+            Assert.Equal(new object[] { "9101", "SpaTest", "PAIR", "5", "Site2", "Site1" }, Enumerable.Range(0, 6).Select(c => pairs[c, 0].Value));
             Tab(1);
             Assert.Equal("Test triplet", F<DataGridView>(view, "dgSpatialModelTriplets")[13, 0].Value);
+        }
+
+        [Fact]
+        public void ShowButtonOpensTheSelectedPairInTheEditor()
+        {
+            F<Button>(view, "btnShowSM").PerformClick();
+            using (frmSpatialModelEditor editor = Application.OpenForms.OfType<frmSpatialModelEditor>().Single())
+                Assert.Equal("Test pair", editor.Controls.Find("txtLinkDetails", true)[0].Text);
+        }
+
+        [Fact]
+        public void ConsoleKeepsItsWidthOnLayout()
+        {
+            int width = view.Width;
+            view.PerformLayout();
+            view.PerformLayout();
+            Assert.Equal(width, view.Width);
         }
 
         static ChartDirector.XYChart Chart(Form f)
@@ -133,6 +150,7 @@ namespace DetectorThinClient.Tests
             Tab(3);
             DataGridView alarms = F<DataGridView>(view, "dgSPACurrentAlarms");
             Assert.Equal(new[] { "Pair alarm" }, alarms.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+            Assert.Equal(new object[] { "-", "60", "2024/01/02 01:00:00", "Note" }, Enumerable.Range(5, 4).Select(c => alarms[c, 0].Value));
         }
 
         [Fact]

@@ -1233,7 +1233,6 @@ namespace DetectorThinClient.GUI
             // btnShowSM
             // 
             this.btnShowSM.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnShowSM.Enabled = false;
             this.btnShowSM.Image = ((System.Drawing.Image)(resources.GetObject("btnShowSM.Image")));
             this.btnShowSM.Location = new System.Drawing.Point(12, 674);
             this.btnShowSM.Name = "btnShowSM";
@@ -1451,7 +1450,6 @@ namespace DetectorThinClient.GUI
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(1546, 759);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.btnSPAServerControl);

@@ -1435,11 +1435,11 @@ namespace DetectorThinClient.GUI
                     {
                         if (drs.GetName(index).Equals("StartTimeStamp") || drs.GetName(index).Equals("TriggerTimeStamp") || drs.GetName(index).Equals("LastUpdateTimeStamp"))
                         {
-                            row[index] = Convert.ToDateTime(drs[index].ToString()).ToString("yyyy/MM/dd HH:mm:ss");
+                            row[index < 5 ? index : index + 1] = Convert.ToDateTime(drs[index].ToString()).ToString("yyyy/MM/dd HH:mm:ss");
                         }
                         else
                         {
-                            row[index] = drs[index].ToString();
+                            row[index < 5 ? index : index + 1] = drs[index].ToString();
                         }
                     }
                     row[5] = "-";
