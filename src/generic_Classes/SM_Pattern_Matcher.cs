@@ -42,6 +42,7 @@ namespace DetectorThinClient
         }
         #endregion
 
+        [System.NonSerialized]
         private SM_Logger logger;
         private Dictionary<string, SM_Stored_Pattern> Pattern_Library = new Dictionary<string, SM_Stored_Pattern>();
         public DTW_returned_results computed_results = null;

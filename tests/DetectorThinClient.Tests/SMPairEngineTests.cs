@@ -41,13 +41,17 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
-        public void DtwFindsTheSpikeWhereItIs()
+        public void DtwOfASavedAndLoadedMatcherFindsTheSpikeWhereItIs()
         {
             DateTime t0 = new DateTime(2024, 1, 1);
             double[] spike = { 0, 1, 3, 6, 9, 10, 9, 6, 3, 1, 0, 0, 0 };
             double[] data = Enumerable.Range(0, 72).Select(i => i >= 12 && i < 25 ? spike[i - 12] : ((i * 7) % 5) / 10.0).ToArray();
-            var matcher = new SM_Pattern_Matcher(new SM_Logger());
-            matcher.add_Pattern("spike", spike.Select((v, i) => t0.AddMinutes(10 * i)).ToArray(), spike);
+            var saved = new SM_Pattern_Matcher(new SM_Logger());
+            saved.add_Pattern("spike", spike.Select((v, i) => t0.AddMinutes(10 * i)).ToArray(), spike);
+            string file = Path.GetTempFileName();
+            saved.save_to_File(file);
+            var matcher = SM_Pattern_Matcher.load_from_File(file, new SM_Logger());
+            File.Delete(file);
             matcher.compute_DTW_fit_for_TimeSeries_and_Pattern_async(data.Select((v, i) => t0.AddMinutes(10 * i)).ToArray(), data, "spike");
             double[] dtw = matcher.computed_results.DTW_values;
             Assert.Equal(12, Array.IndexOf(dtw, dtw.Min()));

@@ -58,7 +58,7 @@ namespace DetectorThinClient.Tests
                 + "<Alarm_Delay>15</Alarm_Delay><Triplet_Alpha_High>0.05</Triplet_Alpha_High><Triplet_Alpha_Low>0.05</Triplet_Alpha_Low><Triplet_Gamma>4</Triplet_Gamma><Triplet_is_pivot>false</Triplet_is_pivot><Triplet_Pair1_Name></Triplet_Pair1_Name>"
                 + "<Triplet_Pair2_Name></Triplet_Pair2_Name><Triplet_T_Critical_Value>4</Triplet_T_Critical_Value></SpatialModelLink>')");
             int id = Convert.ToInt32(Scalar("select max(Id) from SPAObjects"));
-            site.Sql.Exec("SpatialModels", "insert into PublishPairs (id, SPA_Status) values (" + id + ", 2);CREATE TABLE Predictions_" + id.ToString("00000")
+            site.Sql.Exec("SpatialModels", "insert into PublishPairs (id, SPA_Status) values (" + id + ", 5);CREATE TABLE Predictions_" + id.ToString("00000")
                 + " (id int IDENTITY(1,1) NOT NULL, TimeStamp datetime NOT NULL, ActualValue float NULL, PredictedValue float NULL, LowLimit float NULL, HighLimit float NULL, AlarmAgeMinutes int NULL);"
                 + "insert into Predictions_" + id.ToString("00000") + " (TimeStamp, ActualValue, PredictedValue, LowLimit, HighLimit) values ('" + DateTime.Now.AddHours(-1).ToString("yyyy/MM/dd HH:mm:ss") + "', 0.5, 0.52, 0.4, 0.6)");
             using (var f = new frmSpatialModelEditor(site.Owner, id, id))
@@ -76,7 +76,10 @@ namespace DetectorThinClient.Tests
                 Assert.Equal(new object[] { "0.40", "0.60", "0.52", "0.50" }, new[] { row.Cells[1].Value, row.Cells[2].Value, row.Cells[3].Value, row.Cells[4].Value });
                 Call(f, "btnSetSM_RUN_Click");
                 Assert.Equal(1, Convert.ToInt32(Scalar("select SPAStatus from SPAObjects where Id = " + id)));
-                Assert.Equal(1, Convert.ToInt32(Scalar("select SPA_Status from PublishPairs where id = " + id)));
+                Call(f, "btnSetSM_PAUSE_Click");
+                Call(f, "btnSave_Click");
+                // the published status is the SPA server's: the console lists the pair while it stays 5
+                Assert.Equal(new[] { 2, 5 }, new[] { Convert.ToInt32(Scalar("select SPAStatus from SPAObjects where Id = " + id)), Convert.ToInt32(Scalar("select SPA_Status from PublishPairs where id = " + id)) });
                 f.A_changeWasMade = false;
             }
             site.Sql.Exec("SpatialModels", "DROP TABLE Predictions_" + id.ToString("00000"));
@@ -96,7 +99,7 @@ namespace DetectorThinClient.Tests
         }
 
         // Site2 measures at time t what Site1 measured at t - 30 minutes.
-        frmSpatialModelEditor Learn()
+        frmSpatialModelEditor Learn(int profile)
         {
             var rnd = new Random(5);
             double[] cl = Enumerable.Range(0, 3 * 144).Select(i => 0.3 + rnd.NextDouble()).ToArray();
@@ -114,7 +117,7 @@ namespace DetectorThinClient.Tests
             Ctl<ComboBox>(f, "cmbStationB").SelectedItem = "Site2";
             Ctl<ComboBox>(f, "cmbSensorA").SelectedItem = "CL";
             Ctl<ComboBox>(f, "cmbSensorB").SelectedItem = "CL";
-            Ctl<ComboBox>(f, "cmbPairSensorsProfile").SelectedIndex = 1;
+            Ctl<ComboBox>(f, "cmbPairSensorsProfile").SelectedIndex = profile;
             Ctl<TextBox>(f, "txtValidLow").Text = "0";
             Ctl<TextBox>(f, "txtValidHigh").Text = "14";
             Ctl<DateTimePicker>(f, "fromLearningDateForLag").Value = LagStart;
@@ -126,7 +129,7 @@ namespace DetectorThinClient.Tests
         [Fact]
         public void LearnsTheFlowTimeOfTwoStationsAndShowsItsPredictions()
         {
-            using (var f = Learn())
+            using (var f = Learn(1))
             {
                 Assert.Equal("30", Ctl<TextBox>(f, "txtSelectedDelayTime").Text);
                 // the day before the learning period's end, every bin: predicted (column 3) against actual (column 4)
@@ -134,6 +137,23 @@ namespace DetectorThinClient.Tests
                 Assert.True(rows.Count(r => Math.Abs(double.Parse((string)r.Cells[4].Value) - double.Parse((string)r.Cells[3].Value)) < 0.02) > 90);
                 f.A_changeWasMade = false;
             }
+        }
+
+        [Fact]
+        public void DescribeWritesNothingWhenItsFolderDialogIsCancelled()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            EventHandler cancel = (s, e) => Application.OpenForms.Cast<Form>().Where(d => d.Modal && d.Visible).ToList().ForEach(d => d.Close());
+            using (var f = Learn(1))
+            {
+                ((FolderBrowserDialog)f.GetType().GetField("folderBrowserDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).SelectedPath = dir;
+                Application.Idle += cancel;
+                try { Call(f, "btnDescribedPredictionModelstoDirectory_Click"); }
+                finally { Application.Idle -= cancel; }
+                f.A_changeWasMade = false;
+            }
+            Assert.Empty(Directory.GetFiles(dir));
+            Directory.Delete(dir);
         }
 
         [Fact]
@@ -145,7 +165,7 @@ namespace DetectorThinClient.Tests
             try
             {
                 int id;
-                using (var f = Learn())
+                using (var f = Learn(2)) // "2 - Difference sensors": nearest neighbours
                 {
                     Ctl<TextBox>(f, "txtLinkDetails").Text = "Learned pair";
                     Ctl<ComboBox>(f, "cmbCluster").Text = "Test";
@@ -154,7 +174,7 @@ namespace DetectorThinClient.Tests
                     f.A_changeWasMade = false;
                 }
                 Assert.Equal("Site2", Scalar("select StationBName from SPAObjects where Id = " + id));
-                Assert.Equal("CL", Scalar("select Measurment from PublishPairs where id = " + id));
+                Assert.Equal(0, Convert.ToInt32(Scalar("select count(*) from PublishPairs where id = " + id)));
                 Assert.True(File.Exists("c:\\SPA_Objects\\SPA_" + id.ToString("00000") + ".bin"));
                 using (var f = new frmSpatialModelEditor(site.Owner, id, id))
                 {

@@ -490,9 +490,7 @@ namespace DetectorThinClient.GUI
                 txtModelStatus.Text = Definitions.ModelStatus.RUN.ToString();
                 if (ObjectLinkid != -1)
                 {
-                    owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + status + " where Id = " + ObjectLinkid
-                        + ";update PublishPairs set SPA_Status = " + status + " where id = " + ObjectLinkid
-                        + ";update PublishTriplets set SPA_Status = " + status + " where id = " + ObjectLinkid, ref rows, "SpatialModels");
+                    owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + status + " where Id = " + ObjectLinkid, ref rows, "SpatialModels");
                 }
             }
             catch (Exception ex)
@@ -510,9 +508,7 @@ namespace DetectorThinClient.GUI
                 txtModelStatus.Text = Definitions.ModelStatus.PAUSE.ToString();
                 if (ObjectLinkid != -1)
                 {
-                    owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + status + " where Id = " + ObjectLinkid
-                        + ";update PublishPairs set SPA_Status = " + status + " where id = " + ObjectLinkid
-                        + ";update PublishTriplets set SPA_Status = " + status + " where id = " + ObjectLinkid, ref rows, "SpatialModels");
+                    owner.myDBManager.ExeCmd("update SPAObjects set SPAStatus = " + status + " where Id = " + ObjectLinkid, ref rows, "SpatialModels");
                 }
             }
             catch (Exception ex)
@@ -672,9 +668,7 @@ namespace DetectorThinClient.GUI
                 {
                     return UpdateServerObject_Triplet();
                 }
-                return owner.myDBManager.ExeCmd("update PublishPairs set SPA_Cluster = '" + sqlSafe(cmbCluster.Text) + "', SPA_ObjectType = 1, SPA_Status = " + (int)status
-                    + ", StationA = '" + sqlSafe(cmbStationA.Text) + "', StationB = '" + sqlSafe(cmbStationB.Text) + "', Units = '" + sqlSafe(lblSensorAUnits.Text)
-                    + "', Measurment = '" + sqlSafe(cmbSensorA.Text) + "' where id = " + ObjectLinkid, ref rows, "SpatialModels");
+                return true;
             }
             catch (Exception ex)
             {
@@ -685,15 +679,9 @@ namespace DetectorThinClient.GUI
 
         private bool UpdateServerObject_Triplet()
         {
-            int rows = 0;
-            Definitions.ModelStatus status;
             try
             {
-                Enum.TryParse(txtModelStatus.Text, out status);
-                return owner.myDBManager.ExeCmd("update PublishTriplets set SPA_Cluster = '" + sqlSafe(cmbCluster.Text) + "', SPA_ObjectType = " + (cmbLinkType.SelectedIndex + 1)
-                    + ", SPA_Status = " + (int)status + ", StationA = '" + sqlSafe(cmbStationA.Text) + "', StationB = '" + sqlSafe(cmbStationB.Text)
-                    + "', StationC = '" + sqlSafe(cmbStationC.Text) + "', Critical_T = " + Triplet_T.Value + ", Triplet_Description = '" + sqlSafe(txtLinkDetails.Text)
-                    + "' where id = " + ObjectLinkid, ref rows, "SpatialModels");
+                return true;
             }
             catch (Exception ex)
             {
@@ -796,11 +784,11 @@ namespace DetectorThinClient.GUI
                 if (cmbLinkType.SelectedIndex == 0)
                 {
                     return owner.myDBManager.ExeCmd("CREATE TABLE dbo.Predictions_" + firstID.ToString("00000") + " (id int IDENTITY(1,1) NOT NULL, TimeStamp datetime NOT NULL, ActualValue float NULL, "
-                        + "PredictedValue float NULL, LowLimit float NULL, HighLimit float NULL, AlarmAgeMinutes int NULL);insert into PublishPairs (id) values (" + firstID + ")", ref rows, "SpatialModels");
+                        + "PredictedValue float NULL, LowLimit float NULL, HighLimit float NULL, AlarmAgeMinutes int NULL)", ref rows, "SpatialModels");
                 }
                 inserted_Triplet_ID = firstID;
                 return owner.myDBManager.ExeCmd("CREATE TABLE dbo.Triplet_" + inserted_Triplet_ID.ToString("00000") + " (id int IDENTITY(1,1) NOT NULL, TimeStamp datetime NOT NULL, Calc_T float NULL, "
-                    + "AVG_T float NULL, Critical_T float NULL, AlarmAgeMinutes int NULL);insert into PublishTriplets (id) values (" + inserted_Triplet_ID + ")", ref rows, "SpatialModels");
+                    + "AVG_T float NULL, Critical_T float NULL, AlarmAgeMinutes int NULL)", ref rows, "SpatialModels");
             }
             catch (Exception ex)
             {
@@ -839,8 +827,7 @@ namespace DetectorThinClient.GUI
         {
             try
             {
-                folderBrowserDialog1.ShowDialog();
-                if (folderBrowserDialog1.SelectedPath == null)
+                if (folderBrowserDialog1.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
@@ -932,7 +919,7 @@ namespace DetectorThinClient.GUI
                     System.Threading.Thread.Sleep(10);
                 }
                 SM_Definitions.SM_OperationResult result = pair.train_Prediction_Model((SM_Definitions.SM_Pair_Prediction_Type)Math.Max(0, cmbPairSensorsProfile.SelectedIndex),
-                    to.AddDays(-(double)LearningDays4Prediction.Value), to, (int)NN_NR_Segments.Value, (double)NN_Kernal_Size.Value, false);
+                    to.AddDays(-(double)LearningDays4Prediction.Value), to, (int)NN_NR_Segments.Value, (double)NN_Kernal_Size.Value, true);
                 lblMSG.Text = result.Description;
                 updateLogTextInfor();
                 Cursor = Cursors.Default;
