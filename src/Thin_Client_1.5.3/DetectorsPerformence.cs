@@ -317,7 +317,7 @@ namespace DetectorThinClient
                         curClass = 0;
                     }
                     curCount = (int)dr["nCount"];
-                    results[curClass] = curCount;
+                    results[curClass] += curCount;
                 }
 
 
