@@ -150,7 +150,7 @@ namespace DetectorThinClient
             {
                 for (int i = 0; i < owner.myDataRepository.Models[ModelIndex].Variables.Length; i++)
                 {
-                    if (owner.myDataRepository.Models[ModelIndex].Variables[i].Name.Equals(varname))
+                    if (varname.Equals(owner.myDataRepository.Models[ModelIndex].Variables[i].Name))
                     {
                         minval = owner.myDataRepository.Models[ModelIndex].Variables[i].UserLow;
                         maxval = owner.myDataRepository.Models[ModelIndex].Variables[i].UserHigh;
@@ -170,7 +170,7 @@ namespace DetectorThinClient
             {
                 for (int i = 0; i < owner.myDataRepository.Models[ModelIndex].Variables.Length; i++)
                 {
-                    if (owner.myDataRepository.Models[ModelIndex].Variables[i].Name.Equals(varname))
+                    if (varname.Equals(owner.myDataRepository.Models[ModelIndex].Variables[i].Name))
                     {
                         minval = owner.myDataRepository.Models[ModelIndex].Variables[i].ValidLow;
                         maxval = owner.myDataRepository.Models[ModelIndex].Variables[i].ValidHigh;
@@ -337,7 +337,7 @@ namespace DetectorThinClient
                 vardatastd = Math.Sqrt(_sum);
                 for (int i = 0; i < owner.myDataRepository.Models[ModelIndex].Variables.Length; i++)
                 {
-                    if (owner.myDataRepository.Models[ModelIndex].Variables[i].Name.Equals(Var))
+                    if (Var.Equals(owner.myDataRepository.Models[ModelIndex].Variables[i].Name))
                     {
                         varUserMin = owner.myDataRepository.Models[ModelIndex].Variables[i].UserLow;
                         varUserMax = owner.myDataRepository.Models[ModelIndex].Variables[i].UserHigh;
