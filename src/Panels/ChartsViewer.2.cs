@@ -617,12 +617,12 @@ namespace DralaLia.Panels
                             if (dr["FreeCL"] != DBNull.Value)
                             {
                                 if (dr["SampleCount"] != DBNull.Value) FreeCL = (double)dr["FreeCL"];
-                                rData[2] = FreeCL.ToString("0.00");
+                                rData[3] = FreeCL.ToString("0.00");
                             }
                             if (dr["TotalCL"] != DBNull.Value)
                             {
                                 if (dr["SampleCount"] != DBNull.Value) TotalCl = (double)dr["TotalCL"];
-                                rData[3] = TotalCl.ToString("0.00");
+                                rData[2] = TotalCl.ToString("0.00");
                             }
                             if (dr["Turbidity"] != DBNull.Value)
                             {

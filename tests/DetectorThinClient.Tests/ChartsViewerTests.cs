@@ -114,7 +114,7 @@ namespace DetectorThinClient.Tests
             F<CheckBox>(cv, "cbShowManualSamples").Checked = true;
             F<Button>(cv, "btnRefershChart").PerformClick();
             Assert.StartsWith("2024/01/01 10:10   ,", F<CheckedListBox>(cv, "lstEvents").Items[0].ToString());
-            Assert.Equal("2024/01/02", F<DataGridView>(cv, "dgSamples")[0, 0].Value);
+            Assert.Equal(new object[] { "2024/01/02", "0.60", "0.45" }, new[] { "clmDate", "clmTotalCL", "clmFreeCL" }.Select(c => F<DataGridView>(cv, "dgSamples")[c, 0].Value));
         }
 
         [Fact]
