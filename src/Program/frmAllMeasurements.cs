@@ -158,7 +158,6 @@ namespace DetectorThinClient
             string[] fielsdArr = null;
             string sName = "";
             string sName_2 = "";
-            double CL = 0, STD_CL = 0, CL_2 = 0, STD_CL_2 = 0;
             bool resCurrent, resPrev;
             frmProgressIndicator frmpi = new frmProgressIndicator();
             try
@@ -188,6 +187,7 @@ namespace DetectorThinClient
                                 sName = owner.myDataRepository.getVarScemanticName(i, this.fieldNames[j]);
                                 if ((sName.Equals("FreeCL")) || (sName.Equals("TotalCL")) || sName.Contains("CL"))
                                 {
+                                    double CL = 0, STD_CL = 0, CL_2 = 0, STD_CL_2 = 0;
                                     resCurrent = this.getLastAverageInModelDatabase(i, owner.myDataRepository.Models[i].Name, this.fieldNames[j], true, ref CL, ref STD_CL);
                                     resPrev = this.getLastAverageInModelDatabase(i, owner.myDataRepository.Models[i].Name, this.fieldNames[j], false, ref CL_2, ref STD_CL_2);
                                     if ((resCurrent) && (resPrev))

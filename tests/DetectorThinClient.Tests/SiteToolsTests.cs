@@ -58,6 +58,7 @@ namespace DetectorThinClient.Tests
                 site.Sql.Exec("Site2", string.Format("insert into ModelData (TimeStamp, Status, UserTag, CL, PH, TU) values ('{0:yyyy/MM/dd HH:mm:ss}', 0, 0, {1}, 7, 0.3)", now.AddHours(r.Item1), r.Item2));
             try
             {
+                Array.Reverse(site.Owner.myDataRepository.Models, 0, 2); // Site1, with no data in the windows, after Site2
                 using (frmMap map = new frmMap(site.Owner))
                 {
                     Tool(map, "mnuAllMeasurements");
@@ -66,7 +67,7 @@ namespace DetectorThinClient.Tests
                         DataGridViewRow row = F<DataGridView>(f, "dgData").Rows[0];
                         Assert.Equal(new object[] { "Site1", "2024/01/03 00:00:00", "0.30" }, new[] { "clmModelName", "clmLastTimeStamp", "clmTU" }.Select(c => row.Cells[c].Value));
                         Assert.Equal(new DateTime(2023, 12, 31), DateTime.Parse((string)row.Cells["clmLastMaintenence"].Value));
-                        Assert.Contains(F<DataGridView>(f, "dgDelta").Rows.Cast<DataGridViewRow>(), r => r.Cells[0].Value.Equals("Site2") && r.Cells[1].Value.Equals("0.200"));
+                        Assert.Equal(new[] { "Site2 0.200", "Site1 0.000" }, F<DataGridView>(f, "dgDelta").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + " " + r.Cells[1].Value));
                         Assert.True(f.TagHistoricalData("Site1", new DateTime(2024, 1, 2, 8, 0, 0), new DateTime(2024, 1, 2, 9, 0, 0), "", 5, 0, 5));
                         Assert.True(f.UpdateParameters("Site1", 74, "2024/01/02"));
                     }
