@@ -19,13 +19,13 @@ namespace DetectorThinClient.Tests
             this.site = site;
             string ev = "insert into ModelEvents (PendingTimeStamp, TriggerTimeStamp, CloseTimeStamp, EventStatus, EventSeverity, AlarmFlages, UserClassification, EventGroupClassification, UserDetails, EventDetails) values ";
             string alarm = "<EventDetails><Alarm><AlarmTypeKey>VAR_OUT_OF_USER_LIMITS</AlarmTypeKey><Key>CL</Key><StartTimeStamp>{0}</StartTimeStamp><TriggerTimeStamp>{0}</TriggerTimeStamp><EndTimeStamp>{1}</EndTimeStamp></Alarm></EventDetails>";
-            string var = "<Variable><No>{2}</No><Name>{0}</Name><UserLow>0.1</UserLow><UserHigh>{1}</UserHigh><StatisticsLow>0.2</StatisticsLow><StatisticsHigh>9</StatisticsHigh><TailLow>0.05</TailLow><TailHigh>0.95</TailHigh></Variable>";
+            string var = "<Variable><No>{2}</No><Name>{0}</Name><ValidLow>0</ValidLow><ValidHigh>14</ValidHigh><UserLow>0.1</UserLow><UserHigh>{1}</UserHigh><StatisticsLow>0.2</StatisticsLow><StatisticsHigh>9</StatisticsHigh><TailLow>0.05</TailLow><TailHigh>0.95</TailHigh></Variable>";
             site.Sql.Exec("Site2", "insert into ModelAlertPolicy (AlarmTypeKey, AlertKey, Active, Delay, BaseSeverity) values (1, 'CL', 1, 777, 2);"
                 + ev + "('2024/01/01 05:00:00', '2024/01/01 05:10:00', '2024/01/01 06:00:00', 4, 2, 1, 4, 18, 'reports', '" + string.Format(alarm, "2024-01-01 05:00:00", "2024-01-01 05:25:00") + "');"
                 + ev + "('2024/01/02 13:00:00', '2024/01/02 13:05:00', '2024/01/02 13:30:00', 4, 1, 1, 1, 3, 'reports', '" + string.Format(alarm, "2024-01-02 13:00:00", "2024-01-02 13:07:00") + "');"
                 + "insert into ModelVersions (TimeStamp, ModelXML) values ('2024/01/02 00:00:00', '<DralaLiaModel><Header><CreateDate>2024-01-02T00:00:00</CreateDate></Header><Learning><TailSize>0.01</TailSize></Learning>"
                 + "<Density><TotalRecords>289</TotalRecords><TotalFilterRecordsCount>280</TotalFilterRecordsCount><DensityRows>42</DensityRows><UncertaintyIndex>0.12</UncertaintyIndex><StabilityIndex>0.87</StabilityIndex></Density><Variables>"
-                + string.Format(var, "CL", 12, 1) + string.Format(var, "PH", 10, 2) + string.Format(var, "TU", 10, 3) + "</Variables></DralaLiaModel>')");
+                + string.Format(var, "CL", 12, 1) + string.Format(var, "PH", 10, 2) + string.Format(var, "TU", "0.505", 3) + "</Variables></DralaLiaModel>')");
         }
 
         public void Dispose()
@@ -77,9 +77,10 @@ namespace DetectorThinClient.Tests
         [Fact]
         public void DetectionEfficiencyCountsByClassGroupAndKey()
         {
+            site.Sql.Exec("Site2", "insert into ModelEvents (PendingTimeStamp, EventStatus, AlarmFlages, UserClassification, UserDetails, EventDetails) values ('2024/01/01 07:00:00', 1, 1, 0, 'reports', '<EventDetails/>'), ('2024/01/01 08:00:00', 1, 1, NULL, 'reports', '<EventDetails/>')");
             string html = Run(1, c => ((ListBox)c("clbAlarmTypes")).SelectedItem = "VAR_OUT_OF_USER_LIMITS");
             string row = "<td align='Left'>VAR_OUT_OF_USER_LIMITS</dt>", cell = "<td align='Center'>{0}</dt>";
-            Assert.Contains(row + string.Concat(new[] { 0, 1, 0, 0, 1, 2 }.Select(n => string.Format(cell, n))) + string.Format(cell, "0.50"), html);
+            Assert.Contains(row + string.Concat(new[] { 2, 1, 0, 0, 1, 4 }.Select(n => string.Format(cell, n))) + string.Format(cell, "0.75"), html);
             Assert.Contains(row + string.Concat(Enumerable.Range(1, 18).Select(g => string.Format(cell, g == 3 || g == 18 ? 1 : 0))) + string.Format(cell, 2), html);
             Assert.Contains(row + "<td>CL[2],    </td>", html);
         }
@@ -108,6 +109,7 @@ namespace DetectorThinClient.Tests
             double avg = Enumerable.Range(1, 287).Average(i => 0.3 + (i % 24) / 100.0);
             Assert.Contains("<td>" + avg.ToString("0.00") + "</td>", html);
             Assert.Contains("<td>0.30</td>" + NL + "<td>0.53</td>", html);
+            Assert.Contains("<td>287</td>" + NL + "<td>287</td>" + NL + "<td>251</td>", html); // 36 values above TU's user high
         }
 
         [Fact]
