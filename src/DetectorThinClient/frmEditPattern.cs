@@ -337,7 +337,7 @@ namespace DetectorThinClient
                 updateProperties();
                 //-----
                 IsOK = true;
-                this.Hide();
+                this.Close();
             }
             catch (Exception exc)
             {
@@ -388,7 +388,7 @@ namespace DetectorThinClient
             try
             {
                 IsOK = false;
-                this.Hide();
+                this.Close();
             }
             catch (Exception exc)
             {

@@ -293,9 +293,9 @@ namespace DetectorThinClient
 
                     row[6] =Enum.GetName(typeof(Definitions.PatternType), myPatternsManager.PatternsList[i].Type);
 
-                    row[7] = myPatternsManager.PatternsList[i].EventStartTimeStamp.ToString("yyyy/MM/dd hh:mm");
+                    row[7] = myPatternsManager.PatternsList[i].EventStartTimeStamp.ToString("yyyy/MM/dd HH:mm");
 
-                    row[8] = myPatternsManager.PatternsList[i].EventEndTimeStamp.ToString("yyyy/MM/dd hh:mm");
+                    row[8] = myPatternsManager.PatternsList[i].EventEndTimeStamp.ToString("yyyy/MM/dd HH:mm");
                     
                     dgPatterns.Rows.Add(row);
                 }
@@ -1338,13 +1338,13 @@ namespace DetectorThinClient
         {
             try
             {
-                if (rbCheckAll.Checked == true)
+                if (rbCheckAllAuto.Checked == true)
                 {
-                    changeCheckStateAuto(false);
+                    changeCheckStateAuto(true);
                 }
                 else
                 {
-                    changeCheckStateAuto(true);
+                    changeCheckStateAuto(false);
                 }
             }
             catch (System.Exception ex)
@@ -1375,13 +1375,13 @@ namespace DetectorThinClient
         {
             try
             {
-                if (rbUnCheckAll.Checked == true)
+                if (rbUnCheckAllAuto.Checked == true)
                 {
-                    changeCheckStateAuto(true);
+                    changeCheckStateAuto(false);
                 }
                 else
                 {
-                    changeCheckStateAuto(false);
+                    changeCheckStateAuto(true);
                 }
             }
             catch (System.Exception ex)
@@ -1571,9 +1571,7 @@ namespace DetectorThinClient
                 }
 
 
-                int index = saveFileDialog1.FileName.LastIndexOf("\\");
-
-                 dataPath = saveFileDialog1.FileName.Substring(0, index);
+                 dataPath = Path.GetDirectoryName(saveFileDialog1.FileName);
 
                 DialogResult dlgResult = MessageBox.Show("Generate pictuers from charts","Please answer",MessageBoxButtons.YesNo);
 
@@ -1767,9 +1765,7 @@ namespace DetectorThinClient
                 }
 
 
-                int idx = saveFileDialog1.FileName.LastIndexOf("\\");
-
-                string dataPath = saveFileDialog1.FileName.Substring(0, idx);
+                string dataPath = Path.GetDirectoryName(saveFileDialog1.FileName);
 
                 System.IO.StreamWriter saveFile = new StreamWriter(saveFileDialog1.FileName);
 
@@ -1839,7 +1835,11 @@ namespace DetectorThinClient
         {
             try
             {
-                myPatternsManager.CalcPerformence(0.1); 
+                double threshold;
+
+                double.TryParse(txtDWTTreshold.Text.Trim(), out threshold);
+
+                myPatternsManager.CalcPerformence(threshold);
 
                 displayDatesListResults();
             }
@@ -1863,7 +1863,6 @@ namespace DetectorThinClient
         private void btnHistoricalPatternEvents_Click(object sender, EventArgs e)
         {
             string dataPath;
-            int idx;
             try
             {
                 if (cbShowOnlyTriggered.Checked == true)
@@ -1882,9 +1881,7 @@ namespace DetectorThinClient
                     return;
                 }
 
-                idx = saveFileDialog1.FileName.LastIndexOf("\\");
-
-                dataPath = saveFileDialog1.FileName.Substring(0, idx);
+                dataPath = Path.GetDirectoryName(saveFileDialog1.FileName);
 
              }
             catch (System.Exception ex)

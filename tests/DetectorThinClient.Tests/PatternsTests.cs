@@ -53,6 +53,22 @@ namespace DetectorThinClient.Tests
         static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
         static void Call(object o, string name) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
         object Scalar(string db, string sql) { using (var con = site.Sql.Open(db)) return new System.Data.SqlClient.SqlCommand(sql, con).ExecuteScalar(); }
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        // Runs a, answering each modal window as soon as it waits
+        static void Answering(Action<Form> answer, Action a)
+        {
+            EventHandler idle = (s, e) => { foreach (Form m in Application.OpenForms.Cast<Form>().Where(m => m.Modal && m.Visible).ToList()) answer(m); };
+            Application.Idle += idle;
+            try { a(); } finally { Application.Idle -= idle; }
+        }
+
+        // A file dialog saves as file; a message box is answered No
+        static Action<Form> SaveAs(string file) => m =>
+        {
+            foreach (var c in All(m).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown)) c.Text = file;
+            All(m).OfType<Button>().First(b => new[] { "Save", "&Save", "No", "&No" }.Contains(b.Text)).PerformClick();
+        };
 
         // POSITIVE_SPIKE on Site1 CL, 2024/01/01 00:00 - 05:00 (31 samples), its base curve saved
         int AddSpikePattern()
@@ -90,20 +106,32 @@ namespace DetectorThinClient.Tests
 
         static string[] Rows(frmPatterns f) => F<DataGridView>(f, "dgRunResults").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray();
 
+        // Mends: the dialog's OK and Cancel end it so that the patterns window takes input again; the list's times are on a 24-hour clock
         [Fact]
         public void PatternIsAddedAndEditedWithItsCurveFromModelDataAndCsvAndExported()
         {
-            using (var edit = new frmEditPattern(site.Owner, pm))
+            object[] measurements = null;
+            using (var f = new frmPatterns(site.Owner, pm))
             {
-                edit.cmbModel.SelectedItem = "Site1";
-                Assert.Equal(new object[] { "CL", "PH", "TU" }, edit.cmbMeasurement.Items.Cast<object>());
-                edit.cmbMeasurement.SelectedItem = "CL";
-                edit.cmbShapeType.SelectedItem = "POSITIVE_SPIKE";
-                edit.txtDescription.Text = "spike";
-                edit.cmbStatus.SelectedIndex = edit.cmbType.SelectedIndex = 0;
-                Call(edit, "btnSelect_Click");
-                Assert.True(edit.IsOK);
+                f.Show();
+                Answering(m =>
+                {
+                    var edit = (frmEditPattern)m;
+                    edit.cmbModel.SelectedItem = "Site1";
+                    measurements = edit.cmbMeasurement.Items.Cast<object>().ToArray();
+                    edit.cmbMeasurement.SelectedItem = "CL";
+                    edit.cmbShapeType.SelectedItem = "POSITIVE_SPIKE";
+                    edit.txtDescription.Text = "spike";
+                    edit.cmbStatus.SelectedIndex = edit.cmbType.SelectedIndex = 0;
+                    edit.EventEndTimeStamp.Value = TestSite.DataStart.AddHours(13);
+                    Call(edit, "btnSelect_Click");
+                }, () => Call(f, "btnAddRule_Click"));
+                Assert.True(f.Enabled);
+                Assert.Equal("2024/01/01 13:00", F<DataGridView>(f, "dgPatterns")[8, 0].Value);
+                Answering(m => Call(m, "btnCancel_Click"), () => Call(f, "btnEditRule_Click"));
+                Assert.True(f.Enabled);
             }
+            Assert.Equal(new object[] { "CL", "PH", "TU" }, measurements);
             int id = AddSpikePattern();
             var p = pm.PatternsList.Last();
             p.Description = "edited";
@@ -148,6 +176,36 @@ namespace DetectorThinClient.Tests
                 }
                 Assert.Equal("TP:1     TN:1     FP:1     FN:1", F<Label>(f, "lblResults").Text);
             }
+        }
+
+        // Mend: the box rescores with the threshold on screen, as the T/F buttons do
+        [Fact]
+        public void ShowTriggeredOnlyRescoresWithTheThresholdOnScreen()
+        {
+            using (var f = Run(3, false, false, "Site1"))
+            {
+                F<TextBox>(f, "txtDWTTreshold").Text = "6";
+                F<DataGridView>(f, "dgRunResults").CurrentCell = F<DataGridView>(f, "dgRunResults")[0, 0];
+                Call(f, "button3_Click");
+                F<CheckBox>(f, "cbShowOnlyTriggered").Checked = true;
+                F<CheckBox>(f, "cbShowOnlyTriggered").Checked = false;
+                Assert.Equal(new[] { 0, 1, 0, 1 }, new[] { pm.TP, pm.TN, pm.FP, pm.FN });
+            }
+        }
+
+        // Mend: the exports take the folder of the file chosen in the save dialog
+        [Fact]
+        public void ResultsReportAndMatchDatesGoToTheChosenFiles()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            using (var f = Run(3, false, false, "Site1"))
+            {
+                Answering(SaveAs(Path.Combine(dir, "report.csv")), () => Call(f, "btnSaveResultsToFiles_Click"));
+                Answering(SaveAs(Path.Combine(dir, "dates.csv")), () => Call(f, "btnCSVSaveMatchDates_Click"));
+            }
+            Assert.Contains("Site1 | 2024/01/05  |  5.477,", File.ReadAllText(Path.Combine(dir, "report.csv")));
+            Assert.Equal(new[] { "Site1 | 2024/01/05  |  5.477", "Site1 | 2024/01/06  |  0.000" }, File.ReadAllLines(Path.Combine(dir, "dates.csv")));
+            Directory.Delete(dir, true);
         }
 
         [Fact]
@@ -211,6 +269,22 @@ namespace DetectorThinClient.Tests
         public void LimitsAreTakenFromTheNamedModel()
         {
             Assert.Equal(12, pm.myPatterns_External_Source.getLimitsForVarName("Site2", "CL")[0]);
+        }
+
+        // Mend: the automatic tab's Check all and UnCheck all set its models, whatever the manual tab's choice
+        [Fact]
+        public void AutomaticTabChecksAndUnchecksAllModels()
+        {
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                f.Show();
+                var models = F<CheckedListBox>(f, "clbTargetDatabasesAutmatic");
+                F<RadioButton>(f, "rbCheckAll").Checked = true;
+                F<RadioButton>(f, "rbCheckAllAuto").Checked = true;
+                Assert.Equal(models.Items.Count, models.CheckedItems.Count);
+                F<RadioButton>(f, "rbUnCheckAllAuto").Checked = true;
+                Assert.Empty(models.CheckedItems);
+            }
         }
 
         // Mend: date navigation charts the pattern chosen by a double-click
