@@ -1578,7 +1578,7 @@ namespace DetectorThinClient
                 if (dlgResult == DialogResult.Yes)
                     savePicture = true;
 
-                dataPath = dataPath + "\\" + txtTag.Text + "_" + txtMeasurement.Text + "_" ; 
+                dataPath = Path.Combine(dataPath, txtTag.Text + "_" + txtMeasurement.Text + "_"); 
 
 
                 saveFile = new StreamWriter(saveFileDialog1.FileName,false);
@@ -1591,10 +1591,10 @@ namespace DetectorThinClient
                     {
                         dgRunResults.CurrentCell = dgRunResults[0, i];
                         showChartResultsProcedure();
-                        temp = dataPath + "_" + dgRunResults[0, i].Value.ToString() + ".bmp";
+                        temp = "_" + dgRunResults[0, i].Value.ToString() + ".bmp";
                         temp = temp.Replace(" | ", "_");
                         temp = temp.Replace("/", "_");
-                        doSavePicture(temp);
+                        doSavePicture(dataPath + temp);
                     }
                 }
                 saveFile.Close();

@@ -63,11 +63,11 @@ namespace DetectorThinClient.Tests
             try { a(); } finally { Application.Idle -= idle; }
         }
 
-        // A file dialog saves as file; a message box is answered No
-        static Action<Form> SaveAs(string file) => m =>
+        // A file dialog saves as file; a message box is answered as given
+        static Action<Form> SaveAs(string file, string answer = "No") => m =>
         {
             foreach (var c in All(m).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown)) c.Text = file;
-            All(m).OfType<Button>().First(b => new[] { "Save", "&Save", "No", "&No" }.Contains(b.Text)).PerformClick();
+            All(m).OfType<Button>().First(b => new[] { "Save", "&Save", answer, "&" + answer }.Contains(b.Text)).PerformClick();
         };
 
         // POSITIVE_SPIKE on Site1 CL, 2024/01/01 00:00 - 05:00 (31 samples), its base curve saved
@@ -201,10 +201,11 @@ namespace DetectorThinClient.Tests
             using (var f = Run(3, false, false, "Site1"))
             {
                 Answering(SaveAs(Path.Combine(dir, "report.csv")), () => Call(f, "btnSaveResultsToFiles_Click"));
-                Answering(SaveAs(Path.Combine(dir, "dates.csv")), () => Call(f, "btnCSVSaveMatchDates_Click"));
+                Answering(SaveAs(Path.Combine(dir, "dates.csv"), "Yes"), () => Call(f, "btnCSVSaveMatchDates_Click"));
             }
             Assert.Contains("Site1 | 2024/01/05  |  5.477,", File.ReadAllText(Path.Combine(dir, "report.csv")));
             Assert.Equal(new[] { "Site1 | 2024/01/05  |  5.477", "Site1 | 2024/01/06  |  0.000" }, File.ReadAllLines(Path.Combine(dir, "dates.csv")));
+            Assert.Equal(2, Directory.GetFiles(dir, "*.bmp").Length);
             Directory.Delete(dir, true);
         }
 
