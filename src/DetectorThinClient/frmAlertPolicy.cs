@@ -472,7 +472,7 @@ namespace DetectorThinClient.GUI
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
         /// <summary>
@@ -684,7 +684,7 @@ namespace DetectorThinClient.GUI
                     UpdateDone = true;
                     myMDModelManager.myLogManager.AddLine2LogFile("Detector update - " + detectorVal, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 0, System.Threading.Thread.CurrentThread.Name);
                     doAddAlertPolicyItemHistory();
-                    this.Hide();
+                    this.Close();
                 }
 
             }
@@ -699,7 +699,7 @@ namespace DetectorThinClient.GUI
                     UpdateDone = true;
                     myMDModelManager.myLogManager.AddLine2LogFile("Detector update - " + detectorVal, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 0, System.Threading.Thread.CurrentThread.Name);
                     doAddAlertPolicyItemHistory();
-                    this.Hide();
+                    this.Close();
                 }
             }
             

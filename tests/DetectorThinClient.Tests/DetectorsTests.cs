@@ -117,17 +117,15 @@ namespace DetectorThinClient.Tests
                 Call(frm, "btnOk_Click");
             }
             Assert.Equal(20, Scalar("select Delay from ModelAlertPolicy where AlarmTypeKey = 4 and AlertKey = 'CL'"));
-            using (var frm = Policy(AlarmType.VAR_FIXED, "CL"))
+            var editor = Editor();
+            Get<DataGridView>(editor, "dgAlertPolicy").CurrentCell = Get<DataGridView>(editor, "dgAlertPolicy")[2, 0];
+            foreach (string button in new[] { "btnOk", "btnCancel" })
             {
-                frm.setUpdateMode(true);
-                frm.cbActive.Checked = true;
-                frm.nudDelayBeforeTrigger.Value = 45;
-                Call(frm, "btnOk_Click");
+                Press(editor, "btnEditPolicyItem", f => { if (f is frmAlertPolicy p) { p.nudDelayBeforeTrigger.Value += 25; Get<Button>(p, button).PerformClick(); } });
+                Assert.True(host.Enabled);
             }
             Assert.Equal(45, Scalar("select Delay from ModelAlertPolicy where AlarmTypeKey = 4 and AlertKey = 'CL'"));
             Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicyHistory where AlertKey = 'CL'"));
-            var editor = Editor();
-            Get<DataGridView>(editor, "dgAlertPolicy").CurrentCell = Get<DataGridView>(editor, "dgAlertPolicy")[2, 0];
             editor.GetType().GetMethod("deletePolicyItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null);
             Assert.Equal(0, Scalar("select count(*) from ModelAlertPolicy"));
         }
