@@ -136,6 +136,7 @@ namespace DetectorThinClient.Tests
             Call(Editor(), "btnRunCreation_Click");
             Assert.Equal(3, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 16"));
             Assert.Equal(1, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 64 and AlertKey = '*'"));
+            Assert.DoesNotContain("doAddAlertPolicyItem0", site.Owner.myDBManager.dbConnNames);
         }
 
         [Fact]
@@ -148,6 +149,7 @@ namespace DetectorThinClient.Tests
             Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Active = 1"));
             Call(editor, "btnClearAll_Click");
             Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Active = 0"));
+            Assert.DoesNotContain("setDetectorActiveFlag0", site.Owner.myDBManager.dbConnNames);
         }
 
         // Clicks a button of the tab, answering Yes/OK/Save to each modal window as soon as it waits (after fill; on frmCopyDetectors
@@ -242,6 +244,7 @@ namespace DetectorThinClient.Tests
             Call(Editor(), "btnLearnDetectorsPerformence_Click");
             Assert.Equal(2, Scalar("select History_TP from ModelAlertPolicy"));
             Assert.Equal(1, Scalar("select History_FP from ModelAlertPolicy"));
+            Assert.DoesNotContain("doUpdateDB_Site1", site.Owner.myDBManager.dbConnNames);
         }
 
         [Fact]

@@ -259,6 +259,7 @@ namespace DetectorThinClient.GUI
 
                         freeDBcon = owner.myDBManager.GetFreeDBConn("doUpdateDB_" + modelname, modelname);
                         res = owner.myDBManager.ExeCmd(cmd, freeDBcon, ref rowsaffected);
+                        owner.myDBManager.FreeDBConn(freeDBcon);
                         if (!res)
                         {
                             owner.myLogManager.AddLine2LogFile("Unable to update detector history:" +

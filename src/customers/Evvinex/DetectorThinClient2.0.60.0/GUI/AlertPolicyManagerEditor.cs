@@ -563,6 +563,7 @@ namespace DetectorThinClient.GUI
                 }
                 dbId = owner.myDBManager.GetFreeDBConn("doAddAlertPolicyItem"+ modelIndex.ToString(), ModelName);
                 owner.myDBManager.ExeCmd(cmd, dbId,ref result);
+                owner.myDBManager.FreeDBConn(dbId);
                 if (result > 0)
                 {
                     return true;
@@ -666,6 +667,7 @@ namespace DetectorThinClient.GUI
                     cmd = cmd + " and AlertKey = '" + dgAlertPolicy[2, ii].Value.ToString().Replace("'", "''") + "'";
                     dbid = owner.myDBManager.GetFreeDBConn("setDetectorActiveFlag"+ modelIndex.ToString(), ModelName);
                     owner.myDBManager.ExeCmd(cmd, dbid,ref retVal);
+                    owner.myDBManager.FreeDBConn(dbid);
                 }               
             }
             catch (Exception ex)
@@ -673,7 +675,6 @@ namespace DetectorThinClient.GUI
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
                 this.Cursor = Cursors.Default;
             }
-            owner.myDBManager.FreeDBConn(dbid);
         }
         private void cbFilterByDetector_CheckedChanged(object sender, EventArgs e)
         {
