@@ -310,6 +310,7 @@ namespace DetectorThinClient.Tests
                 var cal = (Form)typeof(frmAlertPolicy).GetField("drate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
                 var grid = Calibrate(frm, cal, 2, 0);
                 Assert.Equal(double.Parse(grid.Columns[2].HeaderText), double.Parse(frm.txtParameter1.Text));
+                Assert.True(File.Exists(@"C:\temp\Caliberation_Results.csv"));
             }
         }
 

@@ -340,7 +340,7 @@ namespace DetectorThinClient.GUI
                         {
                             counter1 = 0;
 
-                           countArr=new int[Convert.ToInt32((trigger_max-trigger_min)/trigger_step)+1];
+                           countArr=new int[counter];
 
 
                             for (double trigger = trigger_min; trigger <= trigger_max; trigger += trigger_step)
