@@ -117,17 +117,15 @@ namespace DetectorThinClient.Tests
                 Call(frm, "btnOk_Click");
             }
             Assert.Equal(20, Scalar("select Delay from ModelAlertPolicy where AlarmTypeKey = 4 and AlertKey = 'CL'"));
-            using (var frm = Policy(AlarmType.VAR_FIXED, "CL"))
+            var editor = Editor();
+            Get<DataGridView>(editor, "dgAlertPolicy").CurrentCell = Get<DataGridView>(editor, "dgAlertPolicy")[2, 0];
+            foreach (string button in new[] { "btnOk", "btnCancel" })
             {
-                frm.setUpdateMode(true);
-                frm.cbActive.Checked = true;
-                frm.nudDelayBeforeTrigger.Value = 45;
-                Call(frm, "btnOk_Click");
+                Press(editor, "btnEditPolicyItem", f => { if (f is frmAlertPolicy p) { p.nudDelayBeforeTrigger.Value += 25; Get<Button>(p, button).PerformClick(); } });
+                Assert.True(host.Enabled);
             }
             Assert.Equal(45, Scalar("select Delay from ModelAlertPolicy where AlarmTypeKey = 4 and AlertKey = 'CL'"));
             Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicyHistory where AlertKey = 'CL'"));
-            var editor = Editor();
-            Get<DataGridView>(editor, "dgAlertPolicy").CurrentCell = Get<DataGridView>(editor, "dgAlertPolicy")[2, 0];
             editor.GetType().GetMethod("deletePolicyItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null);
             Assert.Equal(0, Scalar("select count(*) from ModelAlertPolicy"));
         }
@@ -138,6 +136,7 @@ namespace DetectorThinClient.Tests
             Call(Editor(), "btnRunCreation_Click");
             Assert.Equal(3, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 16"));
             Assert.Equal(1, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 64 and AlertKey = '*'"));
+            Assert.DoesNotContain("doAddAlertPolicyItem0", site.Owner.myDBManager.dbConnNames);
         }
 
         [Fact]
@@ -150,6 +149,7 @@ namespace DetectorThinClient.Tests
             Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Active = 1"));
             Call(editor, "btnClearAll_Click");
             Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where Active = 0"));
+            Assert.DoesNotContain("setDetectorActiveFlag0", site.Owner.myDBManager.dbConnNames);
         }
 
         // Clicks a button of the tab, answering Yes/OK/Save to each modal window as soon as it waits (after fill; on frmCopyDetectors
@@ -244,6 +244,7 @@ namespace DetectorThinClient.Tests
             Call(Editor(), "btnLearnDetectorsPerformence_Click");
             Assert.Equal(2, Scalar("select History_TP from ModelAlertPolicy"));
             Assert.Equal(1, Scalar("select History_FP from ModelAlertPolicy"));
+            Assert.DoesNotContain("doUpdateDB_Site1", site.Owner.myDBManager.dbConnNames);
         }
 
         [Fact]
@@ -309,6 +310,7 @@ namespace DetectorThinClient.Tests
                 var cal = (Form)typeof(frmAlertPolicy).GetField("drate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
                 var grid = Calibrate(frm, cal, 2, 0);
                 Assert.Equal(double.Parse(grid.Columns[2].HeaderText), double.Parse(frm.txtParameter1.Text));
+                Assert.True(File.Exists(@"C:\temp\Caliberation_Results.csv"));
             }
         }
 
