@@ -146,6 +146,7 @@ namespace DetectorThinClient
                                     }
                                 }
                             }
+                            owner.myDBManager.FreeDBConn(conIndex);
                         }
                     }
                 }

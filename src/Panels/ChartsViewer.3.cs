@@ -69,6 +69,7 @@ namespace DralaLia.Panels
                         }
                     }
                 }
+                owner.myDBManager.FreeDBConn(ConnectionIndex);
 
                 descUser = getUserFreeText(UserClassificationdetails);
 
@@ -123,6 +124,7 @@ namespace DralaLia.Panels
 
                 if ((bOK == false) || (had == 0))
                 {
+                    owner.myDBManager.FreeDBConn(ConnectionIndex1);
                     MessageBox.Show("Unable to update event classification. Please see log file for details");
                     return;
                 }
@@ -148,6 +150,7 @@ namespace DralaLia.Panels
                     bOKData = owner.myDBManager.ExeCmd(cmdeventclassificationlog, ConnectionIndex1, ref hsd);
                     if (bOKData == false)
                     {
+                        owner.myDBManager.FreeDBConn(ConnectionIndex1);
                         MessageBox.Show("Unable to update data table user tag classification. Please see log file for details");
                         return;
                     }

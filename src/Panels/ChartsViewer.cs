@@ -211,8 +211,17 @@ namespace DralaLia.Panels
                 theChart.ImageMap = c.getHTMLImageMap("clickable", "",
                         "title='{xLabel}: {value}'");
 
+                owner.myDBManager.FreeDBConn(DBConnIndex);
                 lblLoadingMsg.Text = "Ready.";
                 this.Cursor = Cursors.Default;
+                if (makePDF)
+                {
+                    saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    {
+                        c.makeChart(saveFileDialog1.FileName);
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -412,8 +421,17 @@ namespace DralaLia.Panels
 
                 theChart.Chart = c;
 
+                owner.myDBManager.FreeDBConn(DBConnIndex);
                 lblLoadingMsg.Text = "Ready.";
                 this.Cursor = Cursors.Default;
+                if (makePDF)
+                {
+                    saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    {
+                        c.makeChart(saveFileDialog1.FileName);
+                    }
+                }
             }
             catch (Exception ex)
             {

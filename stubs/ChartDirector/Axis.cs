@@ -220,16 +220,10 @@ namespace ChartDirector
                 int n = Math.Max(slots, Labels != null ? Labels.Length : 0);
                 Min = -0.5; Max = Math.Max(1, n) - 0.5;
                 int step = LabelStep;
-                if (step <= 0 && Labels != null)
-                {
-                    float widest = 10;
-                    using (Font f = Gfx.MakeFont(LabelFont, LabelSize))
-                        for (int i = 0; i < Labels.Length; i += Math.Max(1, Labels.Length / 200))
-                            widest = Math.Max(widest, Gfx.Measure(Labels[i], f).Width);
-                    step = (int)Math.Ceiling((widest + 10) * n / Math.Max(1, lengthPx));
-                }
-                if (step <= 0) step = Math.Max(1, (int)Math.Ceiling(n * (double)TickDensity * 2 / Math.Max(1, lengthPx)));
-                for (int i = 0; i < n; i += step) Ticks.Add(i);
+                if (step <= 0 && Labels == null) step = Math.Max(1, (int)Math.Ceiling(n * (double)TickDensity * 2 / Math.Max(1, lengthPx)));
+                // no label step set: every label given is drawn, an empty one draws nothing
+                for (int i = 0; i < n; i += Math.Max(1, step))
+                    if (step > 0 || (i < Labels.Length && !string.IsNullOrEmpty(Labels[i]))) Ticks.Add(i);
                 Decimals = 0;
                 return;
             }

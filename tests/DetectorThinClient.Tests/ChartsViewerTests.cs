@@ -69,6 +69,8 @@ namespace DetectorThinClient.Tests
             return File.Exists(log) ? File.ReadAllLines(log).Count(l => l.Contains("ChartsViewer.") || l.Contains("ColorScaleManager")) : 0;
         }
 
+        int TakenSlots() { return F<bool[]>(site.Owner.myDBManager, "connUsed").Count(u => u); }
+
         void Select(int chartType, params string[] vars)
         {
             var clb = F<CheckedListBox>(cv, "clbVars");
@@ -98,13 +100,23 @@ namespace DetectorThinClient.Tests
         public void EachChartTypeDrawsTheModelData(int chartType, string vars)
         {
             Select(chartType, vars.Split(','));
-            int errors = LoggedErrors();
+            int errors = LoggedErrors(), slots = TakenSlots();
             var viewer = F<WinChartViewer>(cv, "theChart");
             viewer.Chart = null;
             F<Button>(cv, "btnRefershChart").PerformClick();
             Assert.Equal(errors, LoggedErrors());
+            Assert.Equal(slots, TakenSlots());
             Assert.Empty(dialogs);
             Assert.NotNull(viewer.Image);
+        }
+
+        [Fact]
+        public void HistogramAxisShowsEveryLabelItWasGiven()
+        {
+            Select(7, "CL");
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            ChartDirector.Axis axis = ((ChartDirector.XYChart)F<WinChartViewer>(cv, "theChart").Chart).xAxis();
+            Assert.Equal(new[] { "00.10", "02.58", "05.05", "07.53", "10.00" }, F<System.Collections.Generic.List<double>>(axis, "Ticks").Select(t => axis.getFormattedLabel(t)));
         }
 
         [Fact]
@@ -117,10 +129,14 @@ namespace DetectorThinClient.Tests
             Assert.Equal("2024/01/02", F<DataGridView>(cv, "dgSamples")[0, 0].Value);
         }
 
-        [Fact]
-        public void CreatePdfSavesTheChartAsBitmap()
+        [Theory]
+        [InlineData(0, "CL")]
+        [InlineData(5, "CL,PH")]
+        [InlineData(7, "CL")]
+        [InlineData(12, "CL")]
+        public void CreatePdfSavesTheChartAsBitmap(int chartType, string vars)
         {
-            Select(0, "CL");
+            Select(chartType, vars.Split(','));
             string file = Path.Combine(Path.GetTempPath(), "chart" + Guid.NewGuid().ToString("N") + ".bmp");
             F<SaveFileDialog>(cv, "saveFileDialog1").FileName = file;
             OnDialog = f => { f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick(); return true; };
@@ -139,7 +155,7 @@ namespace DetectorThinClient.Tests
             string systemDescription = null;
             OnDialog = f =>
             {
-                var c = (frmClassifiyEvent)f;
+                if (!(f is frmClassifiyEvent c)) return false;
                 systemDescription = c.txtSystemDescription.Text;
                 ((RadioButton)c.Controls.Find("rbTrue", true)[0]).Checked = true;
                 c.cmbEventGroupClassification.SelectedIndex = (int)Definitions.EventGroupClassification.Site_work;
@@ -147,7 +163,11 @@ namespace DetectorThinClient.Tests
                 ((Button)c.Controls.Find("btnUpdate", true)[0]).PerformClick();
                 return true;
             };
+            int slots = TakenSlots();
             F<Button>(cv, "btnTagHistoricalRecords").PerformClick();
+            F<Button>(cv, "btnTagHistoricalRecords").PerformClick(); // without overwrite the second one updates nothing and says so
+            Assert.Equal(slots, TakenSlots());
+            Assert.Contains(dialogs, d => d.StartsWith("MessageBoxForm"));
             Assert.Equal("CL out of user limits", systemDescription); // from SystemDetails, not the classification time
             using (var c = site.Sql.Open("Site1"))
             {

@@ -62,6 +62,8 @@ namespace DetectorThinClient.Tests
 
         T F<T>(string name) => (T)typeof(frmServerReports).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
 
+        int TakenSlots() => ((bool[])typeof(DBManager).GetField("connUsed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site.Owner.myDBManager)).Count(u => u);
+
         void Call(string method) => typeof(frmServerReports).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
         // picks the report, checks the models, sets both dates and runs it; report 3's pick shows a message box, so its handler is taken off first
@@ -210,7 +212,9 @@ namespace DetectorThinClient.Tests
         [Fact]
         public void Report11CountsEachEventOnceInTheTotal()
         {
+            int slots = TakenSlots();
             Assert.Equal(new[] { "Site1", "3", "1", "0", "0", "2", "0", "0", "1", "3" }, Row(Run(11), "Site1"));
+            Assert.Equal(slots, TakenSlots());
         }
 
         [Fact]

@@ -21,6 +21,7 @@ namespace DetectorThinClient.Tests
         static T F<T>(Control c, string name) where T : Control => (T)c.Controls.Find(name, true)[0];
         static T Opened<T>() where T : Form => Application.OpenForms.OfType<T>().Last();
         static void Tool(frmMap map, string item) => ((ToolStripMenuItem)map.MainMenuStrip.Items[0]).DropDownItems[item].PerformClick();
+        int TakenSlots() => ((bool[])typeof(DBManager).GetField("connUsed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site.Owner.myDBManager)).Count(u => u);
         object Scalar(string db, string sql) { using (var c = site.Sql.Open(db)) return new SqlCommand(sql, c).ExecuteScalar(); }
 
         // Runs code that ends in a message box or dialog; each modal window is closed as soon as it waits.
@@ -138,8 +139,10 @@ namespace DetectorThinClient.Tests
             {
                 using (frmMap map = new frmMap(site.Owner))
                 {
+                    int slots = TakenSlots();
                     Tool(map, "mnuAlarmsCenter");
                     Opened<frmErrorsCenter>().Dispose();
+                    Assert.Equal(slots, TakenSlots());
                 }
                 string html = File.ReadAllText("C:\\DetectorThinClient\\Alarms\\Report.html");
                 Assert.Contains("<td  bgcolor = '#FF8000'>Site1</td><td  bgcolor = '#FF8000'>3</td><td bgcolor = '#FF8000'>VAR_OUT_OF_USER_LIMITS</td><td bgcolor = '#FF8000'>CL</td>", html);

@@ -904,8 +904,17 @@ namespace DralaLia.Panels
                 theChart.Chart = c;
                 // Output an HTML image map for the chart
                 theChart.ImageMap = c.getHTMLImageMap("clickable", "", "title='{xLabel}: {value}'");
+                owner.myDBManager.FreeDBConn(dbconn);
                 lblLoadingMsg.Text = "Ready.";
                 this.Cursor = Cursors.Default;
+                if (makePDF)
+                {
+                    saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    {
+                        c.makeChart(saveFileDialog1.FileName);
+                    }
+                }
             }
             catch (Exception ex)
             {

@@ -170,6 +170,7 @@ namespace DralaLia.Panels
 				theChart.ImageMap = viewPortChart2.getHTMLImageMap("clickable", "",
 					"title='{xLabel}: {value}'");
 
+				owner.myDBManager.FreeDBConn(sqlDBConnID);
 				lblLoadingMsg.Text = "Ready.";
 
 				this.Cursor = Cursors.Default;
@@ -330,6 +331,7 @@ namespace DralaLia.Panels
 				this.theChart.ImageMap = theChart.getHTMLImageMap("clickable", "",
 					"title='{xLabel}: {value}'");
 
+				owner.myDBManager.FreeDBConn(sqlDBConnID);
 				lblLoadingMsg.Text = "Ready.";
 				this.Cursor = Cursors.Default;
 				
@@ -489,6 +491,7 @@ namespace DralaLia.Panels
 				this.theChart.ImageMap = theChart.getHTMLImageMap("clickable", "",
 					"title='{xLabel}: {value}'");
 
+				owner.myDBManager.FreeDBConn(sqlDBConnID);
 				lblLoadingMsg.Text = "Ready.";
 
 				this.Cursor = Cursors.Default;
@@ -674,6 +677,7 @@ namespace DralaLia.Panels
 				viewPortChart2.addTitle(chartTitle);
 				theChart.Chart = viewPortChart2;
 
+				owner.myDBManager.FreeDBConn(mc_SqlDBConnID);
 				lblLoadingMsg.Text = "Ready.";
 				this.Cursor = Cursors.Default;
 
@@ -862,6 +866,7 @@ namespace DralaLia.Panels
 				viewPortChart.addTitle(chartTitle);
 				theChart.Chart = viewPortChart;
 
+				owner.myDBManager.FreeDBConn(mc_SqlDBConnID);
 				lblLoadingMsg.Text = "Ready.";
 				this.Cursor = Cursors.Default;
 				

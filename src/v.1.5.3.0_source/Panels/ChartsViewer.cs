@@ -535,6 +535,7 @@ namespace DralaLia.Panels
                     BADDistanceLimit = (double)rdr["BADDistance"];
                 }
                 rdr.Close();
+                owner.myDBManager.FreeDBConn(conKey);
 
                 sql = "Select TimeStamp,BM,BADDistance, LH from ModelMulti  with(nolock) ";
                 if (rbOnLineChart.Checked)
@@ -791,6 +792,7 @@ namespace DralaLia.Panels
                 c.addTitle(testType + " Similarity");
                 theChart.Chart = c;
                 theChart.ImageMap = c.getHTMLImageMap("clickable", "", "title='{xLabel}:{value}'");
+                owner.myDBManager.FreeDBConn(conKey);
                 lblLoadingMsg.Text = "Ready.";
                 Cursor = Cursors.Default;
                 if (makePDF == true)

@@ -292,6 +292,7 @@ namespace DetectorThinClient
                          }
                         }
                     }
+                    owner.myDBManager.FreeDBConn(_conIDX);
                 }
             }
              catch (Exception ex)
