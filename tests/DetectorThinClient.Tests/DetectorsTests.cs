@@ -273,7 +273,9 @@ namespace DetectorThinClient.Tests
         {
             Get<DateTimePicker>(cal, "dtStartDate").Value = TestSite.DataStart;
             Get<DateTimePicker>(cal, "dtEndDate").Value = TestSite.DataStart.AddDays(2);
+            int slots = site.Owner.myDBManager.dbConnNames.Count(n => !string.IsNullOrEmpty(n));
             Call(cal, "btnRunCalibration_Click");
+            Assert.Equal(slots, site.Owner.myDBManager.dbConnNames.Count(n => !string.IsNullOrEmpty(n)));
             var grid = Get<DataGridView>(cal, "CaliberationGrid");
             grid.CurrentCell = grid[column, row];
             Call(cal, "btnUpdateDetector_Click");

@@ -155,6 +155,7 @@ namespace DetectorThinClient.GUI {
                         this.CaliberationGrid.Columns.Add("Delay Time", "Delay Time");
                         this.CaliberationGrid.Columns.Add("Alerts", "Alerts");
                         data.Load(DBReader);
+                        owner.myDBManager.FreeDBConn(freeCon);
                         value = Convert.ToDouble(data.Rows[0].Field < double > (1));
                         t1 = Convert.ToDateTime(data.Rows[0].Field < DateTime > (0));
                         tPrevous1 = t1;

@@ -222,6 +222,7 @@ namespace DetectorThinClient.GUI
 
                         }
                         dt.Load(sqlRdr);
+                        owner.myDBManager.FreeDBConn(conn);
 
                         dr = dt.Rows[0];
                         firstTime = (DateTime)dr["TimeStamp"];

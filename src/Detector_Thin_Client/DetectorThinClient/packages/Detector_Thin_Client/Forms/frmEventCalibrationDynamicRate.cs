@@ -310,6 +310,7 @@ namespace DetectorThinClient.GUI
                         }
 
                         table.Load(Myreader);
+                        owner.myDBManager.FreeDBConn(conn);
 
                         for (int k = 0; k < table.Rows.Count; k++)
                         {
