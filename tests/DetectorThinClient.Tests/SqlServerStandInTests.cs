@@ -19,7 +19,7 @@ namespace DetectorThinClient.Tests
 
         public SqlServerStandIn()
         {
-            var root = RepoRoot(AppDomain.CurrentDomain.BaseDirectory);
+            var root = RepoRoot(Path.GetDirectoryName(typeof(SqlServerStandIn).Assembly.Location));
             var dll = Directory.GetFiles(Path.Combine(root, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
             var probe = new TcpListener(IPAddress.Loopback, 0);

@@ -17,7 +17,7 @@ namespace DetectorThinClient.Tests
 
         public TestSite()
         {
-            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null && Root == null; d = d.Parent)
+            for (var d = new DirectoryInfo(Path.GetDirectoryName(typeof(TestSite).Assembly.Location)); d != null && Root == null; d = d.Parent)
                 if (Directory.Exists(Path.Combine(d.FullName, "db"))) Root = d.FullName;
             Script("MindsetDetectorSystem", "MindsetDetectorSystem.sql");
             Script("SpatialModels", "SpatialModels.sql");
