@@ -57,7 +57,7 @@ CREATE TABLE dbo.ModelAlertPolicy (
     P1 float NULL,
     P2 float NULL,
     P3 float NULL,
-    BaseSeverity int NULL,
+    BaseSeverity int NULL DEFAULT 0,
     BlockOnRule nvarchar(max) NULL,
     BlockOffRule nvarchar(max) NULL,
     AutoTune int NULL,

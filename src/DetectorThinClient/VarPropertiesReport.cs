@@ -123,6 +123,7 @@ namespace DetectorThinClient
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name,
                               MethodBase.GetCurrentMethod().Name, LogManager.WARNING_SEVERITY, Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connidx);
                 return false;
             }
         }

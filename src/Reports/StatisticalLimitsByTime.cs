@@ -153,6 +153,7 @@ namespace DetectorThinClient
                     buildRow(xmlDoc);
                     i++;
                 }             
+                owner.myDBManager.FreeDBConn(connidx);
                
             }
             catch (Exception err)

@@ -188,6 +188,7 @@ namespace DetectorThinClient
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connidx);
                 return false;
             }
         }

@@ -131,6 +131,7 @@ namespace DetectorThinClient
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connidx);
                 return false;
             }
         }
@@ -235,6 +236,7 @@ namespace DetectorThinClient
                 }
 
                 dr.Close();
+                owner.myDBManager.FreeDBConn(connidx);
                 return true;
             }
             catch (Exception ex)

@@ -58,6 +58,8 @@ namespace DetectorThinClient.Tests
             }
         }
 
+        int TakenSlots() => site.Owner.myDBManager.dbConnNames.Count(n => !string.IsNullOrEmpty(n));
+
         // Report 4's status and group filters, left ticked when another report is chosen
         static void TickFilters(Func<string, Control> c, int status, int group)
         {
@@ -72,6 +74,13 @@ namespace DetectorThinClient.Tests
         public void ConfigurationShowsTheDetectorsDelay()
         {
             Assert.Contains("Delay before trigger </dt><td align='left'>777</dt>", Run(0));
+        }
+
+        [Fact]
+        public void ConfigurationListsADetectorAddedWithoutBaseSeverity()
+        {
+            site.Sql.Exec("Site2", "insert into ModelAlertPolicy ([AlarmTypeKey],[AlertKey],[Active],[Delay],[OperationWait],[DelayAfterClose],[NotificationPolicy],[P1],[P2],[p3]) values (1, 'TU', 0, 777, 15, 15, 0, 0, 0, 0)");
+            Assert.Contains("Base severity </dt><td align='left'>NO_SEVERITY</dt>", Run(0));
         }
 
         [Fact]
@@ -136,6 +145,30 @@ namespace DetectorThinClient.Tests
         public void VariablesChangesMarkTheChangedLimit()
         {
             Assert.Contains(string.Join(NL, "<td>CL</td>", "<td>0.1</td>", "<td bgcolor='yellow'>12</td>"), Run(8));
+        }
+
+        [Fact]
+        public void ReportsReadingEventsAndVersionsGiveTheirSlotsBack()
+        {
+            int slots = TakenSlots();
+            foreach (int report in new[] { 5, 6, 8 })
+                Run(report);
+            Assert.Equal(slots, TakenSlots());
+        }
+
+        [Fact]
+        public void ReportsOverARangeWithoutEventsGiveTheirSlotsBack()
+        {
+            int slots = TakenSlots();
+            for (int report = 1; report <= 5; report++)
+                Run(report, c =>
+                {
+                    ((CheckBox)c("cbFromDateMonitorFilter")).Checked = ((CheckBox)c("cbToDateMonitoredData")).Checked = true;
+                    ((DateTimePicker)c("dtMinitoredFromDate")).Value = new DateTime(2030, 1, 1);
+                    ((DateTimePicker)c("dtMinitoredToDate")).Value = new DateTime(2030, 2, 1);
+                    ((ListBox)c("clbVars")).SetSelected(3, true);
+                });
+            Assert.Equal(slots, TakenSlots());
         }
     }
 }

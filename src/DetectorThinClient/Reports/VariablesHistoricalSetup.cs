@@ -155,6 +155,7 @@ namespace DetectorThinClient
                     this.htmlfile.WriteLine("<br>");
                     this.htmlfile.WriteLine("<p>");
                 }
+                this.owner.myDBManager.FreeDBConn(this.connidx);
             }
             catch (Exception exp)
             {

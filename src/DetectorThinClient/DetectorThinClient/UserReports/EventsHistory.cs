@@ -738,6 +738,7 @@ namespace DetectorThinClient
             catch (Exception e)
             {
                 owner.myLogManager.AddLine2LogFile(e.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connidx);
                 return false;
             }
         }

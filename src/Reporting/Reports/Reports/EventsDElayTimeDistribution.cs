@@ -226,6 +226,7 @@ namespace DetectorThinClient
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connidx);
                 return false;
             }
 
