@@ -63,7 +63,8 @@ CREATE TABLE dbo.PublishTriplets (
     Average_T float NULL,
     AlarmTriplets_AgeMinutes int NULL,
     LastCPU float NULL,
-    Triplet_Description nvarchar(512) NULL
+    Triplet_Description nvarchar(512) NULL,
+    Measurement nvarchar(128) NULL
 );
 
 CREATE TABLE dbo.SPA_Current_Alarms (

@@ -27,7 +27,7 @@ namespace DetectorThinClient.Tests
                 + "(9102, 2, 'Test triplet', '<SpatialModelLink><Lag>5</Lag></SpatialModelLink>', 1, 'SpaTest', 1, 'Site2', 'Site1', 'Site3', 'CL', 'CL', null),"
                 + "(9103, 1, 'Other pair', null, 1, 'Other', 1, 'Site1', 'Site2', null, 'CL', 'CL', null);"
                 + "insert into PublishPairs values (9101, 'SpaTest', 1, 5, 'Site2', 'Site1', '0', 'mg/l', 'CL', '2024/01/02 00:00:00', 0.3, 0.7, 0.5, 0.55, 0.1, 10, 0.01, 'Remark', 20, 0);"
-                + "insert into PublishTriplets values (9102, 'SpaTest', 2, 5, 'Site2', 'Site1', 'Site3', '2024/01/02 00:00:00', 3, 1.2, 1.1, 0, 0.01, 'Test triplet');"
+                + "insert into PublishTriplets values (9102, 'SpaTest', 2, 5, 'Site2', 'Site1', 'Site3', '2024/01/02 00:00:00', 3, 1.2, 1.1, 0, 0.01, 'Test triplet', 'CL');"
                 + "insert into SPA_Current_Alarms values (9101, 'Pair alarm', 'Site2', 'Site1', null, '2024/01/02 00:00:00', '2024/01/02 00:20:00', '2024/01/02 01:00:00', 60, 1, 0, 0, 0, 0, 'Note'),"
                 + "(9103, 'Other alarm', 'Site1', 'Site2', null, '2024/01/02 00:00:00', '2024/01/02 00:20:00', '2024/01/02 01:00:00', 60, 1, 0, 0, 0, 0, 'Note');"
                 + "insert into SPA_Historical_Alarms values (9101, 1, 'Pair alarm', 'CL', 'Site2', 'Site1', null, '2024/01/01 10:00:00', '2024/01/01 10:05:00', '2024/01/01 10:10:00', '2024/01/01 10:10:00', 10, 1, 0, 0, 0, 0),"
@@ -70,6 +70,8 @@ namespace DetectorThinClient.Tests
             F<TabControl>(view, "tbSPAControl").SelectedIndex = index;
         }
 
+        int TakenSlots() => F<bool[]>(site.Owner.myDBManager, "connUsed").Count(u => u);
+
         [Fact]
         public void ConsoleListsPairsAndTriplets()
         {
@@ -77,6 +79,29 @@ namespace DetectorThinClient.Tests
             Assert.Equal(new object[] { "9101", "SpaTest", "PAIR", "5", "Site2", "Site1" }, Enumerable.Range(0, 6).Select(c => pairs[c, 0].Value));
             Tab(1);
             Assert.Equal("Test triplet", F<DataGridView>(view, "dgSpatialModelTriplets")[13, 0].Value);
+        }
+
+        [Fact]
+        public void ConsoleOpensOnEmptyPairsAndGivesItsSlotsBack()
+        {
+            site.Sql.Exec("SpatialModels", "delete from PublishPairs where id > 9100");
+            int slots = TakenSlots();
+            using (var empty = new frmSpatialModelView(site.Owner))
+                empty.Show();
+            Assert.Equal(slots, TakenSlots());
+        }
+
+        [Fact]
+        public void TripletsFilterByMeasurementAndGiveTheirSlotBack()
+        {
+            site.Sql.Exec("SpatialModels", "insert into PublishTriplets (id, SPA_Cluster, SPA_Status, Critical_T, Last_T, Average_T, Measurement) values (9104, 'SpaTest', 5, 3, 1, 1, 'PH')");
+            Tab(1);
+            int slots = TakenSlots();
+            F<CheckBox>(view, "cbFilterByMeasurment").Checked = true;
+            F<ComboBox>(view, "cmbMeasurement").SelectedItem = "CL";
+            F<Button>(view, "btnRefreshSpatialModelData").PerformClick();
+            Assert.Equal(new object[] { "9102" }, F<DataGridView>(view, "dgSpatialModelTriplets").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
+            Assert.Equal(slots, TakenSlots());
         }
 
         [Fact]
@@ -188,6 +213,16 @@ namespace DetectorThinClient.Tests
             string html = File.ReadAllText(Report);
             Assert.Contains("Report No. " + number + " ", html);
             Assert.Contains(expected, html);
+        }
+
+        [Fact]
+        public void Report10WithoutObjectsGivesItsSlotBack()
+        {
+            site.Sql.Exec("SpatialModels", "delete from SPAObjects where Id > 9100");
+            F<ComboBox>(view, "ReportsCombo").SelectedIndex = 9;
+            int slots = TakenSlots();
+            view.UpdateReports();
+            Assert.Equal(slots, TakenSlots());
         }
 
         [Fact]

@@ -282,7 +282,7 @@ namespace DetectorThinClient.GUI
         {
             Cursor = Cursors.WaitCursor;
             String sqlcmd = "select SPA_Cluster from PublishPairs";
-            int connID;
+            int connID = -1;
             System.Data.SqlClient.SqlDataReader dr = null;
 
             bool retVal;
@@ -315,6 +315,7 @@ namespace DetectorThinClient.GUI
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connID);
                 Cursor = Cursors.Default;
             }
         }
@@ -815,6 +816,7 @@ namespace DetectorThinClient.GUI
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connID);
             }
 
         }

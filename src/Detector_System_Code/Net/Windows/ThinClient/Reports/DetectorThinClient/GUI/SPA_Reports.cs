@@ -1844,10 +1844,10 @@ namespace DetectorThinClient.GUI
                         }
                         html += "</body></html>";
                         reader.Close();
-                        myDBManager.FreeDBConn(numRows);
                         write_to_file(html);
                     }
                 }
+                myDBManager.FreeDBConn(numRows);
                 return html;
             }
             catch (Exception ex)
