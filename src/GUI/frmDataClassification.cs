@@ -114,10 +114,10 @@ namespace DralaLia.GUI
         public bool checkUpdateMaintenance(DateTime newdate)
         {
             DateTime lastdate;
+            int dbConn = -1;
             try
             {
                 string qry = "select ParameterValue from ModelParameters where ParameterDescription like 'LAST_MAINTENANCE_TIMESTAMP'";
-                int dbConn;
                 System.Data.SqlClient.SqlDataReader myReader = null;
 
                 dbConn = owner.myDBManager.GetFreeDBConn("checkMaintenanceDate_" + ModelName, ModelName);
@@ -145,6 +145,10 @@ namespace DralaLia.GUI
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
                 return false;
+            }
+            finally
+            {
+                owner.myDBManager.FreeDBConn(dbConn);
             }
             return true;
         }

@@ -524,9 +524,11 @@ namespace DetectorThinClient
                 connIndex = owner.myDBManager.GetFreeDBConn("TagData_" + modelname, modelname);
                 if (owner.myDBManager.ExeCmd(sqlcmd, connIndex, ref numRecords))
                 {
+                    owner.myDBManager.FreeDBConn(connIndex);
                     return true;
 
                 }
+                owner.myDBManager.FreeDBConn(connIndex);
                 return false;
             }
             catch (Exception err)
@@ -547,6 +549,7 @@ namespace DetectorThinClient
                 connIndex = owner.myDBManager.GetFreeDBConn("TagData_" + modelname, modelname);
                 sqlcmd = "Update ModelParameters set [ParameterValue] = '" + (paramVal ?? "").Replace("'", "''") + "' where [ParameterId] = " + ParameterId.ToString();
                 res = owner.myDBManager.ExeCmd(sqlcmd, connIndex, ref num);
+                owner.myDBManager.FreeDBConn(connIndex);
 
                 if (num > 0)
                 {

@@ -213,9 +213,15 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
-        public void TheModelRulesAreOfferedForMarking()
+        public void TheModelRulesAreOfferedForMarkingAndGiveTheirSlotBack()
         {
             Assert.Equal(new object[] { "CL > 0.55" }, F<ComboBox>(cv, "selectMarkByRule").Items.Cast<object>());
+            Select(0, "CL");
+            F<ComboBox>(cv, "selectMarkByRule").SelectedIndex = 0;
+            F<DateTimePicker>(cv, "dtEnddate").Value = TestSite.DataStart.AddMinutes(50); // CL stays under 0.55 in the first hour
+            int slots = TakenSlots();
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            Assert.Equal(slots, TakenSlots());
         }
     }
 }

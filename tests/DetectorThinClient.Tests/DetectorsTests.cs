@@ -331,6 +331,27 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void CalibrationsOverARangeBeforeTheDataGiveTheirSlotBack()
+        {
+            EventHandler close = (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); }; // "No Data"
+            Application.Idle += close;
+            try
+            {
+                foreach (var (type, key, field) in new[] { (AlarmType.VAR_OUT_OF_STATSTICAL_LIMITS, "CL", "fEventCalibration"), (AlarmType.DYNAMIC_CHANGE_RARE, "", "drate"), (AlarmType.VAR_FIXED, "TU", "_Fixed") })
+                    using (var frm = AutoTune(type, key))
+                    {
+                        var cal = (Form)typeof(frmAlertPolicy).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(frm);
+                        Get<DateTimePicker>(cal, "dtStartDate").Value = TestSite.DataStart.AddDays(-2);
+                        Get<DateTimePicker>(cal, "dtEndDate").Value = TestSite.DataStart.AddDays(-1);
+                        int slots = site.Owner.myDBManager.dbConnNames.Count(n => !string.IsNullOrEmpty(n));
+                        Call(cal, "btnRunCalibration_Click");
+                        Assert.Equal(slots, site.Owner.myDBManager.dbConnNames.Count(n => !string.IsNullOrEmpty(n)));
+                    }
+            }
+            finally { Application.Idle -= close; }
+        }
+
+        [Fact]
         public void RocCalibrationPushesChangeAndPeriod()
         {
             using (var frm = AutoTune(AlarmType.VAR_ROC, "CL"))

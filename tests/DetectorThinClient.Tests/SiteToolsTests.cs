@@ -69,8 +69,10 @@ namespace DetectorThinClient.Tests
                         Assert.Equal(new object[] { "Site1", "2024/01/03 00:00:00", "0.30" }, new[] { "clmModelName", "clmLastTimeStamp", "clmTU" }.Select(c => row.Cells[c].Value));
                         Assert.Equal(new DateTime(2023, 12, 31), DateTime.Parse((string)row.Cells["clmLastMaintenence"].Value));
                         Assert.Equal(new[] { "Site2 0.200", "Site1 0.000" }, F<DataGridView>(f, "dgDelta").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + " " + r.Cells[1].Value));
+                        int slots = TakenSlots();
                         Assert.True(f.TagHistoricalData("Site1", new DateTime(2024, 1, 2, 8, 0, 0), new DateTime(2024, 1, 2, 9, 0, 0), "", 5, 0, 5));
                         Assert.True(f.UpdateParameters("Site1", 74, "2024/01/02"));
+                        Assert.Equal(slots, TakenSlots());
                     }
                 }
                 Assert.Equal(7, Scalar("Site1", "select count(*) from ModelData where UserTag = 5 and Status = 5"));
@@ -112,7 +114,9 @@ namespace DetectorThinClient.Tests
                     F<DateTimePicker>(f, "dtTagFromDate").Value = new DateTime(2024, 1, 2, 10, 0, 0);
                     F<DateTimePicker>(f, "dtTagToDate").Value = new DateTime(2024, 1, 2, 11, 0, 0);
                     F<ComboBox>(f, "cmbTagValue").SelectedIndex = 5;
+                    int slots = TakenSlots();
                     Modal(() => F<Button>(f, "btnClassify").PerformClick());
+                    Assert.Equal(slots, TakenSlots());
                 }
                 Assert.Equal(7, Scalar("Site2", "select count(*) from ModelData where UserTag = 5 and Status = 5"));
                 Assert.Equal(new DateTime(2024, 1, 2, 11, 0, 0), DateTime.Parse((string)Scalar("Site2", "select ParameterValue from ModelParameters where ParameterId = 74")));

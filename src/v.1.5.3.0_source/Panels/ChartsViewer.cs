@@ -263,9 +263,9 @@ namespace DralaLia.Panels
                             lst.Add(date.AddMinutes(-1).ToString("yyyy/MM/dd HH:mm:ss"), date.AddMinutes(1).ToString("yyyy/MM/dd HH:mm:ss"));           // this is a deffiniion for this area
                         }
                         rdr.Close();
-                        owner.myDBManager.FreeDBConn(conKey);
                     }
                 }
+                owner.myDBManager.FreeDBConn(conKey);
                 return lst;
             }
             catch (Exception ex)

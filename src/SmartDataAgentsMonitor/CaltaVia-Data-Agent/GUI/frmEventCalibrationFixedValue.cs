@@ -156,6 +156,7 @@ namespace DetectorThinClient.GUI {
                         this.CaliberationGrid.Columns.Add("Alerts", "Alerts");
                         data.Load(DBReader);
                         owner.myDBManager.FreeDBConn(freeCon);
+                        freeCon = -1;
                         value = Convert.ToDouble(data.Rows[0].Field < double > (1));
                         t1 = Convert.ToDateTime(data.Rows[0].Field < DateTime > (0));
                         tPrevous1 = t1;
@@ -225,6 +226,7 @@ namespace DetectorThinClient.GUI {
                         }
                     }
                 }
+                owner.myDBManager.FreeDBConn(freeCon);
                 using (StreamWriter writer = new StreamWriter("C:\\temp\\Caliberation_Results.csv", false)) {
                     writer.WriteLine(export_txt);
                 }

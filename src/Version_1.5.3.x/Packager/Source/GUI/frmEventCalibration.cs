@@ -223,6 +223,7 @@ namespace DetectorThinClient.GUI
                         }
                         dt.Load(sqlRdr);
                         owner.myDBManager.FreeDBConn(conn);
+                        conn = -1;
 
                         dr = dt.Rows[0];
                         firstTime = (DateTime)dr["TimeStamp"];
@@ -315,6 +316,7 @@ namespace DetectorThinClient.GUI
                         }
                     }
                 }
+                owner.myDBManager.FreeDBConn(conn);
 
                 using (StreamWriter outputFile = new StreamWriter("C:\\temp\\Caliberation_Results.csv", false))
                 {

@@ -311,6 +311,7 @@ namespace DetectorThinClient.GUI
 
                         table.Load(Myreader);
                         owner.myDBManager.FreeDBConn(conn);
+                        conn = -1;
 
                         for (int k = 0; k < table.Rows.Count; k++)
                         {
@@ -441,6 +442,7 @@ namespace DetectorThinClient.GUI
                         MessageBox.Show("No Data");
                     }
                 }
+                owner.myDBManager.FreeDBConn(conn);
 
                 using (StreamWriter outputFile = new StreamWriter(@"C:\temp\Caliberation_Results.csv", false))
                 {
