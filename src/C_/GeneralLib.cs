@@ -289,7 +289,7 @@ namespace DetectorThinClient
                     {
                         GreaterThanZero++;
                         sumxy += vector[i] * GreaterThanZero;
-                        XsumXvector += vector[i] * vector[i];
+                        XsumXvector += (double)GreaterThanZero * GreaterThanZero;
                         LSQxsum += GreaterThanZero;
                         vectorsum += vector[i];
 
