@@ -40,7 +40,11 @@ namespace DetectorThinClient.Reports
             {
                 htmlfile = new StreamWriter(htmlfileName);
                 printHeader(fromDate, toDate);
-                getdataReader(fromDate, toDate);
+                if (!getdataReader(fromDate, toDate))
+                {
+                    htmlfile.Close();
+                    return false;
+                }
                 createReport();
                 htmlfile.WriteLine("</table>");
                 htmlfile.WriteLine("</html>");
@@ -112,6 +116,7 @@ namespace DetectorThinClient.Reports
                 if (retValue == false)
                 {
                     owner.myDBManager.FreeDBConn(connidx);
+                    connidx = -1;
                     return false;
                 }
                 return true;
@@ -154,6 +159,11 @@ namespace DetectorThinClient.Reports
             catch (Exception exc)
             {
                 owner.myLogManager.AddLine2LogFile(exc.Message, GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)Definitions.LogMessageType.ERROR, System.Threading.Thread.CurrentThread.Name);
+            }
+            finally
+            {
+                if (dr != null) { dr.Close(); dr = null; }
+                if (connidx != -1) { owner.myDBManager.FreeDBConn(connidx); connidx = -1; }
             }
         }
 
@@ -251,7 +261,7 @@ namespace DetectorThinClient.Reports
                                 l4Var = Double.Parse(iiNode.InnerText.Trim());
                                 for (int i = 0; i < varNames.Length; i++)
                                 {
-                                    if (varNames[i].Equals(varname))
+                                    if (varname.Equals(varNames[i]))
                                     {
                                         low[i] = l4Var;
                                     }
@@ -265,7 +275,7 @@ namespace DetectorThinClient.Reports
                                 {
                                     for (int i = 0; i < varNames.Length; i++)
                                     {
-                                        if (varNames[i].Equals(varname))
+                                        if (varname.Equals(varNames[i]))
                                         {
                                             tailLow[i] = tl4Var;
                                         }
@@ -278,7 +288,7 @@ namespace DetectorThinClient.Reports
                                 h4Var = Double.Parse(iiNode.InnerText.Trim());
                                 for (int i = 0; i < varNames.Length; i++)
                                 {
-                                    if (varNames[i].Equals(varname))
+                                    if (varname.Equals(varNames[i]))
                                     {
                                         high[i] = h4Var;
                                     }
@@ -290,7 +300,7 @@ namespace DetectorThinClient.Reports
                                 {
                                     for (int i = 0; i < varNames.Length; i++)
                                     {
-                                        if (varNames[i].Equals(varname))
+                                        if (varname.Equals(varNames[i]))
                                         {
                                             tailHigh[i] = th4Var;
                                         }
@@ -318,6 +328,7 @@ namespace DetectorThinClient.Reports
                 useTheSecondColor = false;
                 for (int i = 0; i < varNames.Length; i++)
                 {
+                    if (varNames[i] == null) continue;
                     if (useTheSecondColor == true)
                     {
                         htmlfile.WriteLine("<td bgcolor='#dddddd'>");
