@@ -270,5 +270,11 @@ namespace DetectorThinClient.Tests
         {
             Assert.Equal(new[] { "Site1", "1", "2", "1", "3" }, Row(Run(17), "Site1"));
         }
+
+        [Fact]
+        public void Report17TotalsOnlyTheCheckedModels()
+        {
+            Assert.Equal(new[] { "Site1", "1", "2", "1", "2" }, Row(Run(17, "Site1"), "Site1"));
+        }
     }
 }

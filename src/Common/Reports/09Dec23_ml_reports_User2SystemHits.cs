@@ -97,10 +97,10 @@ namespace DetectorThinClient.Reports
                 }
                 sqlcmd += " group by SiteName,RuleNumber,SystemClassification) t1";
                 sqlcmd = sqlcmd + " INNER JOIN ";
-                sqlcmd = sqlcmd + "(select RuleNumber, count(SystemClassification) as Total from RulesHitRatio";
+                sqlcmd = sqlcmd + "(select RuleNumber, count(SystemClassification) as Total from RulesHitRatio where SiteName in (" + sites + ")";
                 if (userlimitsonly)
                 {
-                    sqlcmd += " where UserLimitsViolation = 1 ";
+                    sqlcmd += " and UserLimitsViolation = 1 ";
                 }
                 sqlcmd += " group by RuleNumber) t2 ";
                 sqlcmd = sqlcmd + " ON t1.RuleNumber = t2.RuleNumber";
@@ -134,6 +134,12 @@ namespace DetectorThinClient.Reports
             {
                 owner.myLogManager.AddLine2LogFile(exc.Message, GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)Definitions.LogMessageType.ERROR, "");
 
+            }
+            finally
+            {
+                if (dr != null) dr.Close();
+                if (com != null) com.Dispose();
+                if (con != null) con.Close();
             }
 
         }
