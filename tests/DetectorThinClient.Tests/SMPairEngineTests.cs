@@ -41,6 +41,24 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void NearestNeighboursPairGivesNoPredictionFarOutsideItsTrainingValues()
+        {
+            var rnd = new Random(3);
+            DateTime[] t = Enumerable.Range(0, 2000).Select(i => new DateTime(2024, 1, 1).AddMinutes(5 * i)).ToArray();
+            double[] src = t.Select(d => rnd.NextDouble()).ToArray();
+            src[1000] = 13;
+            var pair = new SM_Pair("A", "B", "CL", 0, 14, 60, 5, new SM_Logger());
+            pair.defineFlowRegimeNames(new[] { "All" });
+            pair.add_Data_Source(t, src, new int[t.Length], new bool[t.Length]);
+            pair.add_Data_Target(t.Skip(6).ToArray(), src.Take(t.Length - 6).ToArray(), new int[t.Length - 6], new bool[t.Length - 6]);
+            pair.define_FlowTime_Estimation_Parameters(SM_Definitions.SM_Correlation_Type.Pearson, 60, 0, 60, 5, 10, t[0], t.Last(), 1);
+            pair.perform_Fit();
+            Assert.True(pair.train_Prediction_Model(SM_Definitions.SM_Pair_Prediction_Type.Neareast_Neighbours, t[0], t.Last(), 50, 0.05, true).is_Success);
+            Assert.True(pair.predict_Value_at_Target(t[1100], 0.05, 0.05).prediction_computed);
+            Assert.False(pair.predict_Value_at_Target(t[1006], 0.05, 0.05).prediction_computed);
+        }
+
+        [Fact]
         public void DtwOfASavedAndLoadedMatcherFindsTheSpikeWhereItIs()
         {
             DateTime t0 = new DateTime(2024, 1, 1);

@@ -444,6 +444,7 @@ namespace DetectorThinClient
                 if (SM_State.Parameters_Defined == false || SM_State.Regimes_Defined == false || SM_State.Source_Data_Defined == false || SM_State.Target_Data_Defined == false)
                 {
                     Logger.Log(Pair_Name_for_Logger + "Cannot perform_Fit: Parameters,state, source or target undefined. Check object state.", SM_Definitions.SM_Log_Entry_Type.Error);
+                    return;
                 }
 
                 DateTime _dt_now = DateTime.Now;
@@ -1342,7 +1343,7 @@ namespace DetectorThinClient
 
                 if (!predict_using_lagless)
                 {
-                    this.Prediction_Models[regime].predict(value_source, alpha_lower, alpha_upper, out valtmp, out PI_l, out PI_u);
+                    if (!this.Prediction_Models[regime].predict(value_source, alpha_lower, alpha_upper, out valtmp, out PI_l, out PI_u).is_Success) throw new Exception("Prediction model could not predict, see log");
                     result.Number_of_Observations_in_Training_Set = this.Prediction_Models[regime].getErrorDistribution().Length;
                 }
                 else
@@ -1352,7 +1353,7 @@ namespace DetectorThinClient
                         throw new Exception("Asking for lagless prediciton but SM_Definitions.MODEL_BUILT_MODEL_NO_FLOWTIME is set to FALSE!");
                     }
 
-                    this.Prediction_Models_No_Lag_Correction[regime].predict(value_source, alpha_lower, alpha_upper, out valtmp, out PI_l, out PI_u);
+                    if (!this.Prediction_Models_No_Lag_Correction[regime].predict(value_source, alpha_lower, alpha_upper, out valtmp, out PI_l, out PI_u).is_Success) throw new Exception("Prediction model could not predict, see log");
                     result.Number_of_Observations_in_Training_Set = this.Prediction_Models_No_Lag_Correction[regime].getErrorDistribution().Length;
                 }
 
@@ -1496,7 +1497,15 @@ namespace DetectorThinClient
                 Stream openFileStream = null;
                 IFormatter bin_formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 openFileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read);
-                SM_Pair recovered_object = (SM_Pair)bin_formatter.Deserialize(openFileStream);
+                SM_Pair recovered_object;
+                try
+                {
+                    recovered_object = (SM_Pair)bin_formatter.Deserialize(openFileStream);
+                }
+                finally
+                {
+                    openFileStream.Close();
+                }
                 SM_Definitions.SM_OperationResult res = recovered_object.setLogger(Logger_to_Set);
                 if (recovered_object.Prediction_Models != null)
                 {
@@ -1603,7 +1612,7 @@ namespace DetectorThinClient
                     for(Int32 i=0;i<Prediction_Models.Length;i++)
                     {
                         opt3 = opt3 && this.Prediction_Models[i].forget_training_data_not_needed_for_prediction();
-                        opt3 = opt3 && this.Prediction_Models_No_Lag_Correction[i].forget_training_data_not_needed_for_prediction();
+                        if (SM_Definitions.MODEL_BUILT_MODEL_NO_FLOWTIME) opt3 = opt3 && this.Prediction_Models_No_Lag_Correction[i].forget_training_data_not_needed_for_prediction();
                     }
                 }
 
