@@ -112,6 +112,15 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void EventsHistoryGivesAnEventWithoutQualityAlarmsNoQualityTimes()
+        {
+            site.Sql.Exec("Site2", "update ModelEvents set EventDetails = replace(EventDetails, '<Key>CL</Key>', '<Key>*</Key>') where PendingTimeStamp = '2024/01/01 05:00:00'");
+            string html = Run(3);
+            Assert.Contains("<td align='center'>2024/01/01 05:00:00</td><td align='center'>2024/01/01 05:25:00</td><td align='center'>25</td>", html);
+            Assert.Contains("<td align='center'>0001/01/01 00:00:00</td><td align='center'>0001/01/01 00:00:00</td><td align='center'>0</td>", html);
+        }
+
+        [Fact]
         public void VariableStatisticsOfTheData()
         {
             string html = Run(4, c => ((ListBox)c("clbVars")).SetSelected(3, true));

@@ -113,6 +113,8 @@ namespace DetectorThinClient
                     }
                     if (EventFilter(eventDetailes,FiltersList))
                     {
+                        _QStartT = DateTime.MinValue;
+                        _QEndT = DateTime.MinValue;
                         getQualityTime(eventDetailes, ref _QStartT, ref _QEndT);
                         
                         row++;
@@ -373,6 +375,7 @@ namespace DetectorThinClient
                 htmlfile.Close();
                 dr.Close();
                 owner.myDBManager.FreeDBConn(connIdx);
+                connIdx = -1;
                 DetectorThinClient.Reports.frmXMLDisplay frmXMLDisplay = new DetectorThinClient.Reports.frmXMLDisplay(htmlfileName,true,owner);
                 frmXMLDisplay.Show();
                 frmXMLDisplay.Text = htmlfileName;
@@ -385,6 +388,10 @@ namespace DetectorThinClient
             {
                 if (htmlfile != null)
                     htmlfile.Close();
+                if (dr != null && !dr.IsClosed)
+                    dr.Close();
+                if (connIdx != -1)
+                    owner.myDBManager.FreeDBConn(connIdx);
                 owner.myLogManager.AddLine2LogFile(ex.Message, GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
                 return false;
             }
