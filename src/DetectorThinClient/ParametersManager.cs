@@ -42,6 +42,8 @@ namespace DetectorThinClient
             }
             finally
             {
+                if (rdr != null)
+                    rdr.Close();
                 owner.myDBManager.FreeDBConn(connIdx);
             }
         }
