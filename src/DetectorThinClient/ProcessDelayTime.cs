@@ -150,12 +150,14 @@ namespace DetectorThinClient
                 connStr = "Server = " + owner.myDBManager.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
                 connStr += ";UID=YOUR_DB_USER;Password=YOUR_DB_PASSWORD;Connection Timeout=900";
+                if (con != null) con.Close();
                 con = new SqlConnection(connStr);
                 con.Open();
             }
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, Definitions.lib.MyLogManager.ERROR, "");
+                throw;
             }
         }
         private void getDataReader()
@@ -163,7 +165,7 @@ namespace DetectorThinClient
             try
             {
                 com = new SqlCommand(sqlcmd, con);
-                dr = com.ExecuteReader();
+                dr = com.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception ex)
             {
