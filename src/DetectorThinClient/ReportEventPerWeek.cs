@@ -103,6 +103,14 @@ namespace DetectorThinClient
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, Definitions.lib.MyLogManager.ERROR, "");
             }
+            finally
+            {
+                if (con != null)
+                {
+                    con.Dispose();
+                    con = null;
+                }
+            }
         }
         private void getOpenConnection(string modelName)
         {
@@ -145,6 +153,7 @@ namespace DetectorThinClient
                         arr[0] = modelName;
                         arr[1] = Enum.GetName(typeof(Definitions.AlarmType), (int)dr["AlarmTypeKey"]);
                         arr[2] = (string)dr["AlertKey"];
+                        Array.Clear(arr, 3, arr.Length - 3);
                         if (dr["CountPerWeek"] != DBNull.Value)
                         {
                             tmps = (string)dr["CountPerWeek"];

@@ -140,6 +140,13 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void Report4GivesAShorterRowOnlyItsOwnWeeks()
+        {
+            site.Sql.Exec("Site1", Detector(2, "PH", "null,null,null,null,null", "'8'"));
+            Assert.Equal(new[] { "Site1", "VAR_OUT_OF_STATSTICAL_LIMITS", "PH", "8", "", "" }, Row(Run(4, "Site1"), "Site1", "VAR_OUT_OF_STATSTICAL_LIMITS").Take(6));
+        }
+
+        [Fact]
         public void Report4ExportsItsOwnTableToCsv()
         {
             Run(4);
