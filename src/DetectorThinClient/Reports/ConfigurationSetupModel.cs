@@ -278,7 +278,7 @@ namespace DetectorThinClient.Reports
             {
                 
                 string outLine;
-                Definitions.Rule[] rules = new Definitions.Rule[1];
+                Definitions.Rule[] rules = new Definitions.Rule[0];
 
                 foreach (System.Xml.XmlNode node in this.owner.myDataRepository.Models[this.ModelIndex].Modelxml.SelectNodes("DralaLiaModel/Rules/Rule")) 
                 {
@@ -330,12 +330,12 @@ namespace DetectorThinClient.Reports
                     outLine += "</tr>";
 
                     outLine += "<td align='left'>Tag </dt>";
-                    outLine += "<td align='left'>" + rules[cnt].Tag.ToString() + "</dt>";
+                    outLine += "<td align='left'>" + rules[cnt].Tag + "</dt>";
                     outLine += "<tr>";
                     outLine += "</tr>";
 
                     outLine += "<td align='left'>Description </dt>";
-                    outLine += "<td align='left'>" + rules[cnt].Description.ToString() + "</dt>";
+                    outLine += "<td align='left'>" + rules[cnt].Description + "</dt>";
                     outLine += "<tr>";
                     outLine += "</tr>";
 
@@ -345,7 +345,7 @@ namespace DetectorThinClient.Reports
                     outLine += "</tr>";
 
                     outLine += "<td align='left'>Logic </dt>";
-                    outLine += "<td align='left'>" + rules[cnt].Logic.ToString() + "</dt>";
+                    outLine += "<td align='left'>" + rules[cnt].Logic + "</dt>";
                     outLine += "<tr>";
 
                     outLine += "</table>";
@@ -402,13 +402,11 @@ namespace DetectorThinClient.Reports
                     outLine += "<td align='left'>Similairty Quality Index</dt>";
                     outLine += "<td align='left'>" + ((double)dr["RelativeSimilarity"]).ToString("#.000") + "</dt>";
                     outLine += "<tr>";
-
-                    outLine += "</table>";
-
-                    this.htmlfile.WriteLine(outLine);
-
-                   
                 }
+
+                outLine += "</table>";
+
+                this.htmlfile.WriteLine(outLine);
                 this.owner.myDBManager.FreeDBConn(connidx);
                 
                 return true;
