@@ -93,6 +93,8 @@ namespace DetectorThinClient.Reports
                     }
                     if (EventFilter(xml, FiltersList))
                     {
+                        qualitySTime = new DateTime();
+                        qualityETime = new DateTime();
                         getQualityTime(xml, ref qualitySTime, ref qualityETime);
 
                         EventCounter++;
@@ -332,6 +334,7 @@ namespace DetectorThinClient.Reports
                 htmlfile.Close();
                 dr.Close();
                 owner.myDBManager.FreeDBConn(index);
+                index = -1;
 
 
                 frmXMLDisplay fxmld = new frmXMLDisplay(htmlfileName, true, owner);
@@ -350,6 +353,10 @@ namespace DetectorThinClient.Reports
                
                 if (htmlfile != null)
                     htmlfile.Close();
+                if (dr != null)
+                    dr.Close();
+                if (index != -1)
+                    owner.myDBManager.FreeDBConn(index);
                
                 owner.myLogManager.AddLine2LogFile(er.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
                 return false;
@@ -725,6 +732,10 @@ namespace DetectorThinClient.Reports
             }
             catch (Exception er)
             {
+                if (dr != null)
+                    dr.Close();
+                if (connidx != -1)
+                    owner.myDBManager.FreeDBConn(connidx);
                 owner.myLogManager.AddLine2LogFile(er.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
                 return false;
             }
