@@ -118,7 +118,7 @@ namespace DetectorThinClient.Reports
                     {
                         yc = ys;
                         mc = ms;
-                        while ((yc * 12 + mc) < (ye * 12 + me))
+                        while ((yc * 12 + mc) <= (ye * 12 + me))
                         {
                             CurrentYear = yc;
                             CurrentMonth = mc;
@@ -211,7 +211,7 @@ namespace DetectorThinClient.Reports
                     {
                         yc = ys;
                         mc = ms;
-                        while ((yc * 12 + mc) < (ye * 12 + me))
+                        while ((yc * 12 + mc) <= (ye * 12 + me))
                         {
                             CurrentYear = yc;
                             CurrentMonth = mc;
@@ -265,7 +265,7 @@ namespace DetectorThinClient.Reports
                     {
                         yc = ys;
                         mc = ms;
-                        while ((yc * 12 + mc) < (ye * 12 + me))
+                        while ((yc * 12 + mc) <= (ye * 12 + me))
                         {
                             CurrentYear = yc;
                             CurrentMonth = mc;
@@ -414,6 +414,12 @@ namespace DetectorThinClient.Reports
         {
             try
             {
+                if (dr != null)
+                    dr.Close();
+                if (com != null)
+                    com.Dispose();
+                if (con != null)
+                    con.Close();
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
                 connStr = connStr + ";UID=<db-user>;Password=<db-password>;Connection Timeout=900";
