@@ -190,6 +190,23 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void Report6KeepsVariablesWithoutSemanticNameApart()
+        {
+            site.Sql.Exec("Site1", Detector(1, "PH", "1,1,1,1,1", "null"));
+            var models = site.Owner.myDataRepository.Models;
+            XmlDocument kept = models[0].Modelxml;
+            models[0].Modelxml = new XmlDocument();
+            models[0].Modelxml.LoadXml("<DralaLiaModel><Variables><Variable><Name>CL</Name><SemanticName></SemanticName></Variable><Variable><Name>PH</Name><SemanticName></SemanticName></Variable></Variables></DralaLiaModel>");
+            try
+            {
+                DataGridView grid = Run(6, "Site1");
+                Assert.Equal(new[] { "VAR_OUT_OF_USER_LIMITS", "CL", "", "10" }, Row(grid, "VAR_OUT_OF_USER_LIMITS", "CL"));
+                Assert.Equal(new[] { "VAR_OUT_OF_USER_LIMITS", "PH", "", "5" }, Row(grid, "VAR_OUT_OF_USER_LIMITS", "PH"));
+            }
+            finally { models[0].Modelxml = kept; }
+        }
+
+        [Fact]
         public void Report7CountsEventsPerGroup()
         {
             string[] row = Row(Run(7), "Site1");

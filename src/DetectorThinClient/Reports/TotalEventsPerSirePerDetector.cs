@@ -265,7 +265,7 @@ private int getRowIndex(string detectorDescription, string varName, string seman
                 {
                     if (this.Results.Rows[i][0].ToString().Equals(detectorDescription))
                     {
-                        if (this.Results.Rows[i][2].ToString().Equals(semanticName))
+                        if (!string.IsNullOrEmpty(semanticName) && this.Results.Rows[i][2].ToString().Equals(semanticName))
                         {
                             return i;
                         }
