@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Reflection;
 using System.Threading;
 
@@ -94,7 +95,7 @@ namespace DetectorThinClient
             SqlDataReader dr = null;
             int u, s;
             string sqlcmd = "select EventGroupClassification, SystemEventGroupClassification, count(*) as NN from ModelEvents with(nolock)";
-            sqlcmd += " where EventStatus >= 4 and PendingTimeStamp >= '" + FromDate.ToString("yyyy/MM/dd HH:mm:ss") + "' and PendingTimeStamp <= '" + ToDate.ToString("yyyy/MM/dd HH:mm:ss") + "'";
+            sqlcmd += " where EventStatus >= 4 and PendingTimeStamp >= '" + FromDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' and PendingTimeStamp <= '" + ToDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "'";
             sqlcmd += " group by EventGroupClassification, SystemEventGroupClassification";
             try
             {
