@@ -52,7 +52,7 @@ namespace DetectorThinClient
 
             Array.Sort(sorted_arr);
 
-            int index_of_quantile = (int)Math.Ceiling(sorted_arr.Length * p);
+            int index_of_quantile = Math.Max(0, (int)Math.Ceiling(sorted_arr.Length * p) - 1);
 
             if (index_of_quantile >= sorted_arr.Length) index_of_quantile = sorted_arr.Length - 1;
 
@@ -61,7 +61,11 @@ namespace DetectorThinClient
 
         public static (double coefficient, int N_used) compute_Spearman(double[] V1, bool[] V1_available, double[] V2, bool[] V2_available)
         {
-            return compute_Pearson(rankList(new List<double>(V1)).ToArray(), V1_available, rankList(new List<double>(V2)).ToArray(), V2_available);
+            bool[] both = V1_available.Select((a, i) => a && V2_available[i]).ToArray();
+            double[] R1 = rankList(V1.Where((x, i) => both[i]).ToList()).ToArray();
+            double[] R2 = rankList(V2.Where((x, i) => both[i]).ToList()).ToArray();
+            bool[] all = Enumerable.Repeat(true, R1.Length).ToArray();
+            return compute_Pearson(R1, all, R2, all);
         }
 
 
