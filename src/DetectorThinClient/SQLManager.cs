@@ -59,7 +59,10 @@ namespace DetectorThinClient
                     if (!owner.myDataRepository.ModelsIndexList.ContainsKey(str))
                     {
                         ModelIndex = getFirstEmptyLocation();
-                        owner.myDataRepository.ModelsIndexList.Add(str, ModelIndex);
+                        if (ModelIndex > -1)
+                        {
+                            owner.myDataRepository.ModelsIndexList.Add(str, ModelIndex);
+                        }
                     }
                     else
                     {
@@ -109,7 +112,7 @@ namespace DetectorThinClient
                     }
 
                 }
-                Array.Resize(ref owner.myDataRepository.Models, arridx + 1);
+                Array.Resize(ref owner.myDataRepository.Models, Math.Max(owner.myDataRepository.Models.Length, arridx + 1));
             }
             catch (Exception ex)
             {
@@ -118,6 +121,10 @@ namespace DetectorThinClient
             }
             finally
             {
+                if (rdr != null)
+                {
+                    rdr.Close();
+                }
                 owner.myDBManager.FreeDBConn(freeconn);
             }
 

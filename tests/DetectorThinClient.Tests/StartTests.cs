@@ -26,6 +26,26 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void MapListsTheModelsAgainAfterAllWereInactive()
+        {
+            Definitions.ModelProperties[] saved = (Definitions.ModelProperties[])site.Owner.myDataRepository.Models.Clone();
+            using (frmMap map = new frmMap(site.Owner))
+            try
+            {
+                site.Sql.Exec("MindsetDetectorSystem", "update ModelsList set ModelStatus = 0");
+                map.OneMinuteAction();
+                site.Sql.Exec("MindsetDetectorSystem", "update ModelsList set ModelStatus = 1");
+                map.OneMinuteAction();
+                Assert.Equal(new[] { "Site1", "Site2" }, ((ListView)map.Controls.Find("lvModels", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+            finally
+            {
+                site.Sql.Exec("MindsetDetectorSystem", "update ModelsList set ModelStatus = 1");
+                site.Owner.myDataRepository.Models = saved;
+            }
+        }
+
+        [Fact]
         public void WrongServerIsReported()
         {
             Program owner = new Program();
