@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Threading;
+using System.Globalization;
 
 namespace DetectorThinClient
 {
@@ -201,6 +202,8 @@ namespace DetectorThinClient
                 getVarUserLimits(Var, ref userMinval, ref userMaxval);
                 varValidMin = minval;
                 varValidMax  = maxval;
+                varUserMin = userMinval;
+                varUserMax = userMaxval;
                 string column = "[" + Var.Replace("]", "]]") + "]";
                 qry = "Select " + column + " from [dbo].[ModelData] with(nolock)";
                 qry = qry + " where TimeStamp >'" + fromDate.ToString("yyyy/MM/dd HH:mm:ss") + "'";
@@ -209,13 +212,13 @@ namespace DetectorThinClient
                 
                 if (minval < maxval)
                 {
-                    qry = qry + " and " + column + " >= " + minval.ToString();
-                    qry = qry + " and " + column + " <= " + maxval.ToString();
+                    qry = qry + " and " + column + " >= " + minval.ToString(CultureInfo.InvariantCulture);
+                    qry = qry + " and " + column + " <= " + maxval.ToString(CultureInfo.InvariantCulture);
                 }                                           
                 else                  
                 {
-                    qry = qry + " and " + column + " >= " + userMinval.ToString();
-                    qry = qry + " and " + column + " <= " + userMaxval.ToString();
+                    qry = qry + " and " + column + " >= " + userMinval.ToString(CultureInfo.InvariantCulture);
+                    qry = qry + " and " + column + " <= " + userMaxval.ToString(CultureInfo.InvariantCulture);
                 }
                 
                 connidx = owner.myDBManager.GetFreeDBConn("getVarVals", ModelName);
@@ -250,6 +253,11 @@ namespace DetectorThinClient
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name,
                               MethodBase.GetCurrentMethod().Name, LogManager.WARNING_SEVERITY, Thread.CurrentThread.Name);
+                if (rdr != null && !rdr.IsClosed)
+                {
+                    rdr.Close();
+                    owner.myDBManager.FreeDBConn(connidx);
+                }
             }
         }
         private void getRecordsCount(String Var, DateTime fromDate, DateTime toDate)
@@ -311,6 +319,13 @@ namespace DetectorThinClient
 
             try
             {
+                vardataMin = vardataMax = vardata001 = vardata005 = vardatamedian = 0.0;
+                vardata095 = vardata099 = vardataavg = vardatastd = 0.0;
+                outofLimits = 0;
+                if (varvals.Length == 0)
+                {
+                    return;
+                }
                 vardataMin = varvals[0];
                 vardataMax = varvals[varvals.Length - 1];
                 idx = (int)(0.01 * (varvals.Length - 1));

@@ -131,6 +131,14 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void VariableStatisticsOfAVariableWithoutValidDataAfterAnother()
+        {
+            site.Sql.Exec("Site2", "update ModelVersions set ModelXML = replace(ModelXML, '<Name>PH</Name><ValidLow>0</ValidLow><ValidHigh>14</ValidHigh>', '<Name>PH</Name><ValidLow>20</ValidLow><ValidHigh>30</ValidHigh>') where TimeStamp = '2024/01/02 00:00:00'");
+            string html = Run(4, c => { ((ListBox)c("clbVars")).SetSelected(1, true); ((ListBox)c("clbVars")).SetSelected(2, true); });
+            Assert.Contains(string.Join(NL, "<td>287</td>", "<td>000</td>", "<td>000</td>", "<td>0.00</td>", "<td>0.00</td>"), html.Substring(html.IndexOf("Var name:PH")));
+        }
+
+        [Fact]
         public void EventsByDayHourFiltersByUserClassification()
         {
             string html = Run(5, c => TickFilters(c, 0, 2));
