@@ -275,6 +275,8 @@ namespace DetectorThinClient.GUI
                             info = info + "Average..........:" + myMDModelManager.myDataRepository.Models[modelindex].Variables[i].Average.ToString("0.00") + Environment.NewLine;
                             info = info + "Median...........:" + myMDModelManager.myDataRepository.Models[modelindex].Variables[i].Median.ToString("0.00") + Environment.NewLine;
                             info = info + "STD..............:" + myMDModelManager.myDataRepository.Models[modelindex].Variables[i].STD.ToString("0.00") + Environment.NewLine;
+                            if (myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager == null)
+                                myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager = new AlertPolicyManager(myMDModelManager, modelname, modelindex);
                             
                             for (int j = 0; j < myMDModelManager.myDataRepository.Models[modelindex].myAlertPolicyManager.alarmPolicyRecords.Length;j++)
                             {
@@ -667,7 +669,7 @@ namespace DetectorThinClient.GUI
                 MessageBox.Show("Please PAUSE model before any change to model detectors");
                 return;
             }
-            string detectorVal = cmbAlertType.SelectedItem.ToString() + ":" + cmbAlertKey.SelectedItem.ToString();
+            string detectorVal = cmbAlertType.SelectedItem.ToString() + ":" + cmbAlertKey.Text;
             if (!ValidityCheck())
             {
                 return;
