@@ -795,7 +795,8 @@ namespace DetectorThinClient
                 d.vline(Math.Max(yMax, plotArea.getTopY()), plotArea.getBottomY() + 6, xCoor, d.dashLineColor(
                     0x0, 0x101));
                 //-----------
-                lastDatePointed = c.xAxis().getFormattedLabel(xValue, "mmm dd, yyyy");
+                if (labels.Length > 0)
+                    lastDatePointed = labels[(int)Math.Round(xValue)];
                 // Draw the x-axis label
                 d.text("<*font,bgColor=000000*> " + c.xAxis().getFormattedLabel(xValue, "mmm dd, yyyy") +
                     " <*/font*>", "Arial Bold", 8).draw(xCoor, plotArea.getBottomY() + 6, 0xffffff, ChartDirector.
@@ -1041,7 +1042,10 @@ namespace DetectorThinClient
             string CPDFile = "";
             try
             {
-                openFileDialog1.ShowDialog();
+                if (openFileDialog1.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 //---------
                 CPDFile = openFileDialog1.FileName;
                 patternId = int.Parse(txtId.Text);
@@ -1073,7 +1077,10 @@ namespace DetectorThinClient
             string CPDFile = "";
             try
             {
-                saveFileDialog1.ShowDialog();
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 //---------
                 CPDFile = saveFileDialog1.FileName;
                 patternId = int.Parse(txtId.Text);

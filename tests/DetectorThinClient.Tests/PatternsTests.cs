@@ -149,6 +149,31 @@ namespace DetectorThinClient.Tests
             File.Delete(csv);
         }
 
+        // Mend: a click on the chart sets the event start to the pointed sample, with its time of day
+        [Fact]
+        public void ChartClickSetsTheEventStartToThePointedSample()
+        {
+            AddSpikePattern();
+            DateTime picked = DateTime.MinValue, pointed = DateTime.MaxValue;
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                f.Show();
+                F<DataGridView>(f, "dgPatterns").CurrentCell = F<DataGridView>(f, "dgPatterns")[0, 0];
+                Answering(m =>
+                {
+                    var viewer = F<ChartDirector.WinChartViewer>(m, "chartEDS");
+                    var at = new MouseEventArgs(MouseButtons.Left, 1, viewer.Width / 3, viewer.Height / 2, 0);
+                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { at });
+                    pointed = TestSite.DataStart.AddMinutes(10 * ((ChartDirector.XYChart)viewer.Chart).getNearestXValue(viewer.PlotAreaMouseX));
+                    Call(m, "btnSelectStart_Click");
+                    m.GetType().GetMethod("chartEDS_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, new object[] { viewer, at });
+                    picked = ((frmEditPattern)m).EventStartTimeStamp.Value;
+                    Call(m, "btnCancel_Click");
+                }, () => Call(f, "btnEditRule_Click"));
+            }
+            Assert.Equal(pointed, picked);
+        }
+
         [Fact]
         public void RunOverTwoDaysAndTwoModelsListsChartsAndWritesTheDetectedWindows()
         {
