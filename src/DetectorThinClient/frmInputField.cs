@@ -17,6 +17,13 @@ namespace DetectorThinClient
         public frmInputField()
         {
             InitializeComponent();
+            FormClosing += frmInputField_FormClosing;
+        }
+
+        private void frmInputField_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (DialogResult != DialogResult.OK)
+                txtDataEntry.Text = "";
         }
 
         private void btnOk_Click(object sender, EventArgs e)
