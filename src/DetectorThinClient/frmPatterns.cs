@@ -613,6 +613,9 @@ namespace DetectorThinClient
                 data1 = new double[myResults.Length];
 
                 data2 = new double[myResults.Length];
+#if DEBUG
+                if (Directory.Exists("c:\\temp"))
+                {
                 System.IO.StreamWriter outputFile = new System.IO.StreamWriter("c:\\temp\\data.csv", false);
                 for (int i = 0; i < myResults.Length; i++)
                 {
@@ -622,6 +625,8 @@ namespace DetectorThinClient
                     outputFile.WriteLine(myResults[i].PatternDetect.ToString());
                 }
                 outputFile.Close();
+                }
+#endif
                 for (int i = 0; i < myResults.Length; i++)
                 {
                     labels[i] = myResults[i].TimeStamp.ToString("yyyy/MM/dd HH:mm:ss"); 
@@ -1563,9 +1568,7 @@ namespace DetectorThinClient
                 saveFileDialog1.FileName = txtTag.Text + "_" + txtMeasurement.Text + "_" + txtModel.Text + ".csv";
                
 
-                saveFileDialog1.ShowDialog();
-
-                if (saveFileDialog1.FileName == null)
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
@@ -1613,9 +1616,7 @@ namespace DetectorThinClient
 
                 saveFileDialog1.FileName = txtTag.Text + "_" + txtMeasurement.Text + "_" + txtModel.Text + ".bmp";
 
-                saveFileDialog1.ShowDialog();
-
-                if (saveFileDialog1.FileName == null)
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
@@ -1757,9 +1758,7 @@ namespace DetectorThinClient
 
                 saveFileDialog1.FileName = txtTag.Text + "_" + txtMeasurement.Text + "_" + txtModel.Text + ".csv";
 
-                saveFileDialog1.ShowDialog();
-
-                if (saveFileDialog1.FileName == null)
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
@@ -1921,9 +1920,7 @@ namespace DetectorThinClient
             {
                 saveFileDialog1.Filter = "CSV files | *.csv";
 
-                saveFileDialog1.ShowDialog();
-
-                if (saveFileDialog1.FileName != null)
+                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
                     TargetClassificationWindowsPropertiesFileName = saveFileDialog1.FileName;
                     lblLoadingMsg.Text = "Target classification file:   " + saveFileDialog1.FileName;
@@ -1969,9 +1966,7 @@ namespace DetectorThinClient
             try
             {
                 openFileDialog1.Filter = "CSV files | *.csv";
-                openFileDialog1.ShowDialog();
-
-                if (openFileDialog1.FileName != null)
+                if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 {
                     TargetClassificationWindowsPropertiesFileName = openFileDialog1.FileName;
                     lblLoadingMsg.Text = "Target classification file:   " + openFileDialog1.FileName;

@@ -234,6 +234,22 @@ namespace DetectorThinClient.Tests
             Directory.Delete(dir, true);
         }
 
+        // Mend: cancelling the choice of a new classification file leaves the file chosen before as it is
+        [Fact]
+        public void CancellingANewClassificationFileKeepsTheEarlierOne()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                f.Show();
+                Answering(SaveAs(file), () => Call(f, "SelectNewTargetFile"));
+                File.AppendAllText(file, "row");
+                Answering(m => All(m).OfType<Button>().First(b => b.Text.TrimStart('&') == "Cancel").PerformClick(), () => Call(f, "SelectNewTargetFile"));
+            }
+            Assert.EndsWith("row", File.ReadAllText(file));
+            File.Delete(file);
+        }
+
         [Fact]
         public void StopEndsTheRun()
         {
