@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
 using System.Data.SqlClient;
+using System.Globalization;
 
 
 namespace DetectorThinClient.Reports
@@ -121,6 +122,7 @@ namespace DetectorThinClient.Reports
                 dr.Read();
                 minDate = (DateTime)dr["MinDate"];
                 maxDate = (DateTime)dr["MaxDate"];
+                dr.Close();
                 owner.myDBManager.FreeDBConn(connidx);
 
                 return true;
@@ -128,6 +130,14 @@ namespace DetectorThinClient.Reports
 
             catch (Exception e)
             {
+                if (dr != null)
+                {
+                    dr.Close();
+                }
+                if (connidx != -1)
+                {
+                    owner.myDBManager.FreeDBConn(connidx);
+                }
                 owner.myLogManager.AddLine2LogFile(e.Message, this.GetType().Name, (MethodBase.GetCurrentMethod()).Name, 4, System.Threading.Thread.CurrentThread.Name);
                 return false;
             }
@@ -231,14 +241,14 @@ namespace DetectorThinClient.Reports
 
                 if (_varValidLow < _varValidHigh)
                 {
-                    sqlstr = sqlstr + " and " + column + " >= " + _varValidLow.ToString();
-                    sqlstr = sqlstr + " and " + column + " <= " + _varValidHigh.ToString();
+                    sqlstr = sqlstr + " and " + column + " >= " + _varValidLow.ToString(CultureInfo.InvariantCulture);
+                    sqlstr = sqlstr + " and " + column + " <= " + _varValidHigh.ToString(CultureInfo.InvariantCulture);
 
                 }
                 else
                 {
-                    sqlstr = sqlstr + " and " + column + " >= " + _varUserLow.ToString();
-                    sqlstr = sqlstr + " and " + column + " <= " + _varUserHigh.ToString();
+                    sqlstr = sqlstr + " and " + column + " >= " + _varUserLow.ToString(CultureInfo.InvariantCulture);
+                    sqlstr = sqlstr + " and " + column + " <= " + _varUserHigh.ToString(CultureInfo.InvariantCulture);
                 }
 
 
@@ -285,6 +295,11 @@ namespace DetectorThinClient.Reports
             catch (Exception e)
             {
                 owner.myLogManager.AddLine2LogFile(e.Message, this.GetType().Name, (MethodBase.GetCurrentMethod()).Name, 4, System.Threading.Thread.CurrentThread.Name);
+                if (dr != null && !dr.IsClosed)
+                {
+                    dr.Close();
+                    owner.myDBManager.FreeDBConn(connidx);
+                }
             }
 
 
@@ -365,6 +380,14 @@ namespace DetectorThinClient.Reports
 
             try
             {
+
+                vardataMin = vardataMax = vardata001 = vardata005 = vardatamedian = vardata095 = vardata099 = vardataavg = vardatastd = 0;
+                outofLimits = 0;
+                getVarUserLimits(_var, ref varUserMin, ref varUserMax);
+                if (varvals.Length == 0)
+                {
+                    return;
+                }
 
                 vardataMin = varvals[0];
                 vardataMax = varvals[varvals.Length - 1];
