@@ -177,6 +177,14 @@ namespace DetectorThinClient.Reports
                 owner.myLogManager.AddLine2LogFile(e.Message, this.GetType().Name, (MethodBase.GetCurrentMethod()).Name, 4, Thread.CurrentThread.Name);
                 return;
             }
+            finally
+            {
+                if (dr != null)
+                {
+                    dr.Close();
+                    owner.myDBManager.FreeDBConn(connidx);
+                }
+            }
         }
 
         private void buildHeader(XmlDocument xmlDoc, DateTime _timeStamp)
