@@ -165,6 +165,13 @@ namespace DetectorThinClient
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)Definitions.LogLevel.ERROR, "");
             }
+            finally
+            {
+                if (con != null)
+                {
+                    con.Dispose();
+                }
+            }
         }
         /// <summary>
         /// Check if the given SqlDataReader has a column with the specified name.
