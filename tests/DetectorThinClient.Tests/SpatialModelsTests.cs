@@ -216,6 +216,20 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void ReportsKeepADescriptionWithAComma()
+        {
+            site.Sql.Exec("SpatialModels", "update SPAObjects set SPADescription = 'Test, pair' where Id = 9101");
+            F<DateTimePicker>(view, "dtStartDate").Value = new DateTime(2023, 12, 31);
+            F<DateTimePicker>(view, "dtEndDate").Value = new DateTime(2024, 1, 7);
+            F<ComboBox>(view, "ReportsCombo").SelectedIndex = 12;
+            view.UpdateReports();
+            Assert.Contains("<td>9101</td><td>Test, pair</td><td>0.02</td>", File.ReadAllText(Report));
+            F<ComboBox>(view, "ReportsCombo").SelectedIndex = 13;
+            view.UpdateReports();
+            Assert.Contains("<td>9101</td><td>Test, pair</td><td>12</td><td>12</td><td>0</td>", File.ReadAllText(Report));
+        }
+
+        [Fact]
         public void Report10WithoutObjectsGivesItsSlotBack()
         {
             site.Sql.Exec("SpatialModels", "delete from SPAObjects where Id > 9100");

@@ -173,17 +173,17 @@ namespace DetectorThinClient.GUI
 
                 if (!AddStationAFilters().Equals(""))
                 {
-                    sqlData += " and StationA " + AddStationAFilters();
+                    sqlData += " and StationA = '" + StationsAFilter + "'";
                 }
 
                 if (!AddStationBFilters().Equals(""))
                 {
-                    sqlData += " and StationB " + AddStationBFilters();
+                    sqlData += " and StationB = '" + StationsBFilter + "'";
                 }
 
                 if (!AddStationCFilters().Equals(""))
                 {
-                    sqlData += " and StationC " + AddStationCFilters();
+                    sqlData += " and StationC = '" + StationsCFilter + "'";
                 }
 
                 sqlData += " and DATEDIFF(minute, StartTimeStamp, EndTimeStamp) > " + (Convert.ToInt32(interval) - 10) + " group by Object_Tag";
@@ -434,10 +434,14 @@ namespace DetectorThinClient.GUI
                                 {
                                     html += "<td>" + reader[i].ToString() + "</td>";
                                     csv += reader[i].ToString();
-                                    if (i < reader.FieldCount - 1)
-                                    {
-                                        csv += ",";
-                                    }
+                                }
+                                else
+                                {
+                                    html += "<td></td>";
+                                }
+                                if (i < reader.FieldCount - 1)
+                                {
+                                    csv += ",";
                                 }
                             }
                             html += "</tr>";
@@ -2292,7 +2296,7 @@ namespace DetectorThinClient.GUI
 
                 foreach (string id in id_decription)
                 {
-                    line = id.Split(',');
+                    line = id.Split(new char[] { ',' }, 2);
 
                     sqlData1 = "select avg(abs((PredictedValue-ActualValue)/ActualValue)) as avg,stdev(abs((PredictedValue-ActualValue)/ActualValue)) as std from Predictions_" ;
                     if (Convert.ToInt32(line[0]) < 10)
@@ -2381,7 +2385,7 @@ namespace DetectorThinClient.GUI
            
 
             int numRows;
-            List<string> object_list = new List<string>();
+            List<string[]> object_list = new List<string[]>();
             SqlDataReader reader = null;
          
             double high_limit, low_limit;
@@ -2438,7 +2442,7 @@ namespace DetectorThinClient.GUI
                     {
                         while (reader.Read())
                         {
-                            object_list.Add(reader[0].ToString() + "," + reader[1].ToString() + "," + reader[2].ToString() + "," + reader[3].ToString());
+                            object_list.Add(new string[] { reader[0].ToString(), reader[1].ToString(), reader[2].ToString(), reader[3].ToString() });
 
                         }
                     }
@@ -2447,9 +2451,9 @@ namespace DetectorThinClient.GUI
                 reader.Close();
                 myDBManager.FreeDBConn(numRows);
 
-                foreach (string id in object_list)
+                foreach (string[] id in object_list)
                 {
-                    line = id.Split(',');
+                    line = id;
                     sqlData = "select id,TimeStamp,ActualValue,LowLimit,HighLimit,AlarmAgeMinutes from Predictions_";
                     if (Convert.ToInt32(line[0]) < 10)
                     {
