@@ -145,6 +145,36 @@ namespace DetectorThinClient.Tests
             File.Delete(file);
         }
 
+        [Theory]
+        [InlineData(17, "CL")]
+        public void CancellingCreatePdfWritesNoFile(int chartType, string vars)
+        {
+            Select(chartType, vars.Split(','));
+            string file = Path.Combine(Path.GetTempPath(), "chart" + Guid.NewGuid().ToString("N") + ".bmp");
+            F<SaveFileDialog>(cv, "saveFileDialog1").FileName = file;
+            OnDialog = f => { f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick(); return true; };
+            F<Button>(cv, "btnCreatePDF").PerformClick();
+            Assert.False(File.Exists(file));
+        }
+
+        [Theory]
+        [InlineData(17, "CL", false)]
+        public void AMeasurementWithoutValueLeavesTheChartDrawn(int chartType, string vars, bool validOnly)
+        {
+            site.Sql.Exec("Site1", "insert into ModelData (TimeStamp, Status, UserTag, PH, TU) values ('2024/01/01 12:05:00', 0, 0, 7, 0.3)");
+            try
+            {
+                Select(chartType, vars.Split(','));
+                F<CheckBox>(cv, "cbShowValidOnly").Checked = validOnly;
+                int errors = LoggedErrors();
+                F<WinChartViewer>(cv, "theChart").Chart = null;
+                F<Button>(cv, "btnRefershChart").PerformClick();
+                Assert.Equal(errors, LoggedErrors());
+                Assert.NotNull(F<WinChartViewer>(cv, "theChart").Chart);
+            }
+            finally { site.Sql.Exec("Site1", "delete from ModelData where TimeStamp = '2024/01/01 12:05:00'"); }
+        }
+
         [Fact]
         public void ClassifyingTheCheckedEventStoresItInModelEventsAndModelData()
         {

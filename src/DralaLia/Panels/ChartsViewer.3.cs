@@ -111,6 +111,8 @@ namespace DralaLia.Panels
                         stopReport = false;
                         break;
                     }
+                    if (sdr[s_selectedVar] == DBNull.Value)
+                        continue;
                     cnt++;
                     if (vals.Length < cnt)
                     {
@@ -225,8 +227,7 @@ namespace DralaLia.Panels
                 if (makePDF)
                 {
                     saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-                    saveFileDialog1.ShowDialog();
-                    if (saveFileDialog1.FileName != null)
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         c.makeChart(saveFileDialog1.FileName);
                     }
@@ -417,8 +418,7 @@ namespace DralaLia.Panels
                 if (makePDF)
                 {
                     saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-                    saveFileDialog1.ShowDialog();
-                    if (saveFileDialog1.FileName != null)
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         c.makeChart(saveFileDialog1.FileName);
                     }
