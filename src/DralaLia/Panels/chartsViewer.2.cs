@@ -242,7 +242,7 @@ namespace DralaLia.Panels
                         }
                         else
                         {
-                            if ((double)myReader[clbselect[0]] <= ValidHigh[0] && (double)myReader[clbselect[0]] >= ValidLow[0])
+                            if (myReader[clbselect[0]] != System.DBNull.Value && (double)myReader[clbselect[0]] <= ValidHigh[0] && (double)myReader[clbselect[0]] >= ValidLow[0])
                             {
                                 p1data[counter - 1] = (double)myReader[clbselect[0]];
                             }
@@ -261,7 +261,7 @@ namespace DralaLia.Panels
                         }
                         else
                         {
-                            if ((double)myReader[clbselect[1]] <= ValidHigh[1] && (double)myReader[clbselect[1]] >= ValidLow[1])
+                            if (myReader[clbselect[1]] != System.DBNull.Value && (double)myReader[clbselect[1]] <= ValidHigh[1] && (double)myReader[clbselect[1]] >= ValidLow[1])
                             {
                                 p2data[counter - 1] = (double)myReader[clbselect[1]];
                             }
@@ -282,7 +282,7 @@ namespace DralaLia.Panels
                         }
                         else
                         {
-                            if ((double)myReader[clbselect[2]] <= ValidHigh[2] && (double)myReader[clbselect[2]] >= ValidLow[2])
+                            if (myReader[clbselect[2]] != System.DBNull.Value && (double)myReader[clbselect[2]] <= ValidHigh[2] && (double)myReader[clbselect[2]] >= ValidLow[2])
                             {
                                 p3data[counter - 1] = (double)myReader[clbselect[2]];
                             }
@@ -301,7 +301,7 @@ namespace DralaLia.Panels
                         }
                         else
                         {
-                            if ((double)myReader[clbselect[3]] <= ValidHigh[3] && (double)myReader[clbselect[3]] >= ValidLow[3])
+                            if (myReader[clbselect[3]] != System.DBNull.Value && (double)myReader[clbselect[3]] <= ValidHigh[3] && (double)myReader[clbselect[3]] >= ValidLow[3])
                             {
                                 p4data[counter - 1] = (double)myReader[clbselect[3]];
                             }
@@ -418,8 +418,8 @@ namespace DralaLia.Panels
 
                 if (cbShowAvgLimit5s.Checked)
                 {
-                    tempLayer.addDataSet(UpperLimit, 0x0, "Statistical Zone");
-                    tempLayer.addDataSet(LowerLimit, 0x0);
+                    tempLayer.addDataSet(cbSampleData.Checked ? NUpperLimit : UpperLimit, 0x0, "Statistical Zone");
+                    tempLayer.addDataSet(cbSampleData.Checked ? NLowerLimit : LowerLimit, 0x0);
                 }
                 c.yAxis().setTickDensity(10);
 
@@ -597,12 +597,13 @@ namespace DralaLia.Panels
                 }
                 c.xAxis().setLabelStep(xLabels.Length / 5);
                 c.setRoundedFrame();
-                for (i = 0; i < xLabels.Length; i++)
+                string[] axisLabels = cbSampleData.Checked ? xNLabels : xLabels;
+                for (i = 0; i < axisLabels.Length; i++)
                 {
-                    if (EventToMarkDate.ContainsKey(xLabels[i].ToString().Trim()))
+                    if (EventToMarkDate.ContainsKey(axisLabels[i].ToString().Trim()))
                     {
 
-                        EventToMarkDate.TryGetValue(xLabels[i].ToString().Trim(), out markText);
+                        EventToMarkDate.TryGetValue(axisLabels[i].ToString().Trim(), out markText);
 
                         Mark eventTime = c.xAxis().addMark((double)(i), 0xFF0000, "ID:" + markText);
                         eventTime.setAlignment(Chart.Left);
@@ -612,12 +613,12 @@ namespace DralaLia.Panels
                 }
 
 
-                for (i = 0; i < xLabels.Length; i++)
+                for (i = 0; i < axisLabels.Length; i++)
                 {
-                    if (xLabels[i].ToString().Length < 10)
+                    if (axisLabels[i].ToString().Length < 10)
                         continue;
 
-                    tempdate = xLabels[i].ToString().Substring(0, 10);
+                    tempdate = axisLabels[i].ToString().Substring(0, 10);
 
                     if (SamplesToMarkDate.ContainsKey(tempdate) && !tempdate.Equals(previousTempdate))
                     {
@@ -657,8 +658,8 @@ namespace DralaLia.Panels
                             currentDate = Convert.ToDateTime(kvp.Key).ToString("yyyy/MM/dd HH:mm");
                             previousDate = Convert.ToDateTime(kvp.Value).ToString("yyyy/MM/dd HH:mm");
 
-                            previousIndex = Array.IndexOf(xLabels, currentDate);
-                            currentIndex = Array.IndexOf(xLabels, previousDate);
+                            previousIndex = Array.IndexOf(axisLabels, currentDate);
+                            currentIndex = Array.IndexOf(axisLabels, previousDate);
                             c.xAxis().addZone(previousIndex, currentIndex, 0xA8A8A8);
                         }
                     }
