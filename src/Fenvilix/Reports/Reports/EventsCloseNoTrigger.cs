@@ -93,7 +93,7 @@ namespace DetectorThinClient
                 for (int i = 0; i < modelsList.Length; i++)
                 {
                     data = new double[5];                    
-                    getModelData1(i);
+                    try { getModelData1(i); } catch { continue; }
                     writeDataToResults(modelsList[i]);
                 }
 
@@ -143,8 +143,12 @@ namespace DetectorThinClient
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, 4, "");
+                throw;
 
-
+            }
+            finally
+            {
+                if (con != null) con.Close();
             }
 
         }
@@ -162,6 +166,7 @@ namespace DetectorThinClient
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, 4, "");
+                throw;
             }
 
         }
