@@ -536,7 +536,8 @@ namespace DetectorThinClient
                 }
                 // the track line is drawn as a dashed line from the highest data point down below the plot area.
                 d.vline(System.Math.Max(currentY, plotArea.getTopY()), plotArea.getBottomY() + 6, xCoor, d.dashLineColor(0x000000, 0x0101));
-                lastDatePointed = c.xAxis().getFormattedLabel(xPos, "mmm dd, yyyy");
+                if (labels.Length > 0)
+                    lastDatePointed = labels[(int)System.Math.Round(xPos)];
                 // draw the date pointer at the bottom axis position
                 d.text("<*font,bgColor=000000*> " + c.xAxis().getFormattedLabel(xPos, "mmm dd, yyyy") + " <*/font*>", "Arial Bold", 8).draw(xCoor, plotArea.getBottomY() + 6, 0xffffff, ChartDirector.Chart.Top);
 
@@ -689,9 +690,7 @@ namespace DetectorThinClient
                 
                     saveFileDialog1.FileName = "Pattern_" + cmbShapeType.Text + "_Id_" + this.txtId.Text.ToString().Trim();
 
-                    saveFileDialog1.ShowDialog();
-
-                    if (saveFileDialog1.FileName != null)
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         chartEDS1.makeChart(saveFileDialog1.FileName);
                     }
@@ -731,7 +730,10 @@ namespace DetectorThinClient
             string path = "";
             try
             {
-                openFileDialog1.ShowDialog();
+                if (openFileDialog1.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 path = openFileDialog1.FileName;
                 
                 ptId = Int32.Parse(txtId.Text);
@@ -757,7 +759,10 @@ namespace DetectorThinClient
             string path = "";
             try
             {
-                saveFileDialog1.ShowDialog();
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 path = saveFileDialog1.FileName;
 
                 ptId = Int32.Parse(txtId.Text);
