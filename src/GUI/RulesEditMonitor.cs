@@ -33,7 +33,7 @@ namespace DetectorThinClient.GUI
             int _Status = -1;
             try
             {
-                if (owner.myDataRepository.Models[ModelIndex].Rules[owner.myDataRepository.Models[ModelIndex].Rules.Length - 1].Tag != null) //not empty
+                if (owner.myDataRepository.Models[ModelIndex].Rules.Length == 0 || owner.myDataRepository.Models[ModelIndex].Rules[owner.myDataRepository.Models[ModelIndex].Rules.Length - 1].Tag != null) //not empty
                 {
                     Array.Resize(ref owner.myDataRepository.Models[ModelIndex].Rules, owner.myDataRepository.Models[ModelIndex].Rules.Length + 1);
                 }
