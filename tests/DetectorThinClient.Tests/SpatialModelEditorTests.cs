@@ -86,6 +86,29 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void AnObjectWithoutItsDetailsKeepsThemAndListsPredictionsWithoutValues()
+        {
+            site.Sql.Exec("SpatialModels", "insert into SPAObjects (SPAObjectType, SPADescription, SPAStatus, SPACluster, SPA_Regim, StationAName, StationBName, SPAMeasurement1, SPAMeasurement2, SPAXMLDetails) values "
+                + "(1, 'Site1 to Site2', 2, 'Test', 0, 'Site1', 'Site2', 'CL', 'CL', '<SpatialModelLink><Lag>20</Lag></SpatialModelLink>')");
+            int id = Convert.ToInt32(Scalar("select max(Id) from SPAObjects"));
+            string table = "Predictions_" + id.ToString("00000");
+            site.Sql.Exec("SpatialModels", "CREATE TABLE " + table + " (id int IDENTITY(1,1) NOT NULL, TimeStamp datetime NOT NULL, ActualValue float NULL, PredictedValue float NULL, LowLimit float NULL, HighLimit float NULL, AlarmAgeMinutes int NULL);"
+                + "insert into " + table + " (TimeStamp, ActualValue) values ('" + DateTime.Now.AddHours(-1).ToString("yyyy/MM/dd HH:mm:ss") + "', 0.5);"
+                + "insert into " + table + " (TimeStamp, ActualValue, PredictedValue, LowLimit, HighLimit) values ('" + DateTime.Now.AddHours(-2).ToString("yyyy/MM/dd HH:mm:ss") + "', 0.5, 0.52, 0.4, 0.6)");
+            using (var f = new frmSpatialModelEditor(site.Owner, id, id))
+            {
+                f.Show();
+                Ctl<Button>(f, "btnSave").PerformClick();
+                Assert.Equal("<SpatialModelLink><Lag>20</Lag></SpatialModelLink>", Scalar("select SPAXMLDetails from SPAObjects where Id = " + id));
+                Ctl<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                Call(f, "btnRefershChart_Click");
+                Assert.Equal(2, Ctl<DataGridView>(f, "dgResults").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                f.A_changeWasMade = false;
+            }
+            site.Sql.Exec("SpatialModels", "DROP TABLE " + table);
+        }
+
+        [Fact]
         public void StationsListHoldsTheLastModel()
         {
             // as after a refresh in which a model before the last was paused: no spare slot at the end

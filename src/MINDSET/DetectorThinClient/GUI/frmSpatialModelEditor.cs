@@ -371,6 +371,7 @@ namespace DetectorThinClient.GUI
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+                btnSave.Enabled = false;
             }
         }
 
@@ -1141,10 +1142,10 @@ namespace DetectorThinClient.GUI
                     inx++;
                     newRow = new string[5];
                     newRow[0] = ((DateTime)rsSQL["TimeStamp"]).ToString("yyyy/MM/dd HH:mm:ss");
-                    newRow[1] = ((double)rsSQL["LowLimit"]).ToString("0.00");
-                    newRow[2] = ((double)rsSQL["HighLimit"]).ToString("0.00");
-                    newRow[3] = ((double)rsSQL["PredictedValue"]).ToString("0.00");
-                    newRow[4] = ((double)rsSQL["ActualValue"]).ToString("0.00");
+                    newRow[1] = rsSQL["LowLimit"] == DBNull.Value ? "" : ((double)rsSQL["LowLimit"]).ToString("0.00");
+                    newRow[2] = rsSQL["HighLimit"] == DBNull.Value ? "" : ((double)rsSQL["HighLimit"]).ToString("0.00");
+                    newRow[3] = rsSQL["PredictedValue"] == DBNull.Value ? "" : ((double)rsSQL["PredictedValue"]).ToString("0.00");
+                    newRow[4] = rsSQL["ActualValue"] == DBNull.Value ? "" : ((double)rsSQL["ActualValue"]).ToString("0.00");
                     Application.DoEvents();
                     dgResults.Rows.Add(newRow);
                 }
@@ -1196,9 +1197,9 @@ namespace DetectorThinClient.GUI
                     inx++;
                     newRow = new string[5];
                     newRow[0] = ((DateTime)rsSQL["TimeStamp"]).ToString("yyyy/MM/dd HH:mm:ss");
-                    newRow[1] = ((double)rsSQL["Calc_T"]).ToString("0.00");
-                    newRow[2] = ((double)rsSQL["AVG_T"]).ToString("0.00");
-                    newRow[3] = ((double)rsSQL["Critical_T"]).ToString("0.00");
+                    newRow[1] = rsSQL["Calc_T"] == DBNull.Value ? "" : ((double)rsSQL["Calc_T"]).ToString("0.00");
+                    newRow[2] = rsSQL["AVG_T"] == DBNull.Value ? "" : ((double)rsSQL["AVG_T"]).ToString("0.00");
+                    newRow[3] = rsSQL["Critical_T"] == DBNull.Value ? "" : ((double)rsSQL["Critical_T"]).ToString("0.00");
                     Application.DoEvents();
                     dgResults.Rows.Add(newRow);
                 }
