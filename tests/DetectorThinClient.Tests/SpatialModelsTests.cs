@@ -156,6 +156,17 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void PairForcedViolationHistogramKeepsItsLongestRun()
+        {
+            Call(view, "btnSPACharts_Click", null, null);
+            frmSPACharts charts = Application.OpenForms.OfType<frmSPACharts>().Single();
+            F<CheckBox>(charts, "cbForceLimits").Checked = true;
+            F<ComboBox>(charts, "cmbChartType").SelectedIndex = 3;
+            F<Button>(charts, "btnGenerateCharts").PerformClick();
+            Assert.Equal(new double[] { 0, 12 }, F<double[]>(Chart(charts).getLayerByZ(0).getDataSetByZ(0), "Data"));
+        }
+
+        [Fact]
         public void PanelBoardFollowsThePublishedPair()
         {
             Tab(2);

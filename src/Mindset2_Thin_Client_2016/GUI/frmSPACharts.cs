@@ -1068,9 +1068,9 @@ namespace DetectorThinClient.GUI
                     System.Windows.Forms.Application.DoEvents();
                 }
                 myConnection.Close();
-                Array.Resize<string>(ref labels, max_k);
-                Array.Resize<double>(ref data1, max_k);
-                for (int i = 0; i < max_k; i++)
+                Array.Resize<string>(ref labels, max_k + 1);
+                Array.Resize<double>(ref data1, max_k + 1);
+                for (int i = 0; i <= max_k; i++)
                 {
                     labels[i] = i.ToString();
                 }
