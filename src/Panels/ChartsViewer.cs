@@ -359,7 +359,7 @@ namespace DralaLia.Panels
                     }
                     if (cbShowValidOnly.CheckState == CheckState.Unchecked)
                     {
-                        xData[rows - 1] = (double)rowReader[varNames[0]];
+                        xData[rows - 1] = rowReader[varNames[0]] == System.DBNull.Value ? Double.NaN : (double)rowReader[varNames[0]];
                     }
                     else
                     {
@@ -375,7 +375,7 @@ namespace DralaLia.Panels
 
                     if (cbShowValidOnly.CheckState == CheckState.Unchecked)
                     {
-                        yData[rows - 1] = (double)rowReader[varNames[1]];
+                        yData[rows - 1] = rowReader[varNames[1]] == System.DBNull.Value ? Double.NaN : (double)rowReader[varNames[1]];
                     }
                     else
                     {
@@ -484,7 +484,7 @@ namespace DralaLia.Panels
 
                 Chart.setLicenseCode("YOUR-CHARTDIRECTOR-LICENSE-CODE"); // for the production version
 
-                for (int i = 0; i < clbVars.Items.Count; i++)
+                for (int i = 0; i < clbVars.Items.Count && iter < plotVars.Length; i++)
                 {
                     plotVars[iter] = clbVars.Items[i].ToString();
                     iter++;
@@ -549,6 +549,7 @@ namespace DralaLia.Panels
 
                     for (int j = 6; j < rowReader.FieldCount; j++)
                     {
+                        if (rowReader[j] == System.DBNull.Value) continue;
                         index = j - 6;
                         switch (index)
                         {
@@ -852,8 +853,8 @@ namespace DralaLia.Panels
                 c.yAxis().setTickDensity(30);
 
                 c.addBoxLayer(box5, box4, 0x00FF00, "95% Top");
-                c.addBoxLayer(box4, box3, 0x9999ff, "5% - 50%");
-                c.addBoxLayer(box3, box2, 0xffff00, "50% - 95%");
+                c.addBoxLayer(box4, box3, 0x9999ff, "50% - 95%");
+                c.addBoxLayer(box3, box2, 0xffff00, "5% - 50%");
                 c.addBoxLayer(box2, box1, 0xff0000, "Bottom 5%");
 
                 // Get the legend
@@ -873,6 +874,7 @@ namespace DralaLia.Panels
                 theChart.ImageMap = c.getHTMLImageMap("clickable", "",
                                                                 "title='{xLabel} ({dataSetName}): {bottom} to {top} points'");
 
+                owner.myDBManager.FreeDBConn(DBConnIndex);
                 lblLoadingMsg.Text = "Ready.";
                 this.Cursor = Cursors.Default;
 

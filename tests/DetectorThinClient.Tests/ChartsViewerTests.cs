@@ -160,6 +160,7 @@ namespace DetectorThinClient.Tests
         [Theory]
         [InlineData(17, "CL", false)]
         [InlineData(0, "CL", true)]
+        [InlineData(5, "CL,PH", false)]
         public void AMeasurementWithoutValueLeavesTheChartDrawn(int chartType, string vars, bool validOnly)
         {
             site.Sql.Exec("Site1", "insert into ModelData (TimeStamp, Status, UserTag, PH, TU) values ('2024/01/01 12:05:00', 0, 0, 7, 0.3)");
