@@ -191,7 +191,7 @@ namespace DetectorThinClient
                     result = 0;
 
                 }
-                sorteddata  = data;
+                sorteddata  = (double[])data.Clone();
                 Array.Sort(sorteddata);
                 middledataIndex = sorteddata.Length/2;
                 stdaverage = sorteddata[middledataIndex];
