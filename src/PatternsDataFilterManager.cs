@@ -67,7 +67,7 @@ namespace ThinClientDataProcessing
             System.Data.SqlClient.SqlDataReader rdr = null;
             try
             {
-                eventsDatabase = database;
+                eventsDatabase = null;
                 triggeredEvents.Clear();
                 cancelledEvents.Clear();
                 conIdx = owner.owner.myDBManager.GetFreeDBConn("PatternsDataFilterManager", database);
@@ -84,6 +84,7 @@ namespace ThinClientDataProcessing
                             triggeredEvents.Add(span);
                     }
                     rdr.Close();
+                    eventsDatabase = database;
                 }
             }
             catch (Exception ex)
