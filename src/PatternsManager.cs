@@ -127,8 +127,8 @@ namespace DetectorThinClient
                 sqlcmd += "'" + aPattern.DisplayStartTimeStamp.ToString("yyyy/MM/dd HH:mm:ss") + "',";
                 sqlcmd += "'" + aPattern.DisplayEndTimeStamp.ToString("yyyy/MM/dd HH:mm:ss") + "',";
                 sqlcmd += aPattern.YAxisScaleMethod.ToString() + ",";
-                sqlcmd += aPattern.YAxisManualMin.ToString() + ",";
-                sqlcmd += aPattern.YAxisManualMax.ToString() + ",";
+                sqlcmd += aPattern.YAxisManualMin.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
+                sqlcmd += aPattern.YAxisManualMax.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
                 sqlcmd += "@Properties)";
 
                 BuildConStr(0, "EDSPatterns");
@@ -183,8 +183,8 @@ namespace DetectorThinClient
                 sqlcmd += " DisplayStartTime = '" + aPattern.DisplayStartTimeStamp.ToString("yyyy/MM/dd HH:mm:ss") + "', ";
                 sqlcmd += " DisplayEndTime = '" + aPattern.DisplayEndTimeStamp.ToString("yyyy/MM/dd HH:mm:ss") + "', ";
                 sqlcmd += " YAxisScaleMethod = " + aPattern.YAxisScaleMethod.ToString() + ", ";
-                sqlcmd += " YMinManual = " + aPattern.YAxisManualMin.ToString() + ", ";
-                sqlcmd += " YMaxManual = " + aPattern.YAxisManualMax.ToString() + ", ";
+                sqlcmd += " YMinManual = " + aPattern.YAxisManualMin.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", ";
+                sqlcmd += " YMaxManual = " + aPattern.YAxisManualMax.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", ";
                 sqlcmd += " Properties = @Properties ";
                 sqlcmd += " Where Id = " + aPattern.PatternId.ToString();
                 BuildConStr(0, "EDSPatterns");
@@ -193,7 +193,7 @@ namespace DetectorThinClient
                 com[0].Parameters.AddWithValue("@Description", aPattern.Description ?? "");
                 com[0].Parameters.AddWithValue("@ModelName", aPattern.ModelName ?? "");
                 com[0].Parameters.AddWithValue("@Measurement", aPattern.Measurement ?? "");
-                com[0].Parameters.AddWithValue("@Properties", aPattern.Properties.ToString());
+                com[0].Parameters.AddWithValue("@Properties", aPattern.Properties ?? "");
                 com[0].ExecuteNonQuery();
                 loadPatternsList();
                 return true;
@@ -520,7 +520,8 @@ namespace DetectorThinClient
                   startLocalEvent = GUIStartDate;
                   endLocalEvent = GUIEndDate;
                 }
-                LoadTargetData(TargetDatabase, startLocalEvent, endLocalEvent, targetDataVariableSemanticName);
+                if (!LoadTargetData(TargetDatabase, startLocalEvent, endLocalEvent, targetDataVariableSemanticName))
+                    return;
                 testTargetValues = new double[ModelRawData.Length];
                 testTimeStamps = new DateTime[ModelRawData.Length];
                 for (int k = 0; k < testTargetValues.Length; k++)
@@ -566,7 +567,7 @@ namespace DetectorThinClient
                       PatternAnalysisClass.Remove(resultsKey);
                     PatternAnalysisClass.Add(resultsKey, patternClassification);
                 }
-                if (UpdateDatabaseWithResults)
+                if (UpdateDatabaseWithResults && fitCompleted)
                 {
                   foreach (Definitions.PatternTimeSeries x in PatternRunResultSingleDay)
                  {
@@ -651,9 +652,9 @@ namespace DetectorThinClient
                sqlcmd += "'" + startTime.ToString("yyyy/MM/dd HH:mm:ss") + "',";
                sqlcmd += "'" + endTime.ToString("yyyy/MM/dd HH:mm:ss") + "',";
                sqlcmd +=  "0," ;
-               sqlcmd += maxDTW.ToString() + ",";
+               sqlcmd += maxDTW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
                sqlcmd += "getDate()," ;
-               sqlcmd += triggerDTW.ToString() + ",";
+               sqlcmd += triggerDTW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
                sqlcmd += RelatedEventId.ToString() + ")";
                BuildConStr(0, "EDSPatterns");
                 openDB(0);
@@ -705,7 +706,8 @@ namespace DetectorThinClient
                 targetDataVariable = PatternsList[idx].Measurement;
                 patternModel = PatternsList[idx].ModelName;
                 targetDataVariableSemanticName = myPatterns_External_Source.getVarNameForSemanticName(patternModel, targetDataVariable);
-                LoadPatternBaseDataFromSource(idx, PatternsList[idx].EventStartTimeStamp, PatternsList[idx].EventEndTimeStamp, targetDataVariable);
+                if (!LoadPatternBaseDataFromSource(idx, PatternsList[idx].EventStartTimeStamp, PatternsList[idx].EventEndTimeStamp, targetDataVariable))
+                    return false;
                 basePatternData = new double[PatternRawData.Length];
                 basePaternTimeStamps = new DateTime[PatternRawData.Length];
                 for (int k = 0; k < basePatternData.Length; k++)
@@ -735,7 +737,7 @@ namespace DetectorThinClient
                 for (int i = 0; i < basePatternData.Length; i++)
                 {
                     sqlcmd = "insert into [dbo].[P_" + patternId.ToString("00000") + "]([TimeStamp],[TheVal]) values (";
-                    sqlcmd += "'" + basePaternTimeStamps[i].ToString("yyyy/MM/dd HH:mm:ss") + "'," + basePatternData[i].ToString() + ")";
+                    sqlcmd += "'" + basePaternTimeStamps[i].ToString("yyyy/MM/dd HH:mm:ss") + "'," + basePatternData[i].ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
                     com[0] = new SqlCommand(sqlcmd, con[0]);
                     com[0].ExecuteNonQuery();
                 }

@@ -250,6 +250,28 @@ namespace DetectorThinClient.Tests
             File.Delete(file);
         }
 
+        // Mends: under a decimal comma the curve and the manual scale are stored, and a pattern without properties is updated
+        [Fact]
+        public void PatternIsSavedUnderADecimalCommaAndUpdatedWithoutProperties()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                AddSpikePattern();
+                site.Sql.Exec("EDSPatterns", "update PatternsList set Properties = NULL");
+                var other = new PatternsManager(site.Owner);
+                var p = other.PatternsList.Last();
+                p.YAxisManualMax = 2.5;
+                Assert.True(other.UpdatePattern(p));
+                Assert.Equal(2.5, other.PatternsList.Last().YAxisManualMax);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void StopEndsTheRun()
         {
