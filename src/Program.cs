@@ -190,7 +190,7 @@ namespace DetectorThinClient
             }
             catch (Exception e)
             {
-                htmlfile.Close();
+                if (htmlfile != null) htmlfile.Close();
                 owner.myLogManager.AddLine2LogFile(e.Message, this.GetType().Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
                 return false;
             }
