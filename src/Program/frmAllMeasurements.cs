@@ -139,6 +139,7 @@ namespace DetectorThinClient
                         avg = (double)myReader["avg"];
                         std = (double)myReader["std"];
                     }
+                    myReader.Close();
                 }
                 owner.myDBManager.FreeDBConn(connIndex);
                 return res;
@@ -332,8 +333,7 @@ namespace DetectorThinClient
             DataTable dt = GetDataGridViewAsDataTable(this.dgData);
             try
             {
-                saveFileDialog1.ShowDialog();
-                if (!this.saveFileDialog1.FileName.Equals(""))
+                if ((saveFileDialog1.ShowDialog() == DialogResult.OK) && !this.saveFileDialog1.FileName.Equals(""))
                 {
                     owner.myGenerslLib.Export2File(dt, this.saveFileDialog1.FileName);
                 }
