@@ -82,7 +82,10 @@ namespace DetectorThinClient
 
 
 
-                getDetectorDetailedResults(fromDate, toDate, userClassification, groups);
+                if (getDetectorDetailedResults(fromDate, toDate, userClassification, groups) == false)
+                {
+                    return false;
+                }
 
 
 
@@ -405,6 +408,10 @@ namespace DetectorThinClient
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                if (connidx != -1)
+                {
+                    owner.myDBManager.FreeDBConn(connidx);
+                }
                 return false;
             }
         }
