@@ -98,7 +98,7 @@ namespace DetectorThinClient.Reports
                 for (int i = 0; i < modelsList.Length ; i++)
                 {
                     data = new double[5];
-                    getModelData1(i);
+                    try { getModelData1(i); } catch { continue; }
                     writeDataToResults(modelsList[i]);
                 }
 
@@ -137,6 +137,7 @@ namespace DetectorThinClient.Reports
      catch (Exception Ex)
      {
          owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, "");
+         throw;
      }
      
         }
@@ -149,12 +150,14 @@ namespace DetectorThinClient.Reports
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
                 connStr += ";UID=MindsetUser;Password=<password>;Connection Timeout=900";
+                if (con != null) con.Dispose();
                 con = new SqlConnection(connStr);
                 con.Open();
             }
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, "");
+                throw;
             }
         }
         private void getDataReader()
@@ -167,6 +170,7 @@ namespace DetectorThinClient.Reports
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, "");
+                throw;
             }
         
 
