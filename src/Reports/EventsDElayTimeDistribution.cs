@@ -69,7 +69,10 @@ namespace DetectorThinClient.Reports
             {
                 //getting all of the alarms data
             
-                getDetectorDetailedResults(fromDate, toDate, userClassification, groups);
+                if (!getDetectorDetailedResults(fromDate, toDate, userClassification, groups))
+                {
+                    return false;
+                }
 
                htmlfile = new System.IO.StreamWriter(htmlfileName);
                resultMinMaxDates = getMinMaxDates(fromDate, toDate, ref globalminTime, ref globalmaxTime);
@@ -414,6 +417,8 @@ namespace DetectorThinClient.Reports
             catch (System.Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                if (dr != null && !dr.IsClosed) dr.Close();
+                if (connIdx != -1) owner.myDBManager.FreeDBConn(connIdx);
                 return false;
             }
         }
