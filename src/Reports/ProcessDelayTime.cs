@@ -190,6 +190,7 @@ namespace DetectorThinClient.Reports
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
                 connStr += ";UID=ReportUser;Password=<password>;Connection Timeout=900";
 
+                if (con != null) con.Dispose();
                 con = new SqlConnection(connStr);
                 con.Open();
             }
@@ -206,7 +207,7 @@ namespace DetectorThinClient.Reports
             try
             {
                 com = new SqlCommand(sqlcmd, con);
-                dr = com.ExecuteReader();
+                dr = com.ExecuteReader(CommandBehavior.CloseConnection);
 
             }
             catch (Exception e)
