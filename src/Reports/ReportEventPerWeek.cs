@@ -133,6 +133,11 @@ namespace DetectorThinClient.Reports
                 owner.myLogManager.AddLine2LogFile(e.Message, GetType().Name, MethodInfo.GetCurrentMethod().Name,
                  4, "");
             }
+            finally
+            {
+                if (con != null)
+                    con.Close();
+            }
 
         }
         private void getOpenConnection(string modelName)
@@ -181,6 +186,7 @@ namespace DetectorThinClient.Reports
                 {
                     while (dr.Read())
                     {
+                        data = new string[55];
                         data[0] = modelName;
                         data[1] = Enum.GetName(typeof(Definitions.AlarmType), (int)dr["AlarmTypeKey"]);
                         data[2] = (string)dr["AlertKey"];
