@@ -81,6 +81,8 @@ namespace DetectorThinClient
         {
             try
             {
+                userNotClassified.Clear();
+                systemNotClassified.Clear();
                 GetDataUser();
                 GetDataSystem();
                 Results = ResultsUser;
@@ -567,6 +569,7 @@ namespace DetectorThinClient
                 connStr = "Server = " + owner.myDBManager.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
                 connStr = connStr + ";UID=" + user + ";Password=" + password + ";Connection Timeout=900";
+                if (con != null) con.Close();
                 con = new SqlConnection(connStr);
                 con.Open();
             }
@@ -585,11 +588,12 @@ namespace DetectorThinClient
                 com.Parameters.Add("@ToDate", SqlDbType.DateTime2).Value = ToDate;
                 com.Parameters.Add("@Year", SqlDbType.Int).Value = CurrentYear;
                 com.Parameters.Add("@Month", SqlDbType.Int).Value = CurrentMonth;
-                dr = com.ExecuteReader();
+                dr = com.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception err)
             {
                 owner.myLogManager.AddLine2LogFile(err.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)Definitions.MessageIcons.messageError, "");
+                throw;
             }
         }
         private void writeDataToResults(string modelName,int _modelIndex)
@@ -642,6 +646,7 @@ namespace DetectorThinClient
                             OT = OT + _No;
                         }
                     }
+                    dr.Close();
                 }
                 Total = NC + TP + FN + FP + OT;
                 if (!this.PerMonth)
@@ -741,6 +746,7 @@ namespace DetectorThinClient
 
                         Results.Rows.Add(newRow);
                     }
+                    dr.Close();
                 }
             }
             catch (Exception err)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -63,6 +64,13 @@ namespace DetectorThinClient.Tests
         T F<T>(string name) => (T)typeof(frmServerReports).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
 
         int TakenSlots() => ((bool[])typeof(DBManager).GetField("connUsed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site.Owner.myDBManager)).Count(u => u);
+
+        // the stand-in's connections still open once the idle pooled ones are closed
+        int OpenConnections()
+        {
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+            return IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections().Count(c => c.RemoteEndPoint.Port == site.Sql.Port && c.State == TcpState.Established);
+        }
 
         void Call(string method) => typeof(frmServerReports).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
@@ -223,6 +231,17 @@ namespace DetectorThinClient.Tests
         public void Report9CountsEventsClosedBeforeTrigger()
         {
             Assert.Equal(new[] { "Site2", "2", "1", "50.0%", "1", "50.0%" }, Row(Run(9), "Site2"));
+        }
+
+        [Fact]
+        public void ReportsOpeningTheirOwnConnectionsCloseThem()
+        {
+            int open = OpenConnections();
+            foreach (int report in new[] { 1, 3, 4, 5, 8, 9 })
+            {
+                Run(report);
+                Assert.Equal(open, OpenConnections());
+            }
         }
 
         [Fact]
