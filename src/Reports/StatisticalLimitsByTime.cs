@@ -47,7 +47,11 @@ namespace DetectorThinClient
                 printHeader(fromDate, toDate);
 
 
-                getdataReader(fromDate, toDate);
+                if (!getdataReader(fromDate, toDate))
+                {
+                    htmlfile.Close();
+                    return false;
+                }
             
                 this.createReport();
 
