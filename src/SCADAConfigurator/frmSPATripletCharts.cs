@@ -534,7 +534,7 @@ namespace DetectorThinClient.GUI
 						cc++;
 						if (cc > DelayTime.Value)
 						{
-							data1[cc - (int)DelayTime.Value]++;
+							data1[cc - (int)DelayTime.Value - 1]++;
 						}
 					}
 					else
@@ -557,7 +557,7 @@ namespace DetectorThinClient.GUI
 				Array.Resize(ref labels, Length);
 				Array.Resize(ref data1, Length);
 				for (int i = 0; i < Length; i++)
-					labels[i] = i.ToString();
+					labels[i] = (i + 1).ToString();
 
 				cloudcon.Close();
 

@@ -167,6 +167,19 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void TripletForcedViolationHistogramKeepsItsLongestRun()
+        {
+            Tab(1);
+            Call(view, "btnSPACharts_Click", null, null);
+            frmSPATripletCharts charts = Application.OpenForms.OfType<frmSPATripletCharts>().Single();
+            F<CheckBox>(charts, "cbForceLimits").Checked = true;
+            F<NumericUpDown>(charts, "SPALimitsChange").Value = -30;
+            F<ComboBox>(charts, "cmbChartType").SelectedIndex = 1;
+            F<Button>(charts, "btnGenerateCharts").PerformClick();
+            Assert.Equal(new double[] { 48 }, F<double[]>(Chart(charts).getLayerByZ(0).getDataSetByZ(0), "Data"));
+        }
+
+        [Fact]
         public void PanelBoardFollowsThePublishedPair()
         {
             Tab(2);
