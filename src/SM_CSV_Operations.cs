@@ -41,7 +41,7 @@ namespace DetectorThinClient
                         {
                             tmpTimestamp = DateTime.ParseExact(line_split[Timestamp_Column], CONST_TIMESTAMP_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
 
-                            tmpValue = Double.Parse(line_split[Value_Column]);
+                            tmpValue = Double.Parse(line_split[Value_Column], System.Globalization.CultureInfo.InvariantCulture);
 
                             row_parseSuccess = true;
                         }
