@@ -331,6 +331,18 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void FixedValueCalibrationCountsTheRunThatEndsTheData()
+        {
+            site.Sql.Exec("Site1", "update ModelData set TU = 1 where TimeStamp >= '2024/01/02 22:00:00'");
+            using (var frm = AutoTune(AlarmType.VAR_FIXED, "TU"))
+            {
+                var cal = (Form)typeof(frmAlertPolicy).GetField("_Fixed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                Get<NumericUpDown>(cal, "delaytimeinterval").Value = 60;
+                Assert.Equal("1", Calibrate(frm, cal, 1, 2)[1, 2].Value);
+            }
+        }
+
+        [Fact]
         public void CalibrationsOverARangeBeforeTheDataGiveTheirSlotBack()
         {
             EventHandler close = (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); }; // "No Data"

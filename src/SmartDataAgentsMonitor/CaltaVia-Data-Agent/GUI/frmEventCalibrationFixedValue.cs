@@ -177,6 +177,7 @@ namespace DetectorThinClient.GUI {
                                     }
                                     time = TimeSpan.Zero;
                                     reset = false;
+                                    value = Convert.ToDouble(data.Rows[0].Field < double > (1));
                                     for (row_cnt = 0; row_cnt < data.Rows.Count; row_cnt++)
                                     {
                                         double val = Convert.ToDouble(data.Rows[row_cnt].Field < double > (1));
@@ -208,12 +209,20 @@ namespace DetectorThinClient.GUI {
                                                     export_txt += str;
                                                 }
                                             }
-                                            reset = false;
+                                            reset = true;
                                             time = TimeSpan.Zero;
                                             t1 = Convert.ToDateTime(data.Rows[row_cnt].Field < DateTime > (0));
+                                            str = i.ToString() + "," + t1.ToString() + ",";
+                                            tPrevous1 = t1;
 
                                         }
 
+                                    }
+                                    if (reset && time.TotalMinutes >= i)
+                                    {
+                                        val_new += 1;
+                                        str = str + t1.ToString() + "," + time.TotalMinutes.ToString() + "\n";
+                                        export_txt += str;
                                     }
                                     buildrow = new string[] {
                                                 i.ToString(), val_new.ToString() };
