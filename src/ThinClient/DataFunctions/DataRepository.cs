@@ -374,6 +374,10 @@ namespace DetectorThinClient
                             if (subnode.Name.Equals("No"))
                             {
                                 modelId = int.Parse(subnode.InnerText.Trim());
+                                if (Models[ModelIndex].Variables.Length < modelId)
+                                {
+                                    Array.Resize(ref Models[ModelIndex].Variables, modelId);
+                                }
                                 Models[ModelIndex].Variables[modelId - 1].TopologyLow = 0;
                                 Models[ModelIndex].Variables[modelId - 1].TopologyHigh = 0;
                             }
