@@ -450,7 +450,15 @@ namespace DetectorThinClient
 
                         if (!data.Equals(""))
                         {
-                            doc.LoadXml(data);
+                            try
+                            {
+                                doc.LoadXml(data);
+                            }
+                            catch (XmlException xex)
+                            {
+                                owner.myLogManager.AddLine2LogFile(xex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                                continue;
+                            }
 
                             XmlNodeList issuesNodeList = doc.SelectNodes("EventDetails/Alarm/Key");
 

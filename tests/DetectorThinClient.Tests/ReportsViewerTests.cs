@@ -165,6 +165,16 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void ReportsOverAMalformedEventGiveTheirSlotsBack()
+        {
+            site.Sql.Exec("Site2", "insert into ModelEvents (PendingTimeStamp, EventStatus, AlarmFlages, UserClassification, UserDetails, EventDetails) values ('2024/01/02 20:00:00', 4, 1, 4, 'reports', '<EventDetails><Alarm>')");
+            int slots = TakenSlots();
+            Assert.Contains("<td>CL[2],    </td>", Run(1, c => ((ListBox)c("clbAlarmTypes")).SelectedItem = "VAR_OUT_OF_USER_LIMITS"));
+            Assert.Throws<FileNotFoundException>(() => Run(2));
+            Assert.Equal(slots, TakenSlots());
+        }
+
+        [Fact]
         public void ReportsReadingEventsAndVersionsGiveTheirSlotsBack()
         {
             int slots = TakenSlots();
