@@ -162,6 +162,11 @@ namespace DetectorThinClient.Reports
                 }
                 dr.Read();
 
+                if (dr["MinDate"] == DBNull.Value || dr["MaxDate"] == DBNull.Value)
+                {
+                    owner.myDBManager.FreeDBConn(connidx);
+                    return false;
+                }
                 minDate = (DateTime)dr["MinDate"];
                 maxDate = (DateTime)dr["MaxDate"];
                 owner.myDBManager.FreeDBConn(connidx);
@@ -400,7 +405,15 @@ namespace DetectorThinClient.Reports
                         eventdetails = (string)dr["EventDetails"];
                         if (eventdetails.Equals("") == false)
                         {
-                            xmlDoc.LoadXml(eventdetails);
+                            try
+                            {
+                                xmlDoc.LoadXml(eventdetails);
+                            }
+                            catch (XmlException xex)
+                            {
+                                owner.myLogManager.AddLine2LogFile(xex.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                                continue;
+                            }
                             foreach (XmlNode node in xmlDoc.SelectNodes("EventDetails/Alarm/Key"))
                             {
                                 key = node.InnerText;
