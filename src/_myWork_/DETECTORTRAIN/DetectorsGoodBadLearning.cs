@@ -46,9 +46,12 @@ namespace DetectorThinClient.GUI
             int conIdx = -1;
             try
             {
-                zeroCounters(key, detector);
+                if (!getEventsDR(ref conIdx))
+                {
+                    return;
+                }
                 
-                getEventsDR(ref conIdx);
+                zeroCounters(key, detector);
                 doCalcStatistics(key,detector);
                 doUpdateDB(key, detector);
                 owner.myDBManager.FreeDBConn(conIdx);
