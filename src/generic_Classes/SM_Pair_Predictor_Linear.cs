@@ -87,7 +87,7 @@ namespace DetectorThinClient
                 if (SX == 0) throw new System.Exception("Variance in X is constant");
                 double r = SXY / (SX * SY);
 
-                b1 = r * SY / SX;
+                b1 = SXY / (SX * SX);
 
                 b0 = sumY / n - b1 * sumX / n;
 
