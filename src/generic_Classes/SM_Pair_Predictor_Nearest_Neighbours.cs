@@ -78,6 +78,7 @@ namespace DetectorThinClient
                             Second_call_in_progress = true;
                             SM_Definitions.SM_OperationResult ack = ((SM_Pair_Predictor)this).predict(X, alpha_L, alpha_U, out Y, out CI_L, out  CI_U);
                             Second_call_in_progress = false;
+                            if (Y == System.Double.MaxValue) throw new Exception("In Kernel regression - No data available for kernel computation, even with BandWidth_in_Percent set to " + SM_Definitions.MODEL_NN_FALLBACK_BINWIDTH_VALUE.ToString());
                         }
                         catch(System.Exception ex)
                         {
