@@ -319,9 +319,23 @@ namespace DetectorThinClient
                 if (simple_name == core_assembly.GetName().Name &&
                     (typeName.StartsWith("System.Collections.Generic.", StringComparison.Ordinal) || Allowed_Core_Types.Contains(typeName)))
                 {
-                    return core_assembly.GetType(typeName, true);
+                    Type core_type = core_assembly.GetType(typeName, true);
+                    if (Is_Allowed_Type(core_type)) return core_type;
                 }
                 throw new System.Runtime.Serialization.SerializationException("Type " + typeName + " is not allowed in a pattern matcher file");
+            }
+
+            private static bool Is_Allowed_Type(Type t)
+            {
+                if (t.Assembly == typeof(SM_Pattern_Matcher).Assembly) return true;
+                if (t.IsArray) return Is_Allowed_Type(t.GetElementType());
+                if (t.IsGenericType)
+                {
+                    Type definition = t.GetGenericTypeDefinition();
+                    if (definition.Assembly != typeof(object).Assembly || definition.Namespace != "System.Collections.Generic") return false;
+                    return t.GetGenericArguments().All(Is_Allowed_Type);
+                }
+                return Allowed_Core_Types.Contains(t.FullName);
             }
         }
 
