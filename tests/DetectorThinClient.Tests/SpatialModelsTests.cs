@@ -105,6 +105,19 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void RefreshGivesItsSlotBackOnAPairNotYetPredictedAndListsTripletsUnderAnUnselectedFilter()
+        {
+            site.Sql.Exec("SpatialModels", "insert into PublishPairs (id, SPA_Cluster, SPA_ObjectType, SPA_Status, StationA, StationB) values (9104, 'SpaTest', 1, 5, 'Site1', 'Site2')");
+            int slots = TakenSlots();
+            F<Button>(view, "btnRefreshSpatialModelData").PerformClick();
+            Assert.Equal(slots, TakenSlots());
+            Tab(1);
+            F<CheckBox>(view, "cbFilterBySource").Checked = true;
+            F<Button>(view, "btnRefreshSpatialModelData").PerformClick();
+            Assert.Equal(new object[] { "9102" }, F<DataGridView>(view, "dgSpatialModelTriplets").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
+        }
+
+        [Fact]
         public void ShowButtonOpensTheSelectedPairInTheEditor()
         {
             F<Button>(view, "btnShowSM").PerformClick();

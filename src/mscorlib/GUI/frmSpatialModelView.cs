@@ -668,6 +668,7 @@ namespace DetectorThinClient.GUI
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
                 dgSpatialModelPairs.Visible = true;
                 Cursor = Cursors.Default;
+                owner.myDBManager.FreeDBConn(connID);
 
             }
 
@@ -715,31 +716,32 @@ namespace DetectorThinClient.GUI
 
                 if (cbFilterByCluster.Checked || cbFilterByMeasurment.Checked || cbFilterBySource.Checked || cbFilterByTarget.Checked || cbFilterStationC.Checked)
                 {
-                    sqlcmd += " where ";
-                    if (cbFilterByCluster.Checked && !cmbCluster.SelectedItem.Equals(""))
+                    sqlcmd += " where 1 = 1";
+                    firstAtparam = true;
+                    if (cbFilterByCluster.Checked && !sqlSafe(cmbCluster.SelectedItem).Equals(""))
                     {
-                        sqlcmd += "SPA_Cluster like '" + sqlSafe(cmbCluster.SelectedItem) + "'";
+                        sqlcmd += " and SPA_Cluster like '" + sqlSafe(cmbCluster.SelectedItem) + "'";
                         firstAtparam = true;
                     }
-                    if (cbFilterByMeasurment.Checked && !cmbMeasurement.SelectedItem.Equals(""))
+                    if (cbFilterByMeasurment.Checked && !sqlSafe(cmbMeasurement.SelectedItem).Equals(""))
                     {
                         if (firstAtparam == true) { sqlcmd += " and "; }
                         sqlcmd += "Measurement like '" + sqlSafe(cmbMeasurement.SelectedItem) + "'";
                         firstAtparam = true;
                     }
-                    if (cbFilterBySource.Checked && !cmbSourceStation.SelectedItem.Equals(""))
+                    if (cbFilterBySource.Checked && !sqlSafe(cmbSourceStation.SelectedItem).Equals(""))
                     {
                         if (firstAtparam == true) { sqlcmd += " and "; }
                         sqlcmd += "StationA like '" + sqlSafe(cmbSourceStation.SelectedItem) + "'";
                         firstAtparam = true;
                     }
-                    if (cbFilterByTarget.Checked && !cmbTargetStation.SelectedItem.Equals(""))
+                    if (cbFilterByTarget.Checked && !sqlSafe(cmbTargetStation.SelectedItem).Equals(""))
                     {
                         if (firstAtparam == true) { sqlcmd += " and "; }
                         sqlcmd += "StationB like '" + sqlSafe(cmbTargetStation.SelectedItem) + "'";
                         firstAtparam = true;
                     }
-                    if (cbFilterStationC.Checked && !cmbStationC.SelectedItem.Equals(""))
+                    if (cbFilterStationC.Checked && !sqlSafe(cmbStationC.SelectedItem).Equals(""))
                     {
                         if (firstAtparam == true) { sqlcmd += " and "; }
                         sqlcmd += "StationC like '" + sqlSafe(cmbStationC.SelectedItem) + "'";
@@ -846,7 +848,7 @@ namespace DetectorThinClient.GUI
                 owner.DBIsOpen = true;
                 sqlcmd = "SELECT * from PublishPairs WITH(NOLOCK)";
 
-                if (cbFilterByCluster.Checked && !cmbCluster.SelectedItem.Equals(""))
+                if (cbFilterByCluster.Checked && !sqlSafe(cmbCluster.SelectedItem).Equals(""))
                 {
                     if (firstAtparam == true)
                         sqlcmd += " and SPA_Cluster='" + sqlSafe(cmbCluster.Text) + "'";
@@ -856,7 +858,7 @@ namespace DetectorThinClient.GUI
                         firstAtparam = true;
                     }
                 }
-                if (cbFilterByMeasurment.Checked && !cmbMeasurement.SelectedItem.Equals(""))
+                if (cbFilterByMeasurment.Checked && !sqlSafe(cmbMeasurement.SelectedItem).Equals(""))
                 {
                     if (firstAtparam == true)
                         sqlcmd += " and Measurment='" + sqlSafe(cmbMeasurement.Text) + "'";
@@ -866,7 +868,7 @@ namespace DetectorThinClient.GUI
                         firstAtparam = true;
                     }
                 }
-                if (cbFilterBySource.Checked && !cmbSourceStation.SelectedItem.Equals(""))
+                if (cbFilterBySource.Checked && !sqlSafe(cmbSourceStation.SelectedItem).Equals(""))
                 {
                     if (firstAtparam == true)
                         sqlcmd += " and StationA='" + sqlSafe(cmbSourceStation.Text) + "'";
@@ -876,7 +878,7 @@ namespace DetectorThinClient.GUI
                         firstAtparam = true;
                     }
                 }
-                if (cbFilterByTarget.Checked && !cmbTargetStation.SelectedItem.Equals(""))
+                if (cbFilterByTarget.Checked && !sqlSafe(cmbTargetStation.SelectedItem).Equals(""))
                 {
                     if (firstAtparam == true)
                         sqlcmd += " and StationB='" + sqlSafe(cmbTargetStation.Text) + "'";
@@ -903,6 +905,7 @@ namespace DetectorThinClient.GUI
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connID);
                 Cursor = Cursors.Default;
             }
         }
@@ -1343,7 +1346,7 @@ namespace DetectorThinClient.GUI
             SqlDataReader drs = null;
             string[] row = new string[9];
             bool firstAP = false;
-            int connid;
+            int connid = -1;
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -1454,6 +1457,7 @@ namespace DetectorThinClient.GUI
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connid);
                 Cursor = Cursors.Default;
             }
 
@@ -1808,23 +1812,23 @@ namespace DetectorThinClient.GUI
 
                 if (cbFilterBySource.Checked)
                 {
-                    stationA = cmbSourceStation.SelectedItem.ToString();
+                    stationA = Convert.ToString(cmbSourceStation.SelectedItem);
                 }
                 if (cbFilterByTarget.Checked)
                 {
-                    stationB = cmbTargetStation.SelectedItem.ToString();
+                    stationB = Convert.ToString(cmbTargetStation.SelectedItem);
                 }
                 if (cbFilterStationC.Checked)
                 {
-                    StationC = cmbStationC.SelectedItem.ToString();
+                    StationC = Convert.ToString(cmbStationC.SelectedItem);
                 }
                 if (cbFilterByCluster.Checked)
                 {
-                    SPACluster = cmbCluster.SelectedItem.ToString();
+                    SPACluster = Convert.ToString(cmbCluster.SelectedItem);
                 }
                 if (cbFilterByMeasurment.Checked)
                 {
-                    Measurement = cmbMeasurement.SelectedItem.ToString();
+                    Measurement = Convert.ToString(cmbMeasurement.SelectedItem);
                 }
                 string TempoHTML = "";
                 SPA_Reports R = new SPA_Reports(owner.myDBManager.ServerName, "SpatialModels", owner.myLogManager, dtStartDate.Value, dtEndDate.Value, owner.myDBManager, newTempPath);
@@ -2060,7 +2064,7 @@ namespace DetectorThinClient.GUI
         {
             int index = PairsSelection.CurrentRow.Index;
             string pair_ID = PairsSelection[0, index].Value.ToString();
-            int connID;
+            int connID = -1;
             SqlDataReader drObj = null;
             int row = 0;
             int count = 0;
@@ -2103,6 +2107,7 @@ namespace DetectorThinClient.GUI
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connID);
                 Cursor = Cursors.Default;
             }
         }
@@ -2110,6 +2115,7 @@ namespace DetectorThinClient.GUI
         private void MarkAllbtn_Click(object sender, EventArgs e)
         {
             string pair_ID = "";
+            int connID = -1;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -2128,7 +2134,7 @@ namespace DetectorThinClient.GUI
                 int row = 0, count = 0;
 
                 SqlDataReader drObj = null;
-                int connID = owner.myDBManager.GetFreeDBConn("SpatialModelPanelObject", "SpatialModels");
+                connID = owner.myDBManager.GetFreeDBConn("SpatialModelPanelObject", "SpatialModels");
                 if (connID == -1)
                 {
                     owner.DBIsOpen = false;
@@ -2160,6 +2166,7 @@ namespace DetectorThinClient.GUI
             catch (Exception Ex)
             {
                 owner.myLogManager.AddLine2LogFile(Ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, System.Threading.Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connID);
                 Cursor = Cursors.Default;
             }
         }
