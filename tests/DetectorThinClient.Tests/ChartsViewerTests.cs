@@ -147,6 +147,7 @@ namespace DetectorThinClient.Tests
 
         [Theory]
         [InlineData(17, "CL")]
+        [InlineData(9, "CL")]
         public void CancellingCreatePdfWritesNoFile(int chartType, string vars)
         {
             Select(chartType, vars.Split(','));

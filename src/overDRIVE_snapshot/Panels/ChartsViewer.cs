@@ -178,9 +178,9 @@ namespace DralaLia.Panels
 				if(makePDF)
 				{
 					saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-					saveFileDialog1.ShowDialog();
+					bool saved = saveFileDialog1.ShowDialog() == DialogResult.OK;
 								
-					if(saveFileDialog1.FileName!=null)
+					if(saved && saveFileDialog1.FileName!=null)
 					{
 						// Output the chart
 						viewPortChart2.makeChart(saveFileDialog1.FileName);
@@ -338,9 +338,9 @@ namespace DralaLia.Panels
 				if(makePDF)
 				{
 					this.saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-					this.saveFileDialog1.ShowDialog();
+					bool saved = this.saveFileDialog1.ShowDialog() == DialogResult.OK;
 								
-					if(saveFileDialog1.FileName!=null)
+					if(saved && saveFileDialog1.FileName!=null)
 					{
 						// Output the chart
 						theChart.makeChart(saveFileDialog1.FileName);
@@ -499,9 +499,9 @@ namespace DralaLia.Panels
 				if(makePDF)
 				{
 					this.saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-					this.saveFileDialog1.ShowDialog();
+					bool saved = this.saveFileDialog1.ShowDialog() == DialogResult.OK;
 								
-					if(saveFileDialog1.FileName!=null)
+					if(saved && saveFileDialog1.FileName!=null)
 					{
 						// Output the chart
 						theChart.makeChart(saveFileDialog1.FileName);
@@ -684,9 +684,9 @@ namespace DralaLia.Panels
 				if(makePDF)
 				{
 					this.saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-					this.saveFileDialog1.ShowDialog();
+					bool saved = this.saveFileDialog1.ShowDialog() == DialogResult.OK;
 								
-					if(saveFileDialog1.FileName!=null)
+					if(saved && saveFileDialog1.FileName!=null)
 					{
 						// Output the chart
 						viewPortChart2.makeChart(saveFileDialog1.FileName);
@@ -873,9 +873,9 @@ namespace DralaLia.Panels
 				if(makePDF)
 				{
 					this.saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-					this.saveFileDialog1.ShowDialog();
+					bool saved = this.saveFileDialog1.ShowDialog() == DialogResult.OK;
 								
-					if(saveFileDialog1.FileName!=null)
+					if(saved && saveFileDialog1.FileName!=null)
 					{
 						// Output the chart
 						viewPortChart.makeChart(saveFileDialog1.FileName);
