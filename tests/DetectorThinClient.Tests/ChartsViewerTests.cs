@@ -148,6 +148,7 @@ namespace DetectorThinClient.Tests
         [Theory]
         [InlineData(17, "CL")]
         [InlineData(9, "CL")]
+        [InlineData(1, "CL,PH")]
         public void CancellingCreatePdfWritesNoFile(int chartType, string vars)
         {
             Select(chartType, vars.Split(','));
@@ -176,6 +177,20 @@ namespace DetectorThinClient.Tests
                 Assert.NotNull(F<WinChartViewer>(cv, "theChart").Chart);
             }
             finally { site.Sql.Exec("Site1", "delete from ModelData where TimeStamp = '2024/01/01 12:05:00'"); }
+        }
+
+        [Theory]
+        [InlineData(2)]
+        [InlineData(3)]
+        public void ChartsOfAModelWithoutAlertPolicyUseTheDefaultLimit(int chartType)
+        {
+            site.Sql.Exec("Site1", "delete from ModelAlertPolicy");
+            Select(chartType, "CL");
+            int errors = LoggedErrors();
+            F<WinChartViewer>(cv, "theChart").Chart = null;
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            Assert.Equal(errors, LoggedErrors());
+            Assert.NotNull(F<WinChartViewer>(cv, "theChart").Chart);
         }
 
         [Fact]

@@ -220,8 +220,7 @@ namespace DralaLia.Panels
                 if (makePDF == true)
                 {
                     saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-                    saveFileDialog1.ShowDialog();
-                    if (saveFileDialog1.FileName != null)
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         c.makeChart(saveFileDialog1.FileName);
                     }
@@ -315,8 +314,7 @@ namespace DralaLia.Panels
                     Cursor = Cursors.Default;
                 }
 
-                rdr.Read();
-                if (rdr["BMLimit"] != DBNull.Value)
+                if (rdr.Read() && rdr["BMLimit"] != DBNull.Value)
                 {
                     limit = (double)rdr["BMLimit"];
                 }
@@ -473,8 +471,7 @@ namespace DralaLia.Panels
                 if (makePDF == true)
                 {
                     saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-                    saveFileDialog1.ShowDialog();
-                    if (saveFileDialog1.FileName != null)
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         c.makeChart(saveFileDialog1.FileName);
                     }
@@ -529,8 +526,7 @@ namespace DralaLia.Panels
                     Cursor = Cursors.Default;
                 }
 
-                rdr.Read();
-                if (rdr["BADDistance"] != DBNull.Value)
+                if (rdr.Read() && rdr["BADDistance"] != DBNull.Value)
                 {
                     BADDistanceLimit = (double)rdr["BADDistance"];
                 }
@@ -643,8 +639,7 @@ namespace DralaLia.Panels
                 if (makePDF == true)
                 {
                     saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-                    saveFileDialog1.ShowDialog();
-                    if (saveFileDialog1.FileName != null)
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         c.makeChart(saveFileDialog1.FileName);
                     }
@@ -798,8 +793,7 @@ namespace DralaLia.Panels
                 if (makePDF == true)
                 {
                     saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
-                    saveFileDialog1.ShowDialog();
-                    if (saveFileDialog1.FileName != null)
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         c.makeChart(saveFileDialog1.FileName);
                     }
