@@ -322,7 +322,7 @@ namespace DetectorThinClient
 
             try
             {
-                Definitions.Rule[] rules = new Definitions.Rule[1];
+                Definitions.Rule[] rules = new Definitions.Rule[0];
 
 
                 foreach (System.Xml.XmlNode node in owner.myDataRepository.Models[ModelIndex].Modelxml.SelectNodes("DralaLiaModel/Rules/Rule"))
@@ -336,7 +336,7 @@ namespace DetectorThinClient
                                 nodes = int.Parse(childnode.InnerText.Trim());
                                 if (rules.Length < nodes)
                                 {
-                                    Array.Resize(ref rules, nodes + 1);
+                                    Array.Resize(ref rules, nodes);
                                 }
                             }
 
@@ -381,13 +381,13 @@ namespace DetectorThinClient
                     strHtml = strHtml + "</tr>";
 
                     strHtml = strHtml + "<td align='left'>Tag </dt>";
-                    strHtml = strHtml + "<td align='left'>" + rules[i].Tag.ToString() + "</dt>";
+                    strHtml = strHtml + "<td align='left'>" + rules[i].Tag + "</dt>";
                     strHtml = strHtml + "<tr>";
                     strHtml = strHtml + "</tr>";
 
 
                     strHtml = strHtml + "<td align='left'>Description </dt>";
-                    strHtml = strHtml + "<td align='left'>" + rules[i].Description.ToString() + "</dt>";
+                    strHtml = strHtml + "<td align='left'>" + rules[i].Description + "</dt>";
                     strHtml = strHtml + "<tr>";
                     strHtml = strHtml + "</tr>";
 
@@ -397,7 +397,7 @@ namespace DetectorThinClient
                     strHtml = strHtml + "</tr>";
 
                     strHtml = strHtml + "<td align='left'>Logic </dt>";
-                    strHtml = strHtml + "<td align='left'>" + rules[i].Logic.ToString() + "</dt>";
+                    strHtml = strHtml + "<td align='left'>" + rules[i].Logic + "</dt>";
                     strHtml = strHtml + "<tr>";
 
                     strHtml = strHtml + "</table>";
