@@ -149,6 +149,31 @@ namespace DetectorThinClient.Tests
             File.Delete(csv);
         }
 
+        // Mend: a click on the chart sets the event start to the pointed sample, with its time of day
+        [Fact]
+        public void ChartClickSetsTheEventStartToThePointedSample()
+        {
+            AddSpikePattern();
+            DateTime picked = DateTime.MinValue, pointed = DateTime.MaxValue;
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                f.Show();
+                F<DataGridView>(f, "dgPatterns").CurrentCell = F<DataGridView>(f, "dgPatterns")[0, 0];
+                Answering(m =>
+                {
+                    var viewer = F<ChartDirector.WinChartViewer>(m, "chartEDS");
+                    var at = new MouseEventArgs(MouseButtons.Left, 1, viewer.Width / 3, viewer.Height / 2, 0);
+                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { at });
+                    pointed = TestSite.DataStart.AddMinutes(10 * ((ChartDirector.XYChart)viewer.Chart).getNearestXValue(viewer.PlotAreaMouseX));
+                    Call(m, "btnSelectStart_Click");
+                    m.GetType().GetMethod("chartEDS_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, new object[] { viewer, at });
+                    picked = ((frmEditPattern)m).EventStartTimeStamp.Value;
+                    Call(m, "btnCancel_Click");
+                }, () => Call(f, "btnEditRule_Click"));
+            }
+            Assert.Equal(pointed, picked);
+        }
+
         [Fact]
         public void RunOverTwoDaysAndTwoModelsListsChartsAndWritesTheDetectedWindows()
         {
@@ -207,6 +232,44 @@ namespace DetectorThinClient.Tests
             Assert.Equal(new[] { "Site1 | 2024/01/05  |  5.477", "Site1 | 2024/01/06  |  0.000" }, File.ReadAllLines(Path.Combine(dir, "dates.csv")));
             Assert.Equal(2, Directory.GetFiles(dir, "*.bmp").Length);
             Directory.Delete(dir, true);
+        }
+
+        // Mend: cancelling the choice of a new classification file leaves the file chosen before as it is
+        [Fact]
+        public void CancellingANewClassificationFileKeepsTheEarlierOne()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+            using (var f = new frmPatterns(site.Owner, pm))
+            {
+                f.Show();
+                Answering(SaveAs(file), () => Call(f, "SelectNewTargetFile"));
+                File.AppendAllText(file, "row");
+                Answering(m => All(m).OfType<Button>().First(b => b.Text.TrimStart('&') == "Cancel").PerformClick(), () => Call(f, "SelectNewTargetFile"));
+            }
+            Assert.EndsWith("row", File.ReadAllText(file));
+            File.Delete(file);
+        }
+
+        // Mends: under a decimal comma the curve and the manual scale are stored, and a pattern without properties is updated
+        [Fact]
+        public void PatternIsSavedUnderADecimalCommaAndUpdatedWithoutProperties()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                AddSpikePattern();
+                site.Sql.Exec("EDSPatterns", "update PatternsList set Properties = NULL");
+                var other = new PatternsManager(site.Owner);
+                var p = other.PatternsList.Last();
+                p.YAxisManualMax = 2.5;
+                Assert.True(other.UpdatePattern(p));
+                Assert.Equal(2.5, other.PatternsList.Last().YAxisManualMax);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -112,6 +112,15 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void EventsHistoryGivesAnEventWithoutQualityAlarmsNoQualityTimes()
+        {
+            site.Sql.Exec("Site2", "update ModelEvents set EventDetails = replace(EventDetails, '<Key>CL</Key>', '<Key>*</Key>') where PendingTimeStamp = '2024/01/01 05:00:00'");
+            string html = Run(3);
+            Assert.Contains("<td align='center'>2024/01/01 05:00:00</td><td align='center'>2024/01/01 05:25:00</td><td align='center'>25</td>", html);
+            Assert.Contains("<td align='center'>0001/01/01 00:00:00</td><td align='center'>0001/01/01 00:00:00</td><td align='center'>0</td>", html);
+        }
+
+        [Fact]
         public void VariableStatisticsOfTheData()
         {
             string html = Run(4, c => ((ListBox)c("clbVars")).SetSelected(3, true));
@@ -119,6 +128,14 @@ namespace DetectorThinClient.Tests
             Assert.Contains("<td>" + avg.ToString("0.00") + "</td>", html);
             Assert.Contains("<td>0.30</td>" + NL + "<td>0.53</td>", html);
             Assert.Contains("<td>287</td>" + NL + "<td>287</td>" + NL + "<td>251</td>", html); // 36 values above TU's user high
+        }
+
+        [Fact]
+        public void VariableStatisticsOfAVariableWithoutValidDataAfterAnother()
+        {
+            site.Sql.Exec("Site2", "update ModelVersions set ModelXML = replace(ModelXML, '<Name>PH</Name><ValidLow>0</ValidLow><ValidHigh>14</ValidHigh>', '<Name>PH</Name><ValidLow>20</ValidLow><ValidHigh>30</ValidHigh>') where TimeStamp = '2024/01/02 00:00:00'");
+            string html = Run(4, c => { ((ListBox)c("clbVars")).SetSelected(1, true); ((ListBox)c("clbVars")).SetSelected(2, true); });
+            Assert.Contains(string.Join(NL, "<td>287</td>", "<td>000</td>", "<td>000</td>", "<td>0.00</td>", "<td>0.00</td>"), html.Substring(html.IndexOf("Var name:PH")));
         }
 
         [Fact]
@@ -145,6 +162,16 @@ namespace DetectorThinClient.Tests
         public void VariablesChangesMarkTheChangedLimit()
         {
             Assert.Contains(string.Join(NL, "<td>CL</td>", "<td>0.1</td>", "<td bgcolor='yellow'>12</td>"), Run(8));
+        }
+
+        [Fact]
+        public void ReportsOverAMalformedEventGiveTheirSlotsBack()
+        {
+            site.Sql.Exec("Site2", "insert into ModelEvents (PendingTimeStamp, EventStatus, AlarmFlages, UserClassification, UserDetails, EventDetails) values ('2024/01/02 20:00:00', 4, 1, 4, 'reports', '<EventDetails><Alarm>')");
+            int slots = TakenSlots();
+            Assert.Contains("<td>CL[2],    </td>", Run(1, c => ((ListBox)c("clbAlarmTypes")).SelectedItem = "VAR_OUT_OF_USER_LIMITS"));
+            Assert.Throws<FileNotFoundException>(() => Run(2));
+            Assert.Equal(slots, TakenSlots());
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -63,6 +64,13 @@ namespace DetectorThinClient.Tests
         T F<T>(string name) => (T)typeof(frmServerReports).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
 
         int TakenSlots() => ((bool[])typeof(DBManager).GetField("connUsed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site.Owner.myDBManager)).Count(u => u);
+
+        // the stand-in's connections still open once the idle pooled ones are closed
+        int OpenConnections()
+        {
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+            return IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections().Count(c => c.RemoteEndPoint.Port == site.Sql.Port && c.State == TcpState.Established);
+        }
 
         void Call(string method) => typeof(frmServerReports).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
@@ -140,6 +148,13 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void Report4GivesAShorterRowOnlyItsOwnWeeks()
+        {
+            site.Sql.Exec("Site1", Detector(2, "PH", "null,null,null,null,null", "'8'"));
+            Assert.Equal(new[] { "Site1", "VAR_OUT_OF_STATSTICAL_LIMITS", "PH", "8", "", "" }, Row(Run(4, "Site1"), "Site1", "VAR_OUT_OF_STATSTICAL_LIMITS").Take(6));
+        }
+
+        [Fact]
         public void Report4ExportsItsOwnTableToCsv()
         {
             Run(4);
@@ -183,6 +198,23 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void Report6KeepsVariablesWithoutSemanticNameApart()
+        {
+            site.Sql.Exec("Site1", Detector(1, "PH", "1,1,1,1,1", "null"));
+            var models = site.Owner.myDataRepository.Models;
+            XmlDocument kept = models[0].Modelxml;
+            models[0].Modelxml = new XmlDocument();
+            models[0].Modelxml.LoadXml("<DralaLiaModel><Variables><Variable><Name>CL</Name><SemanticName></SemanticName></Variable><Variable><Name>PH</Name><SemanticName></SemanticName></Variable></Variables></DralaLiaModel>");
+            try
+            {
+                DataGridView grid = Run(6, "Site1");
+                Assert.Equal(new[] { "VAR_OUT_OF_USER_LIMITS", "CL", "", "10" }, Row(grid, "VAR_OUT_OF_USER_LIMITS", "CL"));
+                Assert.Equal(new[] { "VAR_OUT_OF_USER_LIMITS", "PH", "", "5" }, Row(grid, "VAR_OUT_OF_USER_LIMITS", "PH"));
+            }
+            finally { models[0].Modelxml = kept; }
+        }
+
+        [Fact]
         public void Report7CountsEventsPerGroup()
         {
             string[] row = Row(Run(7), "Site1");
@@ -199,6 +231,17 @@ namespace DetectorThinClient.Tests
         public void Report9CountsEventsClosedBeforeTrigger()
         {
             Assert.Equal(new[] { "Site2", "2", "1", "50.0%", "1", "50.0%" }, Row(Run(9), "Site2"));
+        }
+
+        [Fact]
+        public void ReportsOpeningTheirOwnConnectionsCloseThem()
+        {
+            int open = OpenConnections();
+            foreach (int report in new[] { 1, 3, 4, 5, 8, 9 })
+            {
+                Run(report);
+                Assert.Equal(open, OpenConnections());
+            }
         }
 
         [Fact]
@@ -269,6 +312,12 @@ namespace DetectorThinClient.Tests
         public void Report17RatesCorrectClassificationsPerRule()
         {
             Assert.Equal(new[] { "Site1", "1", "2", "1", "3" }, Row(Run(17), "Site1"));
+        }
+
+        [Fact]
+        public void Report17TotalsOnlyTheCheckedModels()
+        {
+            Assert.Equal(new[] { "Site1", "1", "2", "1", "2" }, Row(Run(17, "Site1"), "Site1"));
         }
     }
 }

@@ -105,6 +105,19 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void RefreshGivesItsSlotBackOnAPairNotYetPredictedAndListsTripletsUnderAnUnselectedFilter()
+        {
+            site.Sql.Exec("SpatialModels", "insert into PublishPairs (id, SPA_Cluster, SPA_ObjectType, SPA_Status, StationA, StationB) values (9104, 'SpaTest', 1, 5, 'Site1', 'Site2')");
+            int slots = TakenSlots();
+            F<Button>(view, "btnRefreshSpatialModelData").PerformClick();
+            Assert.Equal(slots, TakenSlots());
+            Tab(1);
+            F<CheckBox>(view, "cbFilterBySource").Checked = true;
+            F<Button>(view, "btnRefreshSpatialModelData").PerformClick();
+            Assert.Equal(new object[] { "9102" }, F<DataGridView>(view, "dgSpatialModelTriplets").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
+        }
+
+        [Fact]
         public void ShowButtonOpensTheSelectedPairInTheEditor()
         {
             F<Button>(view, "btnShowSM").PerformClick();
@@ -153,6 +166,30 @@ namespace DetectorThinClient.Tests
             Assert.Equal(144, Points(chart, 0));
             Assert.Same(chart.yAxis2(), Enumerable.Range(0, chart.getLayerCount()).Select(i => chart.getLayerByZ(i).getDataSetByZ(0))
                 .Single(d => F<string>(d, "Name") == "Average T").getUseYAxis());
+        }
+
+        [Fact]
+        public void PairForcedViolationHistogramKeepsItsLongestRun()
+        {
+            Call(view, "btnSPACharts_Click", null, null);
+            frmSPACharts charts = Application.OpenForms.OfType<frmSPACharts>().Single();
+            F<CheckBox>(charts, "cbForceLimits").Checked = true;
+            F<ComboBox>(charts, "cmbChartType").SelectedIndex = 3;
+            F<Button>(charts, "btnGenerateCharts").PerformClick();
+            Assert.Equal(new double[] { 0, 12 }, F<double[]>(Chart(charts).getLayerByZ(0).getDataSetByZ(0), "Data"));
+        }
+
+        [Fact]
+        public void TripletForcedViolationHistogramKeepsItsLongestRun()
+        {
+            Tab(1);
+            Call(view, "btnSPACharts_Click", null, null);
+            frmSPATripletCharts charts = Application.OpenForms.OfType<frmSPATripletCharts>().Single();
+            F<CheckBox>(charts, "cbForceLimits").Checked = true;
+            F<NumericUpDown>(charts, "SPALimitsChange").Value = -30;
+            F<ComboBox>(charts, "cmbChartType").SelectedIndex = 1;
+            F<Button>(charts, "btnGenerateCharts").PerformClick();
+            Assert.Equal(new double[] { 48 }, F<double[]>(Chart(charts).getLayerByZ(0).getDataSetByZ(0), "Data"));
         }
 
         [Fact]
@@ -213,6 +250,20 @@ namespace DetectorThinClient.Tests
             string html = File.ReadAllText(Report);
             Assert.Contains("Report No. " + number + " ", html);
             Assert.Contains(expected, html);
+        }
+
+        [Fact]
+        public void ReportsKeepADescriptionWithAComma()
+        {
+            site.Sql.Exec("SpatialModels", "update SPAObjects set SPADescription = 'Test, pair' where Id = 9101");
+            F<DateTimePicker>(view, "dtStartDate").Value = new DateTime(2023, 12, 31);
+            F<DateTimePicker>(view, "dtEndDate").Value = new DateTime(2024, 1, 7);
+            F<ComboBox>(view, "ReportsCombo").SelectedIndex = 12;
+            view.UpdateReports();
+            Assert.Contains("<td>9101</td><td>Test, pair</td><td>0.02</td>", File.ReadAllText(Report));
+            F<ComboBox>(view, "ReportsCombo").SelectedIndex = 13;
+            view.UpdateReports();
+            Assert.Contains("<td>9101</td><td>Test, pair</td><td>12</td><td>12</td><td>0</td>", File.ReadAllText(Report));
         }
 
         [Fact]
