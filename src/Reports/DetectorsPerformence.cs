@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using netchartdir;
+using ChartDirector;
 using System.Data.SqlClient;
 using System.Collections;
 using Definitions;

@@ -1,5 +1,5 @@
 using System;
-using netchartdir;
+using ChartDirector;
 using System.Data.SqlClient;
 using Definitions;
 using System.Collections.Generic;

@@ -206,11 +206,3 @@ namespace ChartDirector
         }
     }
 }
-
-namespace netchartdir
-{
-    /// <summary>Marks the namespace of the netchartdir assembly, which two report files import.</summary>
-    public static class NetChartDir
-    {
-    }
-}
