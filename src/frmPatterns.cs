@@ -672,20 +672,20 @@ namespace DetectorThinClient
 
                 string ColorCode = HexConverter(Color.Blue); 
                 
-                int bbb = Convert.ToInt32(ColorCode, 16);
-                var miaLineLayer = chartEDS1.addLineLayer();
-                chartEDS1.yAxis().setColors(bbb, bbb, bbb);
-                miaLineLayer.addDataSet(data1, bbb, txtMeasurement.Text);
+                int rgbColor = Convert.ToInt32(ColorCode, 16);
+                var measurementLayer = chartEDS1.addLineLayer();
+                chartEDS1.yAxis().setColors(rgbColor, rgbColor, rgbColor);
+                measurementLayer.addDataSet(data1, rgbColor, txtMeasurement.Text);
 
                 ColorCode = HexConverter(Color.Red);
 
-                bbb = Convert.ToInt32(ColorCode, 16);
+                rgbColor = Convert.ToInt32(ColorCode, 16);
 
-                var diaLineLayer = chartEDS1.addLineLayer();
+                var deviationLayer = chartEDS1.addLineLayer();
 
-                chartEDS1.yAxis2().setColors(bbb, bbb, bbb); 
+                chartEDS1.yAxis2().setColors(rgbColor, rgbColor, rgbColor); 
 
-                diaLineLayer.addDataSet(data2, bbb, "Deviation");
+                deviationLayer.addDataSet(data2, rgbColor, "Deviation");
 
                 chartEDS1.xAxis().setLabels(labels);
                              
@@ -695,7 +695,7 @@ namespace DetectorThinClient
 
                 chartEDS1.setRoundedFrame();
                 
-                diaLineLayer.setUseYAxis2(); 
+                deviationLayer.setUseYAxis2(); 
 
                 chartEDS.Chart = this.chartEDS1;
 
@@ -816,10 +816,10 @@ namespace DetectorThinClient
 
                 string ColorCode =HexConverter(Color.Blue);
 
-                int bbb = Convert.ToInt32(ColorCode, 16);
-                var miaLineLayer = chartEDS1.addLineLayer();
-                chartEDS1.yAxis().setColors(bbb, bbb, bbb);
-                miaLineLayer.addDataSet(data1, bbb, txtMeasurement.Text);
+                int rgbColor = Convert.ToInt32(ColorCode, 16);
+                var measurementLayer = chartEDS1.addLineLayer();
+                chartEDS1.yAxis().setColors(rgbColor, rgbColor, rgbColor);
+                measurementLayer.addDataSet(data1, rgbColor, txtMeasurement.Text);
                 chartEDS1.xAxis().setLabels(labels);
 
                 chartEDS1.addLegend(10, 2, false, "Arial Bold", 9).setBackground(Chart.Transparent);

@@ -258,7 +258,7 @@ namespace DetectorThinClient.GUI {
             tStart = new DateTime();
             DateTime tEnd;
             tEnd = new DateTime();
-            string liev = "";
+            string alarmDescription = "";
             double myVal = 0;
             try {
                 strSQL = "Select * from ModelEvents where Id >0 and EventStatus = 4  and (DATALENGTH(EventDetails) > 5) ";
@@ -299,7 +299,7 @@ namespace DetectorThinClient.GUI {
                                 DateTime.TryParse(xmlNode.InnerText, out tEnd);
                             }
                             if (xmlNode.Name.Equals("Description")) {
-                                liev = xmlNode.InnerText;
+                                alarmDescription = xmlNode.InnerText;
                             }
                         }
                         if (strType.Equals(lblDetector.Text)) {

@@ -53,7 +53,7 @@ namespace DetectorThinClient.GUI
                 this.ObjectLinkid = id;                   // current link id
                 this.ObjectIndex = index;               // current object index
 
-                initTTT();
+                initToolTipText();
 
                 this.description = _description;
                 this.measurment = _measurment;
@@ -82,7 +82,7 @@ namespace DetectorThinClient.GUI
             }
         }
 
-        private void initTTT()
+        private void initToolTipText()
         {
             try
             {

@@ -62,7 +62,7 @@ namespace DetectorThinClient.GUI
 				ObjectIndex = index;
 
 				description = _description;
-				initTTT();
+				initToolTipText();
 
 				displayLinkDetails();
 				Chart.setLicenseCode("YOUR-CHARTDIRECTOR-LICENSE-CODE");
@@ -79,7 +79,7 @@ namespace DetectorThinClient.GUI
 
 			}
 		}
-		private void initTTT()
+		private void initToolTipText()
 		{
 			try
 			{

@@ -192,7 +192,7 @@ namespace DetectorThinClient.GUI
                 ObjectIndex = index;
                 InitStationsList();
                 getStationsSensors();
-                initTTT();
+                initToolTipText();
                 if (index != -1)
                 {
                     InitObject();
@@ -218,7 +218,7 @@ namespace DetectorThinClient.GUI
             }
         }
 
-        private void initTTT()
+        private void initToolTipText()
         {
             try
             {

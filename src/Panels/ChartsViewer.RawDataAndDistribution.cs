@@ -96,20 +96,20 @@ namespace DralaLia.Panels
                     clbVars.SetItemChecked(0, true);
                 }
 
-                for (int sarsa = 0; sarsa < 4; sarsa++)
+                for (int selectedIndex = 0; selectedIndex < 4; selectedIndex++)
                 {
-                    if (clbselect[sarsa] != null)
+                    if (clbselect[selectedIndex] != null)
                     {
-                        for (int tarz = 0; tarz < owner.myDataRepository.Models[modelindex].Variables.Length; tarz++)
+                        for (int variableIndex = 0; variableIndex < owner.myDataRepository.Models[modelindex].Variables.Length; variableIndex++)
                         {
-                            if (owner.myDataRepository.Models[modelindex].Variables[tarz].Name != null && clbselect[sarsa] != null)
+                            if (owner.myDataRepository.Models[modelindex].Variables[variableIndex].Name != null && clbselect[selectedIndex] != null)
                             {
-                                if (clbselect[sarsa].ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[tarz].Name.Trim().ToString()))
+                                if (clbselect[selectedIndex].ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[variableIndex].Name.Trim().ToString()))
                                 {
-                                    userLow[sarsa] = owner.myDataRepository.Models[modelindex].Variables[tarz].UserLow;
-                                    userHigh[sarsa] = owner.myDataRepository.Models[modelindex].Variables[tarz].UserHigh;
-                                    ValidLow[sarsa] = owner.myDataRepository.Models[modelindex].Variables[tarz].ValidLow;
-                                    ValidHigh[sarsa] = owner.myDataRepository.Models[modelindex].Variables[tarz].ValidHigh;
+                                    userLow[selectedIndex] = owner.myDataRepository.Models[modelindex].Variables[variableIndex].UserLow;
+                                    userHigh[selectedIndex] = owner.myDataRepository.Models[modelindex].Variables[variableIndex].UserHigh;
+                                    ValidLow[selectedIndex] = owner.myDataRepository.Models[modelindex].Variables[variableIndex].ValidLow;
+                                    ValidHigh[selectedIndex] = owner.myDataRepository.Models[modelindex].Variables[variableIndex].ValidHigh;
                                 }
                             }
                         }
