@@ -688,7 +688,7 @@ namespace DetectorThinClient
                
 
                 
-                    saveFileDialog1.FileName = "Pattern_" + cmbShapeType.Text + "_Id_" + this.txtId.Text.ToString().Trim();
+                    saveFileDialog1.FileName = "Pattern_" + cmbShapeType.Text + "_Id_" + this.txtId.Text.Trim();
 
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {

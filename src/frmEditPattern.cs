@@ -989,7 +989,7 @@ namespace DetectorThinClient
                 saveFileDialog1.InitialDirectory = @"C:\eds_patterns\";
                 saveFileDialog1.Filter = "Bitmap Image (.bmp)|*.bmp";
                 //-------
-                saveFileDialog1.FileName = "Pattern_" + cmbShapeType.Text + "_Id_" + txtId.Text.ToString().Trim();
+                saveFileDialog1.FileName = "Pattern_" + cmbShapeType.Text + "_Id_" + txtId.Text.Trim();
                 if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 {
                     return;

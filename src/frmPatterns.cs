@@ -328,13 +328,13 @@ namespace DetectorThinClient
                     return;
                 }                       
                
-                myPattern.PatternTag = frmEdit.cmbShapeType.Text.ToString(); 
+                myPattern.PatternTag = frmEdit.cmbShapeType.Text; 
 
-                myPattern.Description = frmEdit.txtDescription.Text.ToString();
+                myPattern.Description = frmEdit.txtDescription.Text;
 
-                myPattern.ModelName = frmEdit.cmbModel.Text.ToString();
+                myPattern.ModelName = frmEdit.cmbModel.Text;
 
-                myPattern.Measurement = frmEdit.cmbMeasurement.Text.ToString();
+                myPattern.Measurement = frmEdit.cmbMeasurement.Text;
 
                 myPattern.Status = (Definitions.PatternStatus) frmEdit.cmbStatus.SelectedIndex;
 
@@ -449,13 +449,13 @@ namespace DetectorThinClient
                 }
 
                 myPattern.PatternId  = int. Parse( frmEdit.txtId.Text.Trim());
-                myPattern.PatternTag = frmEdit.cmbShapeType.Text.ToString();
+                myPattern.PatternTag = frmEdit.cmbShapeType.Text;
 
-                myPattern.Description = frmEdit.txtDescription.Text.ToString();
+                myPattern.Description = frmEdit.txtDescription.Text;
 
-                myPattern.ModelName = frmEdit.cmbModel.Text.ToString();
+                myPattern.ModelName = frmEdit.cmbModel.Text;
 
-                myPattern.Measurement = frmEdit.cmbMeasurement.Text.ToString();
+                myPattern.Measurement = frmEdit.cmbMeasurement.Text;
 
                 myPattern.Status = (Definitions.PatternStatus)frmEdit.cmbStatus.SelectedIndex;
 

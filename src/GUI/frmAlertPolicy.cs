@@ -1224,7 +1224,7 @@ namespace DetectorThinClient.GUI
                 {
                     _parameters = new string[1,2];
                     _parameters[0,0] = "Trigger Value";
-                    _parameters[0,1] = this.txtParameter1.Text.ToString();
+                    _parameters[0,1] = this.txtParameter1.Text;
                 }
                 if ((Definitions.AlarmType)this.cmbAlertType.SelectedItem == Definitions.AlarmType.VAR_FIXED)
                 {

@@ -527,7 +527,7 @@ namespace DetectorThinClient.GUI
 					CriticalTime = (double)dReader["Critical_T"];
 					CTime = (double)dReader["Calc_T"];
 
-					ReT = CriticalTime + CriticalTime * 0.01 * (double)(double)SPALimitsChange.Value;
+					ReT = CriticalTime + CriticalTime * 0.01 * (double)SPALimitsChange.Value;
 
 					if (CTime > ReT)
 					{

@@ -64,7 +64,7 @@ namespace DralaLia.Panels
                 {
                     if (owner.myDataRepository.Models[modelindex].Variables[i].Name != null && s_selectedVar != null)
                     {
-                        if (s_selectedVar.ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[i].Name.Trim().ToString()))
+                        if (s_selectedVar.Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[i].Name.Trim()))
                         {
                             minvarvalue = owner.myDataRepository.Models[modelindex].Variables[i].UserLow;
                             maxvarvalue = owner.myDataRepository.Models[modelindex].Variables[i].UserHigh;
@@ -779,7 +779,7 @@ namespace DralaLia.Panels
                             grpVar4.Text = clbVars.Items[j].ToString();
                             for (int k = 0; k < owner.myDataRepository.Models[modelindex].Variables.Length; k++)
                             {
-                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar4.Text.Trim().ToString()))
+                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar4.Text.Trim()))
                                 {
                                     cbAutoScale4.Checked = owner.myDataRepository.Models[modelindex].Variables[k].Chart_autoscale;
                                     btnColorVar4.BackColor = owner.myDataRepository.Models[modelindex].Variables[k].Chart_Color;
@@ -787,13 +787,13 @@ namespace DralaLia.Panels
                                     {
                                         btnColorVar4.BackColor = getColor(owner.myDataRepository.getVarScemanticName(modelindex, owner.myDataRepository.Models[modelindex].Variables[k].Name), 4);
                                     }
-                                    if (SetColor.NameHasColor(grpVar4.Text.Trim().ToString()))
+                                    if (SetColor.NameHasColor(grpVar4.Text.Trim()))
                                     {
-                                        btnColorVar4.BackColor = SetColor.GetColor4Name(grpVar4.Text.Trim().ToString());
+                                        btnColorVar4.BackColor = SetColor.GetColor4Name(grpVar4.Text.Trim());
                                     }
                                     txtLow4.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidLow.ToString();
                                     txtHigh4.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidHigh.ToString();
-                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar4.Text.Trim().ToString(), ref c, ref v1, ref v2);
+                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar4.Text.Trim(), ref c, ref v1, ref v2);
                                     if (ok)// write Color window
                                     {
                                         txtLow4.Text = v1.ToString();
@@ -815,7 +815,7 @@ namespace DralaLia.Panels
                             grpVar3.Text = clbVars.Items[j].ToString();
                             for (int k = 0; k < owner.myDataRepository.Models[modelindex].Variables.Length; k++)
                             {
-                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar3.Text.Trim().ToString()))
+                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar3.Text.Trim()))
                                 {
                                     cbAutoScale3.Checked = owner.myDataRepository.Models[modelindex].Variables[k].Chart_autoscale;
                                     btnColorVar3.BackColor = owner.myDataRepository.Models[modelindex].Variables[k].Chart_Color;
@@ -823,13 +823,13 @@ namespace DralaLia.Panels
                                     {
                                         btnColorVar3.BackColor = getColor(owner.myDataRepository.getVarScemanticName(modelindex, owner.myDataRepository.Models[modelindex].Variables[k].Name), 3);
                                     }
-                                    if (SetColor.NameHasColor(grpVar3.Text.Trim().ToString()))
+                                    if (SetColor.NameHasColor(grpVar3.Text.Trim()))
                                     {
-                                        btnColorVar3.BackColor = SetColor.GetColor4Name(grpVar3.Text.Trim().ToString());
+                                        btnColorVar3.BackColor = SetColor.GetColor4Name(grpVar3.Text.Trim());
                                     }
                                     txtLow3.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidLow.ToString();
                                     txtHigh3.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidHigh.ToString();
-                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar3.Text.Trim().ToString(), ref c, ref v1, ref v2);
+                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar3.Text.Trim(), ref c, ref v1, ref v2);
                                     if (ok)// write Color window
                                     {
                                         txtLow3.Text = v1.ToString();
@@ -851,7 +851,7 @@ namespace DralaLia.Panels
                             grpVar2.Text = clbVars.Items[j].ToString();
                             for (int k = 0; k < owner.myDataRepository.Models[modelindex].Variables.Length; k++)
                             {
-                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar2.Text.Trim().ToString()))
+                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar2.Text.Trim()))
                                 {
                                     cbAutoScale2.Checked = owner.myDataRepository.Models[modelindex].Variables[k].Chart_autoscale;
                                     btnColorVar2.BackColor = owner.myDataRepository.Models[modelindex].Variables[k].Chart_Color;
@@ -859,13 +859,13 @@ namespace DralaLia.Panels
                                     {
                                         btnColorVar2.BackColor = getColor(owner.myDataRepository.getVarScemanticName(modelindex, owner.myDataRepository.Models[modelindex].Variables[k].Name), 2);
                                     }
-                                    if (SetColor.NameHasColor(grpVar2.Text.Trim().ToString()))
+                                    if (SetColor.NameHasColor(grpVar2.Text.Trim()))
                                     {
-                                        btnColorVar2.BackColor = SetColor.GetColor4Name(grpVar2.Text.Trim().ToString());
+                                        btnColorVar2.BackColor = SetColor.GetColor4Name(grpVar2.Text.Trim());
                                     }
                                     txtLow2.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidLow.ToString();
                                     txtHigh2.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidHigh.ToString();
-                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar2.Text.Trim().ToString(), ref c, ref v1, ref v2);
+                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar2.Text.Trim(), ref c, ref v1, ref v2);
                                     if (ok)// write Color window
                                     {
                                         txtLow2.Text = v1.ToString();
@@ -887,7 +887,7 @@ namespace DralaLia.Panels
                             grpVar1.Text = clbVars.Items[j].ToString();
                             for (int k = 0; k < owner.myDataRepository.Models[modelindex].Variables.Length; k++)
                             {
-                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar1.Text.Trim().ToString()))
+                                if (owner.myDataRepository.Models[modelindex].Variables[k].Name.Equals(grpVar1.Text.Trim()))
                                 {
                                     cbAutoScale1.Checked = owner.myDataRepository.Models[modelindex].Variables[k].Chart_autoscale;
                                     btnColorVar1.BackColor = owner.myDataRepository.Models[modelindex].Variables[k].Chart_Color;
@@ -895,13 +895,13 @@ namespace DralaLia.Panels
                                     {
                                         btnColorVar1.BackColor = getColor(owner.myDataRepository.getVarScemanticName(modelindex, owner.myDataRepository.Models[modelindex].Variables[k].Name), 1);
                                     }
-                                    if (SetColor.NameHasColor(grpVar1.Text.Trim().ToString()))
+                                    if (SetColor.NameHasColor(grpVar1.Text.Trim()))
                                     {
-                                        btnColorVar1.BackColor = SetColor.GetColor4Name(grpVar1.Text.Trim().ToString());
+                                        btnColorVar1.BackColor = SetColor.GetColor4Name(grpVar1.Text.Trim());
                                     }
                                     txtLow1.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidLow.ToString();
                                     txtHigh1.Text = owner.myDataRepository.Models[modelindex].Variables[k].ValidHigh.ToString();
-                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar1.Text.Trim().ToString(), ref c, ref v1, ref v2);
+                                    ok = myColorScaleManager.getColorScale(modelindex, grpVar1.Text.Trim(), ref c, ref v1, ref v2);
                                     if (ok)// write Color window
                                     {
                                         txtLow1.Text = v1.ToString();

@@ -576,7 +576,7 @@ namespace DralaLia.Panels
 						{
 							if(owner.myDataRepository.Models[modelindex].Variables[j].Name!=null && vars[i]!=null)
 							{
-								if(vars[i].ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[j].Name.Trim().ToString()))
+								if(vars[i].Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[j].Name.Trim()))
 								{
 									lower[i] = owner.myDataRepository.Models[modelindex].Variables[j].UserLow;
 									upper[i] = owner.myDataRepository.Models[modelindex].Variables[j].UserHigh;
@@ -758,7 +758,7 @@ namespace DralaLia.Panels
 						{
 							if(owner.myDataRepository.Models[modelindex].Variables[j].Name!=null && vars[i]!=null)
 							{
-								if(vars[i].ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[j].Name.Trim().ToString()))
+								if(vars[i].Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[j].Name.Trim()))
 								{
 									lower[i] = owner.myDataRepository.Models[modelindex].Variables[j].UserLow;
 									upper[i] = owner.myDataRepository.Models[modelindex].Variables[j].UserHigh;

@@ -104,7 +104,7 @@ namespace DralaLia.Panels
                         {
                             if (owner.myDataRepository.Models[modelindex].Variables[variableIndex].Name != null && clbselect[selectedIndex] != null)
                             {
-                                if (clbselect[selectedIndex].ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[variableIndex].Name.Trim().ToString()))
+                                if (clbselect[selectedIndex].ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[variableIndex].Name.Trim()))
                                 {
                                     userLow[selectedIndex] = owner.myDataRepository.Models[modelindex].Variables[variableIndex].UserLow;
                                     userHigh[selectedIndex] = owner.myDataRepository.Models[modelindex].Variables[variableIndex].UserHigh;
@@ -792,7 +792,7 @@ namespace DralaLia.Panels
                 {
                     if (owner.myDataRepository.Models[modelindex].Variables[x].Name != null && columnNames != null)
                     {
-                        if (columnNames.ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[x].Name.Trim().ToString()))
+                        if (columnNames.Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[x].Name.Trim()))
                         {
                             userLow = owner.myDataRepository.Models[modelindex].Variables[x].UserLow;
                             userHigh = owner.myDataRepository.Models[modelindex].Variables[x].UserHigh;

@@ -66,7 +66,7 @@ namespace DralaLia.Panels
                 {
                     if (owner.myDataRepository.Models[modelindex].Variables[i].Name != null && varname != null)
                     {
-                        if (varname.ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[i].Name.Trim().ToString()))
+                        if (varname.Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[i].Name.Trim()))
                         {
                             userlow = owner.myDataRepository.Models[modelindex].Variables[i].UserLow;
                             userhigh = owner.myDataRepository.Models[modelindex].Variables[i].UserHigh;
@@ -295,7 +295,7 @@ namespace DralaLia.Panels
                         {
                             if (owner.myDataRepository.Models[modelindex].Variables[i].Name != null && varNames[varBeingChecked] != null)
                             {
-                                if (varNames[varBeingChecked].ToString().Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[i].Name.Trim().ToString()))
+                                if (varNames[varBeingChecked].Trim().Equals(owner.myDataRepository.Models[modelindex].Variables[i].Name.Trim()))
                                 {
                                     Userlow[varBeingChecked] = owner.myDataRepository.Models[modelindex].Variables[i].UserLow;
                                     Userhigh[varBeingChecked] = owner.myDataRepository.Models[modelindex].Variables[i].UserHigh;

@@ -286,7 +286,7 @@ namespace DetectorThinClient.Reports
                     }
                     else
                     {
-                        classification = (int)0;
+                        classification = 0;
                     }
                     nCount = (int)dr["nCount"];
                     results[classification] = nCount;
@@ -343,7 +343,7 @@ namespace DetectorThinClient.Reports
                     }
                     else
                     {
-                        classification = (int)0;
+                        classification = 0;
                     }
                     nCount = (int)dr["nCount"];
                     if (classification >= 1)
