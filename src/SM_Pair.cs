@@ -423,8 +423,7 @@ namespace DetectorThinClient
         {
             try
             {
-                FlowTime_Computation_Worker tmp = new FlowTime_Computation_Worker(vec1, vec2, data_available_1, data_available_2, regime_1, regime_2, lag_in_bins, window_size_in_bins, window_step, Nr_partitions, corr_type, regime_by_target, TS_Source.get_Binsize_in_Ticks(), Number_of_Consequent_Seconds_for_Partition_Block);
-                return tmp;
+                return new FlowTime_Computation_Worker(vec1, vec2, data_available_1, data_available_2, regime_1, regime_2, lag_in_bins, window_size_in_bins, window_step, Nr_partitions, corr_type, regime_by_target, TS_Source.get_Binsize_in_Ticks(), Number_of_Consequent_Seconds_for_Partition_Block);
             }
             catch (Exception e)
             {
@@ -1638,8 +1637,7 @@ namespace DetectorThinClient
         /// <returns></returns>
         internal static Int64 bin_id_from_datetime_long(long time, Int64 binsize_in_ticks)
         {
-            Int64 bin = (Int64)Math.Ceiling(time / (double)binsize_in_ticks);
-            return bin;
+            return (Int64)Math.Ceiling(time / (double)binsize_in_ticks);
         }
 
         /// <summary>

@@ -152,8 +152,7 @@ namespace DetectorThinClient
          */
         public static string print_DateTime_DM_format(DateTime dt)
         {
-            string dt_str_local = dt.ToString("yyyy/MM/dd HH:mm:ss");
-            return dt_str_local;
+            return dt.ToString("yyyy/MM/dd HH:mm:ss");
         }
     }
 }

@@ -650,8 +650,7 @@ namespace DetectorThinClient.GUI
             {
                 DateTime dt = DateTime.Now;
                 CultureInfo ci = CultureInfo.CurrentCulture;
-                int wknum2 = ci.Calendar.GetWeekOfYear(dt, CalendarWeekRule.FirstDay, DayOfWeek.Monday);
-                return wknum2;
+                return ci.Calendar.GetWeekOfYear(dt, CalendarWeekRule.FirstDay, DayOfWeek.Monday);
             }
             catch (Exception err)
             {
