@@ -775,7 +775,7 @@ namespace DetectorThinClient
                         // point
                         double d1 = dataSet.getPosition(xIndex);
                         //--------------
-                        if (d1 != ChartDirector.Chart.NoValue && dataSet.getDataColor() != -16777216)
+                        if (d1 != ChartDirector.Chart.NoValue && dataSet.getDataColor() != ChartDirector.Chart.Transparent)
                         {
                             //----------
                             // For a line layer, the tracking line connects all the data points in the line

@@ -992,7 +992,7 @@ namespace DetectorThinClient.GUI
                 c.addTitle("Score Function by Delay Time Chart", "Arial Bold Italic", 15);
 
                 // Set the plotarea at (75, 40) and of size 500 x 400 pixels
-                c.setPlotArea(75, 40, 500, 400, -1, -1, -1, c.dashLineColor(unchecked((int)0x80000000), 0x0202), -1);
+                c.setPlotArea(75, 40, 500, 400, -1, -1, -1, c.dashLineColor(unchecked((int)0x80000000), Chart.DotLine), -1);
 
                 // Add a title to the x axis
                 c.xAxis().setTitle("Delay Time", "Arial Bold Italic", 12);
@@ -1005,8 +1005,8 @@ namespace DetectorThinClient.GUI
 
                 c.yAxis().setTickDensity(40);
                 c.xAxis().setTickDensity(40);
-                c.xAxis().setColors(unchecked((int)0xff000000));
-                c.yAxis().setColors(unchecked((int)0xff000000));
+                c.xAxis().setColors(Chart.Transparent);
+                c.yAxis().setColors(Chart.Transparent);
                 // Add a scatter layer to the chart, with circle symbols
                 c.addScatterLayer(tVals, fVals, "", Chart.CircleShape, 5, 0xff9933);
 

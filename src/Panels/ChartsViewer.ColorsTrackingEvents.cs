@@ -231,7 +231,7 @@ namespace DralaLia.Panels
                         double yValue = dataSet.getPosition(xIndex);
 
                         // Draw a track dot with data label if the data value is visible
-                        if ((yValue != Chart.NoValue) && (dataSet.getDataColor() != unchecked((int)0xff000000)))
+                        if ((yValue != Chart.NoValue) && (dataSet.getDataColor() != Chart.Transparent))
                         {
                             max_y_coor = Math.Min(max_y_coor, c.getYCoor(yValue, dataSet.getUseYAxis()));
                         }
@@ -266,7 +266,7 @@ namespace DralaLia.Panels
                         int color = dataSet.getDataColor();
 
                         // Draw a track dot with data label if the data value is visible
-                        if ((yValue != Chart.NoValue) && (color != unchecked((int)0xff000000)) &&
+                        if ((yValue != Chart.NoValue) && (color != Chart.Transparent) &&
                             (yCoor >= plotArea.getTopY()) && (yCoor <= plotArea.getBottomY()))
                         {
                             // Draw a label on the right side if on the left most half of the plot area; otherwise
@@ -305,7 +305,7 @@ namespace DralaLia.Panels
             // Draw ads rectangle track line at the x-position
             int topBoundary = plotArea.getTopY();
             int bottomBoundary = plotArea.getBottomY();
-            d.rect(xLeftCoor, topBoundary, xRightCoor, bottomBoundary, 0xeeeeee, unchecked((int)0xff000000));
+            d.rect(xLeftCoor, topBoundary, xRightCoor, bottomBoundary, 0xeeeeee, Chart.Transparent);
 
             // Iterate through all layers to find all the data set names and their values at the
             // x-position.
@@ -338,7 +338,7 @@ namespace DralaLia.Panels
 
                     // In a LineLayer, missing data is represented by Chart.NoValue. We are going to
                     // skip missing data.
-                    if ((dataValue != Chart.NoValue) && (dataSet.getDataColor() != unchecked((int)0xff000000)))
+                    if ((dataValue != Chart.NoValue) && (dataSet.getDataColor() != Chart.Transparent))
                     {
                         // Build the legend entry, consist of the x position and data value.
                         legendEntries.Add(xp.ToString() + ": " + c.formatValue(dataValue, "{value|P4}"));

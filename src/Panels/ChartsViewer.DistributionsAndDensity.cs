@@ -656,8 +656,8 @@ namespace DralaLia.Panels
 				viewPortChart2.xAxis().setLabelStyle("Arial Bold");
 				viewPortChart2.yAxis().setLabelStyle("Arial Bold");
 				viewPortChart2.xAxis().setAutoScale();
-				viewPortChart2.xAxis().setColors(unchecked((int) 0xff000000));						
-				viewPortChart2.yAxis().setColors(unchecked((int) 0xff000000));						
+				viewPortChart2.xAxis().setColors(Chart.Transparent);						
+				viewPortChart2.yAxis().setColors(Chart.Transparent);						
 				
 				// Add a contour layer using the given data
 				ContourLayer layer = viewPortChart2.addContourLayer(xcoord, ycoord, zcoord);

@@ -410,8 +410,8 @@ namespace DralaLia.Panels
                 c.yAxis().setTickDensity(40);
                 c.xAxis().setTickDensity(40);
                 // Set axis colors to transparent
-                c.xAxis().setColors(unchecked((int)0xff000000));
-                c.yAxis().setColors(unchecked((int)0xff000000));
+                c.xAxis().setColors(Chart.Transparent);
+                c.yAxis().setColors(Chart.Transparent);
 
                 // Add a scatter plot, with orange (0xff9933) data points of 13 pixels
                 c.addScatterLayer(xData, yData, "", 2, 13, 0xff9933);
@@ -836,14 +836,14 @@ namespace DralaLia.Panels
 
                 // Set plot area at (50, 30) and of size 380 x 340 pixels, with transparent
                 // background and grey (0xcccccc) horizontal grid lines.
-                c.setPlotArea(50, 30, 380, 340, unchecked((int)0xff000000), -1, unchecked((int)0xff000000), 0xcccccc);
+                c.setPlotArea(50, 30, 380, 340, Chart.Transparent, -1, Chart.Transparent, 0xcccccc);
 
                 // Add a title to the axes
                 ChartDirector.TextBox titlebox = c.addTitle("  Model variables Box Plot ", "Arial", 18, 0x555555);
 
                 // Set axis and tick colors to transparent
-                c.xAxis().setColors(unchecked((int)0xff000000));
-                c.yAxis().setColors(unchecked((int)0xff000000));
+                c.xAxis().setColors(Chart.Transparent);
+                c.yAxis().setColors(Chart.Transparent);
 
                 c.setXAxisOnTop();
 
@@ -861,7 +861,7 @@ namespace DralaLia.Panels
                 LegendBox b = c.addLegend(275, 22, false, "Arial Bold", 6);
 
                 b.setAlignment(Chart.TopCenter);
-                b.setBackground(unchecked((int)0xff000000));
+                b.setBackground(Chart.Transparent);
 
                 // Expand the plot area size to cover the whole chart leaving a 10
                 // pixels margin on the sides and bottom, and room for the title at the top.
