@@ -106,7 +106,7 @@ namespace DetectorThinClient.Tests
 
         static string[] Rows(frmPatterns f) => F<DataGridView>(f, "dgRunResults").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray();
 
-        // Mends: the dialog's OK and Cancel end it so that the patterns window takes input again; the list's times are on a 24-hour clock
+        // The dialog's OK and Cancel end it so that the patterns window takes input again; the list's times are on a 24-hour clock
         [Fact]
         public void PatternIsAddedAndEditedWithItsCurveFromModelDataAndCsvAndExported()
         {
@@ -149,7 +149,7 @@ namespace DetectorThinClient.Tests
             File.Delete(csv);
         }
 
-        // Mend: a click on the chart sets the event start to the pointed sample, with its time of day
+        // A click on the chart sets the event start to the pointed sample, with its time of day
         [Fact]
         public void ChartClickSetsTheEventStartToThePointedSample()
         {
@@ -203,7 +203,7 @@ namespace DetectorThinClient.Tests
             }
         }
 
-        // Mend: the box rescores with the threshold on screen, as the T/F buttons do
+        // The box rescores with the threshold on screen, as the T/F buttons do
         [Fact]
         public void ShowTriggeredOnlyRescoresWithTheThresholdOnScreen()
         {
@@ -218,7 +218,7 @@ namespace DetectorThinClient.Tests
             }
         }
 
-        // Mend: the exports take the folder of the file chosen in the save dialog
+        // The exports take the folder of the file chosen in the save dialog
         [Fact]
         public void ResultsReportAndMatchDatesGoToTheChosenFiles()
         {
@@ -234,7 +234,7 @@ namespace DetectorThinClient.Tests
             Directory.Delete(dir, true);
         }
 
-        // Mend: cancelling the choice of a new classification file leaves the file chosen before as it is
+        // Cancelling the choice of a new classification file leaves the file chosen before as it is
         [Fact]
         public void CancellingANewClassificationFileKeepsTheEarlierOne()
         {
@@ -250,7 +250,7 @@ namespace DetectorThinClient.Tests
             File.Delete(file);
         }
 
-        // Mends: under a decimal comma the curve and the manual scale are stored, and a pattern without properties is updated
+        // Under a decimal comma the curve and the manual scale are stored, and a pattern without properties is updated
         [Fact]
         public void PatternIsSavedUnderADecimalCommaAndUpdatedWithoutProperties()
         {
@@ -295,7 +295,7 @@ namespace DetectorThinClient.Tests
             }
         }
 
-        // Mends: the run writes AutoRunResults by the threshold on screen and clears the old rows of its target model
+        // The run writes AutoRunResults by the threshold on screen and clears the old rows of its target model
         [Fact]
         public void RunWithDatabaseUpdateReplacesTheTargetsOldResults()
         {
@@ -305,7 +305,7 @@ namespace DetectorThinClient.Tests
             Assert.Equal(new DateTime(2024, 1, 5, 1, 40, 0), Scalar("EDSPatterns", "select StartTimeStamp from AutoRunResults"));
         }
 
-        // Mend: the data filter reads the events of the target model, not of the pattern's model
+        // The data filter reads the events of the target model, not of the pattern's model
         [Fact]
         public void TriggeredEventsOnlyFilterUsesTheTargetModelsEvents()
         {
@@ -314,7 +314,7 @@ namespace DetectorThinClient.Tests
                 Assert.Equal(new[] { "Site2 | 2024/01/05  |  5.477=T", "Site2 | 2024/01/06  |  0.000=F" }, Rows(f));
         }
 
-        // Mend: NEGATIVE_SPIKE scores the window's deviation against its sample (W_Sample) and flags the detection
+        // NEGATIVE_SPIKE scores the window's deviation against its sample (W_Sample) and flags the detection
         [Fact]
         public void NegativeSpikeIsDetectedWhereTheSampleDrops()
         {
@@ -328,14 +328,14 @@ namespace DetectorThinClient.Tests
             Assert.Equal(17.5, runner.GetPatternRusult(5), 1);
         }
 
-        // Mend: the variable lookups read the named model
+        // The variable lookups read the named model
         [Fact]
         public void LimitsAreTakenFromTheNamedModel()
         {
             Assert.Equal(12, pm.myPatterns_External_Source.getLimitsForVarName("Site2", "CL")[0]);
         }
 
-        // Mend: the automatic tab's Check all and UnCheck all set its models, whatever the manual tab's choice
+        // The automatic tab's Check all and UnCheck all set its models, whatever the manual tab's choice
         [Fact]
         public void AutomaticTabChecksAndUnchecksAllModels()
         {
@@ -351,7 +351,7 @@ namespace DetectorThinClient.Tests
             }
         }
 
-        // Mend: date navigation charts the pattern chosen by a double-click
+        // Date navigation charts the pattern chosen by a double-click
         [Fact]
         public void DateNavigationChartsTheDoubleClickedPattern()
         {
