@@ -62,7 +62,7 @@ namespace DetectorThinClient
             {
                 connStr = "Server = " + owner.myDBManager.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr = connStr + ";UID=<db-user>;Password=<db-password>;Connection Timeout=900";
+                connStr = connStr + ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 con = new SqlConnection(connStr);
                 con.Open();
                 return true;
@@ -158,7 +158,7 @@ namespace DetectorThinClient
             {
                 connStr = "Server = " + owner.myDBManager.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr = connStr + ";UID=<db-user>;Password=<db-password>;Connection Timeout=900";
+                connStr = connStr + ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 con = new SqlConnection(connStr);
                 con.Open();
         

@@ -274,7 +274,7 @@ namespace DetectorThinClient
             {
                 connectionStr[index] = "Server = " + owner.ServerName.Trim();
                 connectionStr[index] += "; Initial Catalog = " + dbname;
-                connectionStr[index] += ";UID=DB_USER;Password=DB_PASSWORD;Connection Timeout=60";
+                connectionStr[index] += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=60";
             }
             catch (Exception er)
             {

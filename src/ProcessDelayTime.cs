@@ -49,7 +49,7 @@ namespace DetectorThinClient
             {
                 connStr = "Server = " + owner.myDBManager.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr += ";UID=YOUR_DB_USER;Password=YOUR_DB_PASSWORD;Connection Timeout=900";
+                connStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 con = new SqlConnection(connStr);
                 con.Open();
                  return true;
@@ -149,7 +149,7 @@ namespace DetectorThinClient
             {
                 connStr = "Server = " + owner.myDBManager.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr += ";UID=YOUR_DB_USER;Password=YOUR_DB_PASSWORD;Connection Timeout=900";
+                connStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 if (con != null) con.Close();
                 con = new SqlConnection(connStr);
                 con.Open();

@@ -51,7 +51,7 @@ namespace DetectorThinClient
             {
                 this.connStr = "Server = " + this.owner.myDBManager.ServerName.Trim();
                 this.connStr = this.connStr + "; Initial Catalog =" + modelName.Trim();
-                this.connStr += ";UID=<db-user>;Password=<db-password>;Connection Timeout=900";
+                this.connStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 this.con = new System.Data.SqlClient.SqlConnection(this.connStr);
                 this.con.Open();
             }

@@ -852,7 +852,7 @@ namespace DetectorThinClient.GUI
                 strSql = strSql + " order by TimeStamp";
                 ConnectionString = "Server = " + owner.myDBManager.ServerName.Trim();
                 ConnectionString += "; Initial Catalog = SpatialModels ";
-                ConnectionString += ";UID=DB_USER;Password=DB_PASSWORD;Connection Timeout=900";
+                ConnectionString += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 myConnection = new SqlConnection(ConnectionString);
                 this.lblLoadingMsg.Text = "Going to database...";
                 myConnection.Open();
@@ -955,7 +955,7 @@ namespace DetectorThinClient.GUI
                 strSql = strSql + " group by AlarmAgeMinutes order by AlarmAgeMinutes ";
                 ConnectionString = "Server = " + owner.myDBManager.ServerName.Trim();
                 ConnectionString += "; Initial Catalog = SpatialModels ";
-                ConnectionString += ";UID=DB_USER;Password=DB_PASSWORD;Connection Timeout=900";
+                ConnectionString += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 myConnection = new SqlConnection(ConnectionString);
                 this.lblLoadingMsg.Text = "Going to database...";
                 myConnection.Open();
@@ -1030,7 +1030,7 @@ namespace DetectorThinClient.GUI
                 strSql = strSql + " order by TimeStamp asc ";
                 ConnectionString = "Server = " + owner.myDBManager.ServerName.Trim();
                 ConnectionString += "; Initial Catalog = SpatialModels ";
-                ConnectionString += ";UID=DB_USER;Password=DB_PASSWORD;Connection Timeout=900";
+                ConnectionString += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 myConnection = new SqlConnection(ConnectionString);
                 this.lblLoadingMsg.Text = "Going to database...";
                 myConnection.Open();

@@ -178,7 +178,7 @@ namespace DetectorThinClient.GUI
 
 				cloudsqlstring = "Server = " + owner.ServerName.Trim();
 				cloudsqlstring += "; Initial Catalog = SpatialModels ";
-				cloudsqlstring += ";UID=db_user;Password=YOUR_DB_PASSWORD;Connection Timeout=900";
+				cloudsqlstring += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
 
 
 
@@ -407,7 +407,7 @@ namespace DetectorThinClient.GUI
 
 				cloudsqlstring = "Server = " + owner.ServerName.Trim();
 				cloudsqlstring += "; Initial Catalog = SpatialModels ";
-				cloudsqlstring += ";UID=db_user;Password=YOUR_DB_PASSWORD;Connection Timeout=900";
+				cloudsqlstring += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
 
 
 
@@ -510,7 +510,7 @@ namespace DetectorThinClient.GUI
 
 				cloudsqlstring = "Server = " + owner.ServerName.Trim();
 				cloudsqlstring += "; Initial Catalog = SpatialModels ";
-				cloudsqlstring += ";UID=db_user;Password=YOUR_DB_PASSWORD;Connection Timeout=900";
+				cloudsqlstring += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
 				cloudcon = new SqlConnection(cloudsqlstring);
 				lblLoadingMsg.Text = "Going to database...";
 

@@ -1123,7 +1123,7 @@ namespace DetectorThinClient.GUI
                 strSQL += " order by TimeStamp desc";
                 connectionString = "Server = " + owner.ServerName.Trim();
                 connectionString += "; Initial Catalog = SpatialModels ";
-                connectionString += ";UID=<db_user>;Password=<db_password>;Connection Timeout=900";
+                connectionString += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 thisConnection = new SqlConnection(connectionString);
                 thisConnection.Open();
                 thisCommand = new SqlCommand(strSQL, thisConnection);
@@ -1179,7 +1179,7 @@ namespace DetectorThinClient.GUI
                 strSQL += " order by TimeStamp desc";
                 connectionString = "Server = " + owner.ServerName.Trim();
                 connectionString += "; Initial Catalog = SpatialModels ";
-                connectionString += ";UID=<db_user>;Password=<db_password>;Connection Timeout=900";
+                connectionString += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 thisConnection = new SqlConnection(connectionString);
                 thisConnection.Open();
                 thisCommand = new SqlCommand(strSQL, thisConnection);

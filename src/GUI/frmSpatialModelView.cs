@@ -1782,7 +1782,7 @@ namespace DetectorThinClient.GUI
 
                 connectionStr = "Server = " + owner.ServerName.Trim();
                 connectionStr += "; Initial Catalog = SpatialModels ";
-                connectionStr += ";UID=YOUR_DB_USER;Password=YOUR_DB_PASSWORD;Connection Timeout=900";
+                connectionStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 return true;
 
             }

@@ -68,7 +68,7 @@ namespace DetectorThinClient.Reports
             {
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr += ";UID=MindsetUser;Password=<password>;Connection Timeout=900";
+                connStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 con = new SqlConnection(connStr);
                 con.Open();
                 return true;
@@ -149,7 +149,7 @@ namespace DetectorThinClient.Reports
 
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr += ";UID=MindsetUser;Password=<password>;Connection Timeout=900";
+                connStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 if (con != null) con.Dispose();
                 con = new SqlConnection(connStr);
                 con.Open();

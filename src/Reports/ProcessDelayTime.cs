@@ -66,7 +66,7 @@ namespace DetectorThinClient.Reports
             {
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr += ";UID=ReportUser;Password=<password>;Connection Timeout=900";
+                connStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
 
                 con = new SqlConnection(connStr);
                 con.Open();
@@ -188,7 +188,7 @@ namespace DetectorThinClient.Reports
             {
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr += ";UID=ReportUser;Password=<password>;Connection Timeout=900";
+                connStr += ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
 
                 if (con != null) con.Dispose();
                 con = new SqlConnection(connStr);

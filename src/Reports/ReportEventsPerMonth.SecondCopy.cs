@@ -57,7 +57,7 @@ namespace DetectorThinClient.Reports
             {
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr = connStr + ";UID=<db-user>;Password=<db-password>;Connection Timeout=900";
+                connStr = connStr + ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 con = new System.Data.SqlClient.SqlConnection(connStr);
                 con.Open();
                 return true;
@@ -422,7 +422,7 @@ namespace DetectorThinClient.Reports
                     con.Close();
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr = connStr + ";UID=<db-user>;Password=<db-password>;Connection Timeout=900";
+                connStr = connStr + ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                 con = new System.Data.SqlClient.SqlConnection(connStr);
                 con.Open();
             }

@@ -64,7 +64,7 @@ namespace DetectorThinClient
             {
                 connStr = "Server = " + owner.myDBManager.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr = connStr + ";UID=DB_USER_PLACEHOLDER;Password=DB_PASSWORD_PLACEHOLDER;Connection Timeout=900";
+                connStr = connStr + ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=900";
                     con = new SqlConnection(connStr);
                     con.Open();
                     return true;

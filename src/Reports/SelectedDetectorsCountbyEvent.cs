@@ -42,7 +42,7 @@ namespace DetectorThinClient.Reports
             {
                 connStr = "Server = " + owner.ServerName.Trim();
                 connStr = connStr + "; Initial Catalog =" + modelName.Trim();
-                connStr = connStr + ";UID=<db-user>;Password=<db-password>;Connection Timeout=60";
+                connStr = connStr + ";UID=" + owner.myDBManager.UserName + ";Password=" + owner.myDBManager.Password + ";Connection Timeout=60";
                 con = new System.Data.SqlClient.SqlConnection(connStr);
                 con.Open();
                 return true;
