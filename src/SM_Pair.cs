@@ -1495,6 +1495,7 @@ namespace DetectorThinClient
             {
                 Stream openFileStream = null;
                 IFormatter bin_formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bin_formatter.Binder = new SM_Pattern_Matcher.Pattern_Matcher_Binder();
                 openFileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read);
                 SM_Pair recovered_object;
                 try

@@ -298,11 +298,11 @@ namespace DetectorThinClient
 
         }
 
-        private sealed class Pattern_Matcher_Binder : System.Runtime.Serialization.SerializationBinder
+        internal sealed class Pattern_Matcher_Binder : System.Runtime.Serialization.SerializationBinder
         {
             private static readonly HashSet<string> Allowed_Core_Types = new HashSet<string>
             {
-                "System.String", "System.Double", "System.Int32", "System.Int64", "System.Boolean", "System.DateTime",
+                "System.Object", "System.String", "System.Double", "System.Int32", "System.Int64", "System.Boolean", "System.DateTime",
                 "System.String[]", "System.Double[]", "System.Int32[]", "System.Boolean[]", "System.DateTime[]"
             };
 
@@ -316,13 +316,13 @@ namespace DetectorThinClient
                 {
                     return own_assembly.GetType(typeName, true);
                 }
-                if (simple_name == core_assembly.GetName().Name &&
+                if ((simple_name == core_assembly.GetName().Name || simple_name == typeof(SortedDictionary<,>).Assembly.GetName().Name) &&
                     (typeName.StartsWith("System.Collections.Generic.", StringComparison.Ordinal) || Allowed_Core_Types.Contains(typeName)))
                 {
-                    Type core_type = core_assembly.GetType(typeName, true);
+                    Type core_type = Type.GetType(typeName + ", " + assemblyName, true);
                     if (Is_Allowed_Type(core_type)) return core_type;
                 }
-                throw new System.Runtime.Serialization.SerializationException("Type " + typeName + " is not allowed in a pattern matcher file");
+                throw new System.Runtime.Serialization.SerializationException("Type " + typeName + " is not allowed in a pattern matcher or pair file");
             }
 
             private static bool Is_Allowed_Type(Type t)
@@ -332,7 +332,7 @@ namespace DetectorThinClient
                 if (t.IsGenericType)
                 {
                     Type definition = t.GetGenericTypeDefinition();
-                    if (definition.Assembly != typeof(object).Assembly || definition.Namespace != "System.Collections.Generic") return false;
+                    if ((definition.Assembly != typeof(object).Assembly && definition.Assembly != typeof(SortedDictionary<,>).Assembly) || definition.Namespace != "System.Collections.Generic") return false;
                     return t.GetGenericArguments().All(Is_Allowed_Type);
                 }
                 return Allowed_Core_Types.Contains(t.FullName);

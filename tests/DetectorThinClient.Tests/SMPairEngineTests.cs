@@ -56,6 +56,30 @@ namespace DetectorThinClient.Tests
             Assert.True(pair.train_Prediction_Model(SM_Definitions.SM_Pair_Prediction_Type.Neareast_Neighbours, t[0], t.Last(), 50, 0.05, true).is_Success);
             Assert.True(pair.predict_Value_at_Target(t[1100], 0.05, 0.05).prediction_computed);
             Assert.False(pair.predict_Value_at_Target(t[1006], 0.05, 0.05).prediction_computed);
+            string file = Path.GetTempFileName(); // and a copy saved to a file and loaded back predicts the same
+            Assert.True(pair.save_to_File(file).is_Success);
+            Assert.Equal(pair.predict_Value_at_Target(t[1100], 0.05, 0.05).Prediction_Value, SM_Pair.load_from_File(file, new SM_Logger()).predict_Value_at_Target(t[1100], 0.05, 0.05).Prediction_Value);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void AFileOfAnotherTypeIsNotReadAsAPair()
+        {
+            string file = Path.GetTempFileName();
+            using (var stream = File.Create(file))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new NotAPair());
+            Assert.Null(SM_Pair.load_from_File(file, new SM_Logger()));
+            File.Delete(file);
+            Assert.False(NotAPair.Read);
+        }
+
+        // a file of a type that is no part of a pair: reading it sets Read
+        [Serializable]
+        class NotAPair
+        {
+            public static bool Read;
+            [System.Runtime.Serialization.OnDeserialized]
+            void Done(System.Runtime.Serialization.StreamingContext context) { Read = true; }
         }
 
         [Fact]
