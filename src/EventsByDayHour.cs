@@ -67,13 +67,18 @@ namespace DetectorThinClient
                 }
 
                 ret = getDataReader(fromDate, toDate, LowLimitTime, UpperLimitTime, classificationFilter);
+                if (!ret)
+                {
+                    htmlfile.Close();
+                    return false;
+                }
 
                 ret = processData();
 
                 writeTableHeader();
                 writeResults2html();
                 closeTable();
-                      
+                htmlfile.Close();
                 frmXMLDisplay f = new frmXMLDisplay(htmlfileName, true, owner);
                 f.Show();
                 f.Text = htmlfileName;
@@ -84,7 +89,7 @@ namespace DetectorThinClient
             }
             catch (Exception ex)
             {
-                htmlfile.Close();
+                htmlfile?.Close();
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodInfo.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
                 return false;
             }

@@ -53,7 +53,11 @@ namespace DetectorThinClient.Reports
                     writePageHeader(fromDate, toDate);
                 }
                
-                getDataReader(fromDate, toDate, LowLimitTime, UpperLimitTime, classificationFilter);
+                if (getDataReader(fromDate, toDate, LowLimitTime, UpperLimitTime, classificationFilter) == false)
+                {
+                    htmlfile.Close();
+                    return false;
+                }
                 processData();
                 writeTableHeader();
                 writeResults2html();
@@ -68,7 +72,7 @@ namespace DetectorThinClient.Reports
             }
             catch (Exception ex)
             {
-                htmlfile.Close();
+                htmlfile?.Close();
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
                 return false;
             }
@@ -110,6 +114,7 @@ namespace DetectorThinClient.Reports
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, 4, Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(connidx);
                 return false;
             }
         }
@@ -208,7 +213,7 @@ namespace DetectorThinClient.Reports
                     eventsCount[dayOfWeek, hourOfDay]++;
                 }
                 dr.Close();
-
+                owner.myDBManager.FreeDBConn(connidx);
                 return true;
             }
             catch (Exception ex)

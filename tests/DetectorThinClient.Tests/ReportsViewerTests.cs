@@ -147,6 +147,18 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void EventsByDayHourClosesItsFileAndFailsWithoutItsData()
+        {
+            string file = Path.GetTempFileName();
+            DateTime from = new DateTime(2024, 1, 1), to = new DateTime(2024, 1, 3);
+            Assert.True(new EventsByDayHour(site.Owner, file, "Site2", 1).RunReport(from, to, new System.Collections.Generic.List<string>(), "", ""));
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            Assert.False(new EventsByDayHour(site.Owner, file, "NoSuchSite", 1).RunReport(from, to, new System.Collections.Generic.List<string>(), "", ""));
+            Assert.False(new EventsByDayHour(site.Owner, Path.Combine(file, "report.html"), "Site2", 1).RunReport(from, to, new System.Collections.Generic.List<string>(), "", ""));
+            File.Delete(file);
+        }
+
+        [Fact]
         public void StatisticalLimitsShowTheTailSizes()
         {
             Assert.Contains(string.Join(NL, "<td>", "0.05", "</td>", "<td>", "0.2", "</td>", "<td>", "0.95", "</td>", "<td>", "9", "</td>"), Run(6));
