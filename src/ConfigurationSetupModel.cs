@@ -308,6 +308,7 @@ namespace DetectorThinClient
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)Definitions.LogLevel.ERROR, System.Threading.Thread.CurrentThread.Name);
+                owner.myDBManager.FreeDBConn(freeConnection);
                 return false;
             }
         }

@@ -192,7 +192,7 @@ namespace DetectorThinClient.Reports
                     outLine += "</tr>";
 
                     outLine += "<td align='left'>Delay before trigger </dt>";
-                    outLine += "<td align='left'>" + dr["AlertKey"].ToString() + "</dt>";
+                    outLine += "<td align='left'>" + dr["Delay"].ToString() + "</dt>";
                     outLine += "<td align='left'>Define how for long (sec) the detector waits before changing from pending to trigger</dt>";
                     outLine += "<tr>";
                     outLine += "</tr>";
@@ -256,6 +256,7 @@ namespace DetectorThinClient.Reports
                     outLine += "</BR>";
                     outLine += "</BR>";
                     this.htmlfile.WriteLine(outLine);
+                    cnt++;
                 }
                 this.owner.myDBManager.FreeDBConn(connidx);
                 return true;
@@ -263,6 +264,7 @@ namespace DetectorThinClient.Reports
             catch (Exception ex)
             {
                 owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, (int)LogManager.Log_Levels.LOG_ERROR, System.Threading.Thread.CurrentThread.Name);
+                this.owner.myDBManager.FreeDBConn(connidx);
                 return false;
             }
         }

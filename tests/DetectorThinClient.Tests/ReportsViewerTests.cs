@@ -159,6 +159,15 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void ConfigurationOverADetectorWithoutSeverityGivesItsSlotBack()
+        {
+            site.Sql.Exec("Site2", "insert into ModelAlertPolicy (AlarmTypeKey, AlertKey, Active, Delay, BaseSeverity) values (1, 'TU', 0, 777, NULL)");
+            int slots = TakenSlots();
+            Run(0);
+            Assert.Equal(slots, TakenSlots());
+        }
+
+        [Fact]
         public void StatisticalLimitsShowTheTailSizes()
         {
             Assert.Contains(string.Join(NL, "<td>", "0.05", "</td>", "<td>", "0.2", "</td>", "<td>", "0.95", "</td>", "<td>", "9", "</td>"), Run(6));
