@@ -477,7 +477,7 @@ namespace DetectorThinClient.GUI
                     cmd += "0,";
                     cmd += "0)";
                 }
-                if (alerttype == Definitions.AlarmType.NO_SIMILARITY)
+                if (alerttype == Definitions.AlarmType.NO_SIMILARITY || alerttype == Definitions.AlarmType.BAD_SIMILARITY)
                 {
                     cmd = "insert into ModelAlertPolicy([AlarmTypeKey],[AlertKey],[Active],[Delay],[OperationWait] ,[DelayAfterClose] ,[NotificationPolicy],[P1],[P2],[p3]) values (";
                     cmd = cmd + ((int)alerttype).ToString() + ",";
@@ -533,7 +533,7 @@ namespace DetectorThinClient.GUI
                     cmd += "30,";
                     cmd += "0)";
                 }
-                if (alerttype == Definitions.AlarmType.DYNAMIC_CHANGE_RARE)
+                if (alerttype == Definitions.AlarmType.DYNAMIC_CHANGE_RARE || alerttype == Definitions.AlarmType.DYNAMIC_CHANGE_BAD)
                 {
                     cmd = "insert into ModelAlertPolicy([AlarmTypeKey],[AlertKey],[Active],[Delay],[OperationWait] ,[DelayAfterClose] ,[NotificationPolicy],[P1],[P2],[p3]) values (";
                     cmd = cmd + ((int)alerttype).ToString() + ",";

@@ -136,6 +136,7 @@ namespace DetectorThinClient.Tests
             Call(Editor(), "btnRunCreation_Click");
             Assert.Equal(3, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 16"));
             Assert.Equal(1, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey = 64 and AlertKey = '*'"));
+            Assert.Equal(2, Scalar("select count(*) from ModelAlertPolicy where AlarmTypeKey in (128, 512) and AlertKey = '*'"));
             Assert.DoesNotContain("doAddAlertPolicyItem0", site.Owner.myDBManager.dbConnNames);
         }
 
