@@ -72,6 +72,10 @@ namespace DralaLia.GUI
                     {
                         cmd += " and " + sqlcondition;
                     }
+                    if (!cbIgrnorExistingStatus.Checked)
+                    {
+                        cmd += " and (Status is null or Status = 0)";
+                    }
 
                     int dbConn = owner.myDBManager.GetFreeDBConn("taghistoryredords"+ modelname, modelname);
                     owner.myDBManager.ExeCmd(cmd, dbConn, ref nr);            

@@ -125,6 +125,27 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void ClassificationKeepsAnExistingStatusUnlessOverwriteIsTicked()
+        {
+            site.Sql.Exec("Site2", "update ModelData set UserTag = 2, Status = 2 where TimeStamp = '2024/01/02 10:00:00'");
+            try
+            {
+                foreach (bool overwrite in new[] { false, true })
+                    using (frmDataClassification f = new frmDataClassification(site.Owner, "Site2", 1))
+                    {
+                        f.Show();
+                        F<DateTimePicker>(f, "dtTagFromDate").Value = new DateTime(2024, 1, 2, 10, 0, 0);
+                        F<DateTimePicker>(f, "dtTagToDate").Value = new DateTime(2024, 1, 2, 11, 0, 0);
+                        F<ComboBox>(f, "cmbTagValue").SelectedIndex = 1;
+                        F<CheckBox>(f, "cbIgrnorExistingStatus").Checked = overwrite;
+                        Modal(() => F<Button>(f, "btnClassify").PerformClick());
+                        Assert.Equal(overwrite ? 7 : 6, Scalar("Site2", "select count(*) from ModelData where UserTag = 1 and Status = 1"));
+                    }
+            }
+            finally { site.Sql.Exec("Site2", "update ModelData set UserTag = 0, Status = 0 where TimeStamp between '2024/01/02 10:00:00' and '2024/01/02 11:00:00'"); }
+        }
+
+        [Fact]
         public void ClassificationWithoutATagWritesNothing()
         {
             bool done = true;
