@@ -658,8 +658,9 @@ namespace DralaLia.Panels
                             currentDate = Convert.ToDateTime(kvp.Key).ToString("yyyy/MM/dd HH:mm");
                             previousDate = Convert.ToDateTime(kvp.Value).ToString("yyyy/MM/dd HH:mm");
 
-                            previousIndex = Array.IndexOf(axisLabels, currentDate);
-                            currentIndex = Array.IndexOf(axisLabels, previousDate);
+                            previousIndex = Array.FindLastIndex(axisLabels, label => !string.IsNullOrEmpty(label) && string.CompareOrdinal(label, currentDate) <= 0);
+                            currentIndex = Array.FindIndex(axisLabels, label => !string.IsNullOrEmpty(label) && string.CompareOrdinal(label, previousDate) >= 0);
+                            if (currentIndex == -1) currentIndex = axisLabels.Length;
                             c.xAxis().addZone(previousIndex, currentIndex, 0xA8A8A8);
                         }
                     }

@@ -271,5 +271,16 @@ namespace DetectorThinClient.Tests
             F<Button>(cv, "btnRefershChart").PerformClick();
             Assert.Equal(slots, TakenSlots());
         }
+
+        [Fact]
+        public void ARuleMarkEnclosesTheSampleWhereTheRuleHolds()
+        {
+            Select(0, "CL");
+            F<ComboBox>(cv, "selectMarkByRule").SelectedIndex = 0;
+            F<DateTimePicker>(cv, "dtEnddate").Value = TestSite.DataStart.AddMinutes(60); // CL goes over 0.55 at 01:00, the last of the seven samples
+            F<Button>(cv, "btnRefershChart").PerformClick();
+            var axis = ((ChartDirector.XYChart)F<WinChartViewer>(cv, "theChart").Chart).xAxis();
+            Assert.Equal(new double[] { 5, 7, 0xA8A8A8 }, Assert.Single(F<System.Collections.Generic.List<double[]>>(axis, "Zones")));
+        }
     }
 }
