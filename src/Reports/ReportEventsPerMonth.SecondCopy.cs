@@ -172,6 +172,7 @@ namespace DetectorThinClient.Reports
                 }
                 getOpenConnection(modelsList[modelIndex]);
                 getDataReader();
+                writeClassesToResults(Results, modelsList[modelIndex], "UserClassification");
             }
             catch (Exception ex)
             {
@@ -348,6 +349,7 @@ namespace DetectorThinClient.Reports
                 }
                 getOpenConnection(modelsList[modelIndex]);
                 getDataReader();
+                writeClassesToResults(ResultsUser, modelsList[modelIndex], "UserClassification");
             }
             catch (Exception ex)
             {
@@ -384,6 +386,49 @@ namespace DetectorThinClient.Reports
                 }
                 getOpenConnection(modelsList[modelIndex]);
                 getDataReader();
+                writeClassesToResults(ResultsSystem, modelsList[modelIndex], "SystemClassification");
+            }
+            catch (Exception ex)
+            {
+                owner.myLogManager.AddLine2LogFile(ex.Message, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, 4, "");
+            }
+        }
+
+        // one row of the events counted by their class in the column: 1 False, 2 Ignor, 3 Other, 4 True; NC the events of no class
+        private void writeClassesToResults(DataTable table, string modelName, string classColumn)
+        {
+            int[] counts = new int[5];
+            int all = 0;
+            int cls;
+            try
+            {
+                if (dr != null)
+                {
+                    while (dr.Read())
+                    {
+                        cls = dr[classColumn] == DBNull.Value ? 0 : (int)dr[classColumn];
+                        if (cls >= 1 && cls <= 4)
+                            counts[cls] += (int)dr["NN"];
+                        all += (int)dr["NN"];
+                    }
+                    dr.Close();
+                }
+                DataRow row = table.NewRow();
+                row["Model Name"] = modelName;
+                if (PerMonth == true)
+                    row["Year/Month"] = CurrentYear.ToString() + "/" + CurrentMonth.ToString();
+                if (table.Columns.Contains("Total"))
+                {
+                    row["Total"] = all.ToString();
+                    row["NC"] = (all - counts[1] - counts[2] - counts[3] - counts[4]).ToString();
+                }
+                row["False"] = counts[1].ToString();
+                row["Ignor"] = counts[2].ToString();
+                row["Other"] = counts[3].ToString();
+                row["True"] = counts[4].ToString();
+                if (PerMonth != true)
+                    row["Triggered"] = all.ToString();
+                table.Rows.Add(row);
             }
             catch (Exception ex)
             {
