@@ -78,7 +78,11 @@ namespace DralaLia.GUI
                     }
 
                     int dbConn = owner.myDBManager.GetFreeDBConn("taghistoryredords"+ modelname, modelname);
-                    owner.myDBManager.ExeCmd(cmd, dbConn, ref nr);            
+                    if (!owner.myDBManager.ExeCmd(cmd, dbConn, ref nr))
+                    {
+                        owner.myDBManager.FreeDBConn(dbConn);
+                        return false;
+                    }
                     MessageBox.Show("Update Was Done Successfully. " + nr.ToString() + " were affected.");
                     owner.myDBManager.FreeDBConn(dbConn);
 

@@ -146,6 +146,18 @@ namespace DetectorThinClient.Tests
         }
 
         [Fact]
+        public void ClassificationWithAFailingConditionIsNoSuccess()
+        {
+            bool done = true;
+            using (frmDataClassification f = new frmDataClassification(site.Owner, "Site2", 1))
+            {
+                F<CheckBox>(f, "cbCondition").Checked = true;
+                Modal(() => done = f.TagHistoricalData(new DateTime(2024, 1, 2, 10, 0, 0), new DateTime(2024, 1, 2, 11, 0, 0), "NoSuchColumn = 1", 1, 1, "Site2"));
+            }
+            Assert.False(done);
+        }
+
+        [Fact]
         public void ClassificationWithoutATagWritesNothing()
         {
             bool done = true;
